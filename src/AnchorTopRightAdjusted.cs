@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty marker component with no data or behavior of its own.
+/// </summary>
+public class AnchorTopRightAdjusted : MonoBehaviour
+{
+}

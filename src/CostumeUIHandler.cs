@@ -1,0 +1,44 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Persists a costume purchase, asks the leaf to load an equipped costume, and refreshes the item
+/// after the load.
+/// </summary>
+public class CostumeUIHandler : MonoBehaviour
+{
+    CostumeUIItem _Costume;
+    LeafCostume LeafCostumeInstance;
+
+    void Awake()
+    {
+        _Costume = GetComponent<CostumeUIItem>();
+        _Costume.OnUIItemPurchased += new Action<Costume>(OnUIItemPurchased);
+        _Costume.OnUIItemEquipped += new Action<Costume>(OnUIItemEquipped);
+        // Requires an object named "Leaf" with a LeafCostume in the scene when this wakes.
+        LeafCostumeInstance = GameObject.Find("Leaf").GetComponent<LeafCostume>();
+        LeafCostumeInstance.OnCostumeLoaded += new Action<Costume>(OnCostumeLoaded);
+    }
+
+    void OnDestroy()
+    {
+        LeafCostumeInstance.OnCostumeLoaded -= new Action<Costume>(OnCostumeLoaded);
+    }
+
+    void OnUIItemPurchased(Costume pd)
+    {
+        PlayerPrefs.SetInt(pd.CostumeTypeUnlocked.ToString(), 1);
+        PlayerPrefs.Save();
+    }
+
+    void OnUIItemEquipped(Costume pd)
+    {
+        LeafCostumeInstance.LoadCostume(pd);
+    }
+
+    void OnCostumeLoaded(Costume c)
+    {
+        // Refreshed on every costume load, so a sibling being equipped updates this item too.
+        _Costume.RefreshState();
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the text line length from the distance to RightAnchor, halved when OrientationListener
+/// reports true.
+/// </summary>
+public class DescriptionBoxResize : MonoBehaviour {
+
+    TMPro.TextMeshPro _Text;
+    public OrientationListener Orientation;
+    public Transform RightAnchor;
+    public float Offset;
+
+	void Start () {
+    
+        _Text = GetComponent<TMPro.TextMeshPro>();
+        Orientation.OnOrientationChanged += OnOrientationChanged;
+
+        // Applies the current state immediately, since no change event may follow.
+        this.OnOrientationChanged(this.Orientation.Orientation);
+    }
+
+    void OnOrientationChanged(bool val) {
+
+        // Uses world x positions, so moving either object changes the width.
+        var line = this.RightAnchor.position.x - this.transform.position.x + this.Offset;
+        var scale = 1f;
+
+        if(val) {
+
+            scale = 0.5f;
+        }
+
+        _Text.lineLength = line * scale;
+    }
+}

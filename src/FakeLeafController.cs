@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class FakeLeafController : MonoBehaviour
+{
+	public LeafController LeafControllerInstance;
+
+	private float _Time = 1f;
+
+	private float _Direction;
+
+	private void Start()
+	{
+	}
+
+	public void ForceUpdate()
+	{
+		// Samples RotatingSpeed at a fixed 1; until Reset is called the direction is 0, so there
+		// is no rotation.
+		float z = LeafControllerInstance.RotatingSpeed.Evaluate(_Time);
+		Quaternion quaternion = Quaternion.Euler(0f, 0f, _Direction * z);
+		base.transform.rotation = quaternion * base.transform.rotation;
+	}
+
+	public void Reset(float direction)
+	{
+		_Direction = direction;
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// While powered, triggers when black wisps not hit reach exactly TriggerValue.
+/// </summary>
+public class FireTwo : PowerBonus
+{
+	public int TriggerValue = 10;
+
+	
+	protected override void OnWispHit(Wisp wisp, bool hit)
+	{
+		base.OnWispHit(wisp, hit); 
+		if (_Powered && wisp.Type == Wisp.WispType.Black)
+		{
+			var score = ConsecutiveBlack;
+			if (score == TriggerValue)
+			{
+				if (OnBonusTriggered != null)
+					OnBonusTriggered(this);
+			}
+		}
+	}
+}

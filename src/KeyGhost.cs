@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class KeyGhost : MonoBehaviour 
+{
+
+	public SkeletonAnimation Skeleton;
+	public Collider2D ColliderInstance;
+	public ParticleSystem Particles;
+	public float TimeScale = 1;
+	void Start () 
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// The value runs from 0.5 to 1.5, so it is below 1 half the time; the key is then faint at
+		// 0.1 alpha and cannot be collected.
+		var transp = ((Mathf.Sin(Time.time * TimeScale) + 1) / 2) + 0.5f;
+		if (transp < 1)
+		{
+			transp = 0.1f;
+			// The enabled checks make particles play once per switch rather than every frame.
+			if (ColliderInstance.enabled == true)
+			{
+				ColliderInstance.enabled = false;
+				Particles.Play(false);
+			}
+		}
+		else
+		{
+			transp = 1;
+			if (ColliderInstance.enabled == false)
+			{
+				ColliderInstance.enabled = true;
+				Particles.Play(false);
+			}
+		}
+		
+		Skeleton.skeleton.a = transp;
+	}
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Reflection;
+using System.Text;
+using StringLeakTest;
+
+public class LeafDistance : MonoBehaviour
+{
+    public Game GameInstance;
+    public tk2dTextMesh Text;
+    private int _CurrentDistance;
+    private StringBuilder _SB;
+    private string _Score;
+    // Use this for initialization
+    void Start ()
+    {
+        // A fixed capacity of 16 with its inner string read by reflection lets the label reuse one
+        // string with no allocation per update.
+        _SB = new StringBuilder(16, 16);
+        _Score = (string)_SB.GetType().GetField("_str", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_SB);
+        _SB.Append('\0', 16);
+
+        GameInstance.StartRun += StartRun;
+        GameInstance.EndRun += EndRun;
+        GameInstance.OnRunUpdate += OnRunUpdate;
+    }
+
+    private void OnRunUpdate(Game.RunData data)
+    {
+        if (data.Distance != _CurrentDistance)
+        {
+            // Update distance.
+            _CurrentDistance = data.Distance;
+
+            // Padding with '\0' and then clearing wipes old digits from the shared buffer, so a
+            // shorter number does not leave stale characters.
+            _SB.Length = 0;
+            _SB.Append('\0', 16);
+            _SB.Length = 0;
+            _SB.Concat((int)_CurrentDistance);
+            _SB.Append("M");
+            // _Score is the builder's own buffer, so it already holds the new text.
+            Text.text = _Score;
+            Text.Commit();
+
+            Vector3 pos = transform.localPosition;
+            transform.localPosition = pos;
+        }
+    }
+
+    private void EndRun(Game.RunData data)
+    {
+        Text.text = string.Empty;
+        Text.Commit();
+    }
+
+    private void StartRun()
+    {
+        _CurrentDistance = 0;
+        Text.text = string.Empty;
+        Text.Commit();
+    }
+}

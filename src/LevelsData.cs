@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset listing the levels.
+/// </summary>
+public class LevelsData : CommonScriptableData<Level> {
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker type; its class name keys the Lightning unlock save and event.
+/// </summary>
+public class LightningPowerUnlocked : PowerUnlocked
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// New-item badge for costumes.
+/// </summary>
+public class NewTagCostumes : NewTag<Costume>
+{
+}

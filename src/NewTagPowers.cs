@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// New-item badge for powers.
+/// </summary>
+public class NewTagPowers : NewTag<Power> 
+{
+}

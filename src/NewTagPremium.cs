@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// New-item badge for premium items.
+/// </summary>
+public class NewTagPremium : NewTag<Premium>
+{
+}

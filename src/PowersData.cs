@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset listing the powers.
+/// </summary>
+public class PowersData : CommonScriptableData<Power> {
+
+}

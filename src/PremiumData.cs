@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset listing the premium items.
+/// </summary>
+public class PremiumData : CommonScriptableData<Premium> {
+}

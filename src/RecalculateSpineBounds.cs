@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// This class has no behaviour. Start is empty.
+/// </summary>
+public class RecalculateSpineBounds : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+}

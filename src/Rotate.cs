@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Rotate : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+	}
+}

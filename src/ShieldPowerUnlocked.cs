@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker type; its class name keys the Shield unlock save and event.
+/// </summary>
+public class ShieldPowerUnlocked : PowerUnlocked
+{
+}

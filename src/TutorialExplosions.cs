@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class TutorialExplosions : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+}

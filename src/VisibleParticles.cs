@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class VisibleParticles : MonoBehaviour {
+
+	void Start () {
+	
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the object one unit above the dune surface at its x.
+/// </summary>
+public class WindFollowDune : MonoBehaviour {
+
+	public DuneMesh DuneMeshInstance;
+
+	private const float OffsetY = 1f;
+
+	private void Update() {
+		float posy = DuneMeshInstance.SamplePosition(transform.position.x);
+		transform.position = new Vector3(transform.position.x, posy + OffsetY, transform.position.z);
+	}
+}

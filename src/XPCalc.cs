@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Turns run distance into a saved fractional level. _LevelToDistance[i] is the total distance at
+/// which level i begins, sampled from XPCurve.
+/// </summary>
+public class XPCalc : MonoBehaviour
+{
+  private List<int> _LevelToDistance = new List<int>();
+  private int MAX_LEVEL = 15;
+  private int MAX_DISTANCE = 55000;
+  private int level;
+  public Game GameInstance;
+  public Action<float> OnLevelIncreased;
+  public AnimationCurve XPCurve;
+
+  public float CurrentLevel { get; private set; }
+
+  private void Awake()
+  {
+    this.CurrentLevel = PlayerPrefs.GetFloat(nameof (CurrentLevel), 0.0f);
+    this.GameInstance.EndRun += new Action<Game.RunData>(this.EndRun);
+    this._LevelToDistance.Add(0);
+    int num = 0;
+    // The curve is sampled at each whole distance. A boundary is added the first time its
+    // truncated value exceeds the levels found so far, at most one level per sample.
+    for (float time = 0.0f; (double) time < (double) this.MAX_DISTANCE; ++time)
+    {
+      float a = this.XPCurve.Evaluate(time);
+      int num2 = (int) a;
+      if (num2 > num)
+      {
+        ++num;
+        int num3 = (int) time;
+        this._LevelToDistance.Add(num3);
+      }
+    }
+    // Repeating the last boundary gives the top level a next entry, with zero width.
+    this._LevelToDistance.Add(this._LevelToDistance[this._LevelToDistance.Count - 1]);
+  }
+
+  private void EndRun(Game.RunData runData)
+  {
+    // The stored level is turned back into total distance: level 2.5 with boundaries 100 and 300
+    // gives 200.
+    int index = Mathf.FloorToInt(this.CurrentLevel);
+    float num1 = this.CurrentLevel - Mathf.Floor(this.CurrentLevel);
+    if (index < this._LevelToDistance.Count)
+    {
+      int num2 = this._LevelToDistance[index];
+      int num3 = this._LevelToDistance[index];
+      if (index + 1 < this._LevelToDistance.Count)
+        num3 = this._LevelToDistance[index + 1];
+      int num4 = num2 + (int) ((float) (num3 - num2) * num1);
+      int num5 = num4 + runData.Distance;
+      // MAX_LEVEL stays in place when the total lies past the last boundary.
+      this.CurrentLevel = (float) this.MAX_LEVEL;
+      for (int index1 = 0; index1 < this._LevelToDistance.Count - 1; ++index1)
+      {
+        // Level is the span index plus its fraction: a total of 250 in the span at index 1, from
+        // 100 to 300, gives 1.25.
+        if (num5 > this._LevelToDistance[index1] && num5 <= this._LevelToDistance[index1 + 1])
+        {
+          int num6 = this._LevelToDistance[index1 + 1] - this._LevelToDistance[index1];
+          int num7 = num5 - this._LevelToDistance[index1];
+          this.CurrentLevel = (float) index1 + (float) num7 / (float) num6;
+        }
+      }
+      // This fires after every run, whether or not the level rose.
+      if (this.OnLevelIncreased != null)
+        this.OnLevelIncreased(this.CurrentLevel);
+    }
+    PlayerPrefs.SetFloat("CurrentLevel", this.CurrentLevel);
+  }
+}
