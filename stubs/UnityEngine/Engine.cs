@@ -1,0 +1,320 @@
+// Stand-in for the engine's player loop: object lifetimes, messages by name, frames, fixed steps, scene loading and assets.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Runs the scripts as the engine does: Awake and OnEnable when an object becomes active, Start before
+	/// the first Update, fixed steps, Update, coroutines, LateUpdate, destruction at the end of the frame,
+	/// and scene loads through the builders that the host registers.
+	/// </summary>
+	public static partial class Engine
+	{
+		internal static readonly List<GameObject> Objects = new List<GameObject>();
+		internal static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
+		internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
+		/// <summary>Scene builders by scene name; a builder creates the scene's objects.</summary>
+		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+		/// <summary>Assets that Resources.Load finds by path.</summary>
+		public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
+		/// <summary>Work done at each fixed step before FixedUpdate (rigidbodies).</summary>
+		public static event Action OnFixedStep;
+		/// <summary>Messages that threw; the engine logs them and goes on.</summary>
+		public static int Errors;
+		internal static float LevelLoadTime;
+		static int _Loading;
+		static float _FixedAccumulator;
+		static readonly List<(Object obj, float when)> _DestroyQueue = new List<(Object, float)>();
+		static string _PendingScene;
+		static AsyncOperation _PendingOperation;
+		static readonly Dictionary<(Type, string), MethodInfo> _Methods = new Dictionary<(Type, string), MethodInfo>();
+
+		public static void RegisterAsset(string path, Object asset) => Assets[path] = asset;
+
+		/// <summary>Forgets every object and scene state, as a new start of the program does.</summary>
+		public static void Reset()
+		{
+			foreach (GameObject go in Objects.ToArray()) go._Destroyed = true;
+			foreach (MonoBehaviour mb in Behaviours) mb._Destroyed = true;
+			Objects.Clear(); Behaviours.Clear(); Coroutines.Clear(); _DestroyQueue.Clear(); Assets.Clear();
+			_PendingScene = null; _PendingOperation = null; _Loading = 0; _FixedAccumulator = 0; Errors = 0;
+			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1; Time.realtimeSinceStartup = 0;
+			Input.Button = Input.PreviousButton = false;
+			Physics2D.Reset();
+			PlayerPrefs.Reload();
+		}
+
+		/// <summary>Builds a prefab: an object outside the scenes that gets no messages; Instantiate copies it.</summary>
+		public static GameObject Prefab(string name)
+		{
+			var go = new GameObject(name);
+			go._Asset = true;
+			return go;
+		}
+
+		/// <summary>The object's path from its root, such as "Common/Menus/Pause".</summary>
+		public static string Path(GameObject go) =>
+			go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
+
+		/// <summary>Text is the screen: each change of a text is printed with its object's path.</summary>
+		public static void PrintText(Component c, string text)
+		{
+			if (c == null || c.gameObject.IsAsset || _Loading > 0 && !c.gameObject.activeInHierarchy) return;
+			Debug.Log("[" + Path(c.gameObject) + "] " + text);
+		}
+
+		internal static void Register(GameObject go) => Objects.Add(go);
+
+		internal static void Added(Component c)
+		{
+			if (c is MonoBehaviour mb) Behaviours.Add(mb);
+			if (c is Behaviour b) Refresh(b);
+		}
+
+		internal static IEnumerable<Object> FindObjects(Type type)
+		{
+			foreach (GameObject go in Objects.ToArray())
+			{
+				if (go._Destroyed || go.IsAsset || !go.activeInHierarchy) continue;
+				if (type.IsInstanceOfType(go)) yield return go;
+				foreach (Component c in go.Live.ToArray())
+					if (type.IsInstanceOfType(c)) yield return c;
+			}
+		}
+
+		/// <summary>Brings the messages of an object and its children up to date with their active state.</summary>
+		internal static void Refresh(GameObject go)
+		{
+			if (_Loading > 0) return;
+			foreach (GameObject g in go.SelfAndDescendants(true).ToArray())
+				foreach (Component c in g.Live.ToArray())
+					if (c is Behaviour b) Refresh(b);
+		}
+
+		internal static void Refresh(Behaviour b)
+		{
+			if (_Loading > 0 || b._Destroyed || !(b is MonoBehaviour mb)) return;
+			GameObject go = mb.gameObject;
+			bool active = go.activeInHierarchy && !go.IsAsset;
+			if (active && !mb._Awoken)
+			{
+				mb._Awoken = true;
+				Send(mb, "Awake");
+			}
+			bool enable = active && mb.enabled && !mb._Destroyed && mb.gameObject.activeInHierarchy;
+			if (enable && !mb._OnEnabled)
+			{
+				mb._OnEnabled = true;
+				Send(mb, "OnEnable");
+			}
+			else if (!enable && mb._OnEnabled)
+			{
+				mb._OnEnabled = false;
+				Send(mb, "OnDisable");
+				// Coroutines stop when their object goes inactive, not when the behaviour is disabled.
+				if (!go.activeInHierarchy) mb.StopAllCoroutines();
+			}
+		}
+
+		static MethodInfo Find(Type type, string name, int args)
+		{
+			if (_Methods.TryGetValue((type, name + args), out MethodInfo m)) return m;
+			for (Type t = type; m == null && t != null && t != typeof(object); t = t.BaseType)
+				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args);
+			return _Methods[(type, name + args)] = m;
+		}
+
+		/// <summary>Calls a message by name on one behaviour, public or private; returns what it returns.</summary>
+		public static object Call(MonoBehaviour mb, string name, params object[] args)
+		{
+			MethodInfo m = Find(mb.GetType(), name, args.Length);
+			if (m == null) return null;
+			try { return m.Invoke(mb, args); }
+			catch (TargetInvocationException e) { Errors++; Debug.LogException(e.InnerException); return null; }
+		}
+
+		static void Send(MonoBehaviour mb, string name, params object[] args)
+		{
+			object r = Call(mb, name, args);
+			if (r is IEnumerator e) mb.StartCoroutine(e);
+		}
+
+		/// <summary>Sends a message to every enabled behaviour on the object, as the engine does for physics and visibility.</summary>
+		public static void SendMessage(GameObject go, string name, params object[] args)
+		{
+			foreach (Component c in go.Live.ToArray())
+				if (c is MonoBehaviour mb && mb._OnEnabled) Send(mb, name, args);
+		}
+
+		static void Each(string message, bool onlyStarted)
+		{
+			foreach (MonoBehaviour mb in Behaviours.ToArray())
+				if (mb._OnEnabled && !mb._Destroyed && (mb._Started || !onlyStarted)) Send(mb, message);
+		}
+
+		static void RunStarts()
+		{
+			foreach (MonoBehaviour mb in Behaviours.ToArray())
+				if (mb._OnEnabled && !mb._Started && !mb._Destroyed)
+				{
+					mb._Started = true;
+					Send(mb, "Start");
+				}
+		}
+
+		static void ResumeCoroutines(bool endOfFrame)
+		{
+			foreach (Coroutine c in Coroutines.ToArray()) c.Resume(endOfFrame);
+		}
+
+		/// <summary>Runs one frame of dt seconds.</summary>
+		public static void Step(float dt)
+		{
+			Time.frameCount++;
+			Time.unscaledDeltaTime = dt;
+			Time.realtimeSinceStartup += dt;
+			float scaled = dt * Time.timeScale;
+			RunStarts();
+			_FixedAccumulator += scaled;
+			while (_FixedAccumulator >= Time.fixedDeltaTime - 1e-6f && Time.fixedDeltaTime > 0f)
+			{
+				_FixedAccumulator -= Time.fixedDeltaTime;
+				Time.deltaTime = Time.fixedDeltaTime;
+				Time.time += Time.fixedDeltaTime;
+				OnFixedStep?.Invoke();
+				foreach (Coroutine c in Coroutines.ToArray()) c.OnFixedStep();
+				Each("FixedUpdate", true);
+				ResumeCoroutines(false);
+				Physics2D.Step();
+			}
+			Time.deltaTime = scaled;
+			RunStarts();
+			Each("Update", true);
+			ResumeCoroutines(false);
+			Each("LateUpdate", true);
+			Renderer.CheckVisibility();
+			ResumeCoroutines(true);
+			ProcessDestroyQueue();
+			ProcessSceneLoad();
+			Input.PreviousButton = Input.Button;
+			Input.KeysDown.Clear();
+		}
+
+		internal static AsyncOperation LoadScene(string name)
+		{
+			_PendingScene = name;
+			return _PendingOperation = new AsyncOperation();
+		}
+
+		/// <summary>Loads a scene now: the root objects not kept across loads go, and the scene's builder runs.</summary>
+		public static void LoadSceneNow(string name)
+		{
+			if (!Scenes.TryGetValue(name, out Action build))
+			{
+				Debug.LogError("Scene '" + name + "' is not registered");
+				return;
+			}
+			foreach (GameObject go in Objects.ToArray())
+				if (go.transform.parent == null && !go._DontDestroy && !go._Asset && !go._Destroyed) DestroyNow(go);
+			Application.loadedLevelName = name;
+			LevelLoadTime = Time.time;
+			Build(build);
+		}
+
+		/// <summary>Runs a builder with messages held back, then wakes what it made, as a scene load does.</summary>
+		public static void Build(Action build)
+		{
+			int before = Objects.Count;
+			_Loading++;
+			try { build(); }
+			finally { _Loading--; }
+			foreach (GameObject go in Objects.Skip(before).Where(g => g.transform.parent == null).ToArray()) Refresh(go);
+		}
+
+		static void ProcessSceneLoad()
+		{
+			if (_PendingScene == null) return;
+			string name = _PendingScene;
+			AsyncOperation op = _PendingOperation;
+			_PendingScene = null;
+			LoadSceneNow(name);
+			op.isDone = true;
+		}
+
+		internal static Object Instantiate(Object original, Vector3? position = null, Quaternion? rotation = null)
+		{
+			if (original is GameObject || original is Component)
+			{
+				GameObject source = original as GameObject ?? ((Component)original).gameObject;
+				var map = new Dictionary<object, object>();
+				_Loading++;
+				GameObject copy;
+				try
+				{
+					copy = Clone.Tree(source, map);
+					copy.transform.SetParent(null, false);
+					copy.transform.localPosition = position ?? source.transform.position;
+					copy.transform.localRotation = rotation ?? source.transform.rotation;
+					copy.name = source.name + "(Clone)";
+				}
+				finally { _Loading--; }
+				Refresh(copy);
+				return original is GameObject ? copy : (Object)map[original];
+			}
+			return Clone.Asset(original);
+		}
+
+		internal static void Destroy(Object obj, float delay)
+		{
+			if (obj is null) return;
+			_DestroyQueue.Add((obj, Time.time + delay));
+		}
+
+		static void ProcessDestroyQueue()
+		{
+			foreach (var item in _DestroyQueue.ToArray())
+				if (item.when <= Time.time)
+				{
+					_DestroyQueue.Remove(item);
+					DestroyNow(item.obj);
+				}
+		}
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (obj is null || obj._Destroyed) return;
+			if (obj is GameObject go)
+			{
+				foreach (Transform child in go.transform._Children.ToArray()) DestroyNow(child.gameObject);
+				foreach (Component c in go._Components.ToArray().Reverse()) DestroyComponent(c);
+				go._Destroyed = true;
+				go.transform.parent?._Children.Remove(go.transform);
+				Objects.Remove(go);
+			}
+			else if (obj is Component c && !(c is Transform))
+			{
+				DestroyComponent(c);
+				c.gameObject._Components.Remove(c);
+			}
+			else obj._Destroyed = true;
+		}
+
+		static void DestroyComponent(Component c)
+		{
+			if (c._Destroyed) return;
+			if (c is MonoBehaviour mb)
+			{
+				if (mb._OnEnabled) { mb._OnEnabled = false; Send(mb, "OnDisable"); }
+				mb.StopAllCoroutines();
+				if (mb._Awoken) Send(mb, "OnDestroy");
+				Behaviours.Remove(mb);
+			}
+			c._Destroyed = true;
+		}
+	}
+}
