@@ -28,7 +28,7 @@ public class BlackWispSpawner : MonoBehaviour {
             wisp.transform.parent = this.transform;
             // Kinematic and without WispFall, so the wisps hang in place instead of falling.
             wisp.GetComponent<Rigidbody2D>().isKinematic = true;
-            wisp.GetComponent<WispFall>().enabled = false;
+            wisp.GetComponent<WispPatterns>().enabled = false;
             wisp.GetComponent<Wisp>().ChangeType(Wisp.WispType.Black);
 
             _CachedWisps.Add(wisp);

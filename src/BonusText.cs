@@ -1,8 +1,6 @@
 using UnityEngine;
-using YardGame.Utilities;
 using System;
 
-using YardGame.Interpolation;
 
 public class BonusText : MonoBehaviour 
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using YardGame.Interpolation;
 
 public class KeySinusoidalSpeed : MonoBehaviour
 {

@@ -21,7 +21,7 @@ public class KeyTeleporter : MonoBehaviour
 		_Top = true;	
 		{
 			var dest = new Vector3(transform.position.x, BottomY, transform.position.z);	
-			LightningInstance.Fire(dest);
+			LightningInstance.Fire(dest, null);
 			
 		}
 	}
@@ -43,7 +43,7 @@ public class KeyTeleporter : MonoBehaviour
 				transform.position = new Vector3(transform.position.x, TopY, transform.position.z);	
 			}
 			_Top = !_Top;
-			LightningInstance.Fire(from);
+			LightningInstance.Fire(from, null);
 		}
 	}
 }

@@ -17,7 +17,7 @@ public class KeyTeleporterRandom : MonoBehaviour
 		_Timer = TeleportTimer;
 		_BasePosition = transform.localPosition;
 		var dest = transform.position + new Vector3(Radius, 0, 0);	
-		LightningInstance.Fire(dest);
+		LightningInstance.Fire(dest, null);
 		if (ForceRadius == false)
 		{
 			Radius = transform.lossyScale.x * 2;
@@ -35,7 +35,7 @@ public class KeyTeleporterRandom : MonoBehaviour
 			// The key itself never moves; only the lightning goes to a random point on a circle
 			// around it.
 			var dest = transform.position + new Vector3(Radius * Mathf.Cos(angle), Radius * Mathf.Sin(angle),0);
-			LightningInstance.Fire(dest);
+			LightningInstance.Fire(dest, null);
 
 
 		}

@@ -19,7 +19,7 @@ public class LeaderboardButton : MonoBehaviour {
 
 	void OnDestroy(){
 		_tk2dUIItem.OnClick -= OnClick;
-		if(GlobalGameObject.GGO<SocialManager>.Exists())SocialManager.Instance.OnLoggedIn -= OnLoggedIn;
+		if(GlobalGameObject.GGO<SocialManager>.Exists())GlobalGameObject.GGO<SocialManager>.Instance.OnLoggedIn -= OnLoggedIn;
 	}
 
 	void Update () {
@@ -46,9 +46,9 @@ public class LeaderboardButton : MonoBehaviour {
 		Debug.Log("Show leaderboard");
 		if(!Social.localUser.authenticated){
 			// Removing before adding keeps repeated clicks from stacking handlers.
-			SocialManager.Instance.OnLoggedIn -= OnLoggedIn;
-			SocialManager.Instance.OnLoggedIn += OnLoggedIn;
-			SocialManager.Instance.LogIn();
+			GlobalGameObject.GGO<SocialManager>.Instance.OnLoggedIn -= OnLoggedIn;
+			GlobalGameObject.GGO<SocialManager>.Instance.OnLoggedIn += OnLoggedIn;
+			GlobalGameObject.GGO<SocialManager>.Instance.LogIn();
 		}else{
 			ShowLeaderboard();
 		}

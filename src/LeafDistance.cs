@@ -9,14 +9,14 @@ public class LeafDistance : MonoBehaviour
     public tk2dTextMesh Text;
     private int _CurrentDistance;
     private StringBuilder _SB;
-    private string _Score;
+    private string _Score { get { return _SB.ToString(); } }
     // Use this for initialization
     void Start ()
     {
         // A fixed capacity of 16 with its inner string read by reflection lets the label reuse one
         // string with no allocation per update.
         _SB = new StringBuilder(16, 16);
-        _Score = (string)_SB.GetType().GetField("_str", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_SB);
+        _SB.Clear();
         _SB.Append('\0', 16);
 
         GameInstance.StartRun += StartRun;

@@ -40,7 +40,7 @@ public class LightningBug : MonoBehaviour {
 	public void OnWispEnter (Wisp wisp) {
 		if (wisp.Type == Wisp.WispType.Black || wisp.Type == Wisp.WispType.Red) {
 			tk2dUIAudioManager.Instance.Play (FireSound);
-			LightningEffect.Fire (wisp.transform.position);
+			LightningEffect.Fire (wisp.transform.position, null);
 			// Reports the wisp as a non-hit so listeners such as the power counters see it before
 			// it is recycled.
 			if (LeafInstance.OnWispHit != null) {

@@ -14,7 +14,7 @@ public class LoadLevel : MonoBehaviour {
 	{
 		// Nothing happens, not even the menu pop, when no LevelManager exists.
 		if(GlobalGameObject.GGO<LevelManager>.Exists()){
-			LevelManager.Instance.LoadLevel(this.Level);
+			GlobalGameObject.GGO<LevelManager>.Instance.LoadLevel(this.Level);
 			Layer.RequestMenuPop();
 		}
 	}

@@ -53,7 +53,7 @@ public class OnWispHitGood : CommonSFX
 	{
 		if(actual)
 		{
-			if(wisp.Type == Wisp.WispType.Good)
+			if(wisp.Type == Wisp.WispType.Green)
 			{
 				if(_Counter < 5)
 				{

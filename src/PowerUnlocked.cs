@@ -56,7 +56,7 @@ public class PowerUnlocked : MonoBehaviour
   {
     switch (pt)
     {
-      case SetPower.PowerType.Shields:
+      case SetPower.PowerType.Shield:
         return typeof (ShieldPowerUnlocked);
       case SetPower.PowerType.Ghost:
         return typeof (GhostPowerUnlocked);

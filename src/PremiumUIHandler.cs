@@ -30,7 +30,7 @@ public class PremiumUIHandler : MonoBehaviour
             // product IDs.
             GlobalGameObject.GGO<PurchaseManager>.Instance.PurchaseItem(pd.PremiumTypeUnlocked.ToString());
         }
-        else if (pd.PremiumTypeUnlocked == Premium.PremiumType.Video2Coins)
+        else if (pd.PremiumTypeUnlocked == Premium.PremiumPurchases.WatchAds)
         {
             // Handlers are added per click and removed when the ad closes, so each ad show has
             // exactly one pair attached.

@@ -37,7 +37,7 @@ public class PremiumUIItem : ShopUIItem<Premium>
     public override bool Equipped()
     {
         // Video and consumable items never show as equipped, so they stay buyable every time.
-        if(_Data.PremiumTypeUnlocked == Premium.PremiumType.Video2Coins)
+        if(_Data.PremiumTypeUnlocked == Premium.PremiumPurchases.WatchAds)
             return false;
        
         if(_Data.Consumable)
@@ -71,7 +71,7 @@ public class PremiumUIItem : ShopUIItem<Premium>
             string priceString = string.Format("{0:0.00} {1}", price, isoString);
             _Align.WriteText(priceString);
         }
-        else if(ld.PremiumTypeUnlocked == Premium.PremiumType.Video2Coins)
+        else if(ld.PremiumTypeUnlocked == Premium.PremiumPurchases.WatchAds)
         {
             // Relabels whichever child text currently holds a translated button caption, so this
             // depends on SetData having already set the button state.

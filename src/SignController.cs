@@ -21,7 +21,7 @@ public class SignController : MonoBehaviour {
 	private List<float> _Scores = new List<float>(1024);
 	private int _SignCounter = 0;
 	public Transform CamLeft;
-	private string _Score;
+	private string _Score { get { return _SB.ToString(); } }
 	private StringBuilder _SB = new StringBuilder();
 	public Transform CamTopRight;
 	private List<tk2dTextMesh> _TextMesh = new List<tk2dTextMesh>();
@@ -50,7 +50,7 @@ public class SignController : MonoBehaviour {
 		// _Score is the builder's own internal string, read through reflection. Text written into
 		// _SB later shows up in _Score without building a new string, so the sign text can be set
 		// without allocating.
-		_Score = (string)_SB.GetType().GetField("_str", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_SB);
+		_SB.Clear();
 		// Fills the buffer to its full 16 characters so the shared string starts at full length.
 		_SB.Append('\0', 16);
 		

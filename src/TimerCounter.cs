@@ -29,7 +29,7 @@ public class TimerCounter : MonoBehaviour {
 	}
 
 	void OnSetMode(Game.Mode mode) {
-		if (mode == Game.Mode.Straight) {
+		if (mode == Game.Mode.Normal) {
 			_TimerActive = false;
 		} else {
 			_TimerActive = true;

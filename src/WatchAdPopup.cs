@@ -2,9 +2,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using TilemapModule;
-using NoiseModule;
-using DifficultyModule;
 
 /// <summary>
 /// Ad prompt that drops in on every fifth instance created, counted across all instances through a

@@ -44,7 +44,7 @@ public class WispCounter : MonoBehaviour {
 	}
 	
 	void OnWispHit(Wisp wisp, bool hit) {
-		if(wisp.Type == WispType.Collect) {
+		if(wisp.Type == Wisp.WispType.Green) {
 			// add a new wisp
 			if(_PowerCounter < Counters.Length) {
 				CollectWisps fire = GetNextWisp();

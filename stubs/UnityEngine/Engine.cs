@@ -38,8 +38,11 @@ namespace UnityEngine
 		/// <summary>Forgets every object and scene state, as a new start of the program does.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in Objects.ToArray()) go._Destroyed = true;
-			foreach (MonoBehaviour mb in Behaviours) mb._Destroyed = true;
+			foreach (GameObject go in Objects.ToArray())
+			{
+				go._Destroyed = true;
+				foreach (Component c in go._Components) c._Destroyed = true;
+			}
 			Objects.Clear(); Behaviours.Clear(); Coroutines.Clear(); _DestroyQueue.Clear(); Assets.Clear();
 			_PendingScene = null; _PendingOperation = null; _Loading = 0; _FixedAccumulator = 0; Errors = 0;
 			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1; Time.realtimeSinceStartup = 0;
@@ -60,11 +63,13 @@ namespace UnityEngine
 		public static string Path(GameObject go) =>
 			go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 
-		/// <summary>Text is the screen: each change of a text is printed with its object's path.</summary>
-		public static void PrintText(Component c, string text)
+		/// <summary>Text is the screen: a text that changes is printed with its object's path. Returns the text to keep.</summary>
+		public static string ShowText(Component c, string old, string value)
 		{
-			if (c == null || c.gameObject.IsAsset || _Loading > 0 && !c.gameObject.activeInHierarchy) return;
-			Debug.Log("[" + Path(c.gameObject) + "] " + text);
+			value ??= "";
+			if (value != old && !c.gameObject.IsAsset && (_Loading == 0 || c.gameObject.activeInHierarchy))
+				Debug.Log("[" + Path(c.gameObject) + "] " + value);
+			return value;
 		}
 
 		internal static void Register(GameObject go) => Objects.Add(go);
@@ -221,6 +226,7 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in Objects.ToArray())
 				if (go.transform.parent == null && !go._DontDestroy && !go._Asset && !go._Destroyed) DestroyNow(go);
+			Debug.Log("Scene: " + name);
 			Application.loadedLevelName = name;
 			LevelLoadTime = Time.time;
 			Build(build);

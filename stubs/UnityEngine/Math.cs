@@ -124,6 +124,12 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Quaternion q && q == this;
 		public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode() ^ w.GetHashCode();
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+		{
+			Vector3 a = from.normalized, b = to.normalized, axis = Vector3.Cross(a, b);
+			if (axis.sqrMagnitude < 1e-10f) return Vector3.Dot(a, b) > 0 ? identity : AngleAxis(180f, Mathf.Abs(a.z) < 0.9f ? Vector3.forward : Vector3.up);
+			return AngleAxis(Vector3.Angle(a, b), axis);
+		}
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
@@ -182,6 +188,11 @@ namespace UnityEngine
 		public static Color blue => new Color(0, 0, 1, 1);
 		public static Color yellow => new Color(1, 0.92f, 0.016f, 1);
 		public static Color clear => new Color(0, 0, 0, 0);
+		public float this[int i]
+		{
+			get => i == 0 ? r : i == 1 ? g : i == 2 ? b : a;
+			set { if (i == 0) r = value; else if (i == 1) g = value; else if (i == 2) b = value; else a = value; }
+		}
 		public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
 		public static Color operator *(Color a, Color b) => new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
 		public static Color operator +(Color a, Color b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
@@ -212,6 +223,7 @@ namespace UnityEngine
 		public float xMax { get => x + width; set => width = value - x; }
 		public float yMax { get => y + height; set => height = value - y; }
 		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
+		public Vector2 position { get => new Vector2(x, y); set { x = value.x; y = value.y; } }
 		public Vector2 size => new Vector2(width, height);
 		public Vector2 min => new Vector2(xMin, yMin);
 		public Vector2 max => new Vector2(xMax, yMax);

@@ -1,0 +1,92 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace Example
+{
+	/// <summary>
+	/// The host's part: what the engine does at run time. It registers the scene builders, loads the first
+	/// scene, steps frames and feeds the input read from a text reader, one command a line.
+	/// </summary>
+	public class Host
+	{
+		public const float FrameTime = 1f / 60f;
+		public static readonly string[] Commands = { "wait S", "press", "release", "tap", "click PATH", "screen W H", "dump", "quit" };
+
+		/// <summary>A new start of the program: the engine forgets everything, the scenes are registered and the first one loads.</summary>
+		public Host(int width = 640, int height = 1136)
+		{
+			Engine.Reset();
+			SetScreen(width, height);
+			Scenes.Register();
+			Engine.LoadSceneNow(Scenes.First);
+		}
+
+		public static void SetScreen(int width, int height)
+		{
+			Screen.width = width;
+			Screen.height = height;
+			Input.mousePosition = new Vector3(width / 2f, height / 2f, 0f);
+		}
+
+		/// <summary>Runs the given seconds of frames.</summary>
+		public void Wait(float seconds)
+		{
+			for (float t = 0; t < seconds - 1e-4f; t += FrameTime) Engine.Step(FrameTime);
+		}
+
+		public void Press() { Input.Button = true; Engine.Step(FrameTime); }
+		public void Release() { Input.Button = false; Engine.Step(FrameTime); }
+		public void Tap() { Press(); Release(); }
+
+		/// <summary>Touches the button at the object path, as a finger on it would.</summary>
+		public bool Click(string path)
+		{
+			tk2dUIItem item = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>()
+				.FirstOrDefault(i => Engine.Path(i.gameObject) == path || Engine.Path(i.gameObject).EndsWith("/" + path));
+			if (item == null) { Debug.Log("No button at " + path); return false; }
+			item.SimulateClick();
+			Engine.Step(FrameTime);
+			return true;
+		}
+
+		public void Dump()
+		{
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+				Debug.Log(Engine.Path(go) + " " + go.transform.position);
+		}
+
+		/// <summary>Carries out one input line; false when the line says to stop.</summary>
+		public bool Run(string line)
+		{
+			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) return true;
+			switch (w[0])
+			{
+				case "wait": Wait(w.Length > 1 ? float.Parse(w[1], CultureInfo.InvariantCulture) : 1f); break;
+				case "press": Press(); break;
+				case "release": Release(); break;
+				case "tap": Tap(); break;
+				case "click": Click(string.Join(" ", w.Skip(1))); break;
+				case "screen": SetScreen(int.Parse(w[1]), int.Parse(w[2])); Engine.Step(FrameTime); break;
+				case "dump": Dump(); break;
+				case "quit": return false;
+				default: Debug.Log("Unknown input '" + line + "'; the inputs are: " + string.Join(", ", Commands)); break;
+			}
+			return true;
+		}
+
+		public void Run(TextReader input)
+		{
+			string line;
+			while ((line = input.ReadLine()) != null && Run(line)) { }
+		}
+
+		public static void Main()
+		{
+			new Host().Run(Console.In);
+		}
+	}
+}

@@ -1,0 +1,138 @@
+using System;
+using MenuStackManager;
+using UnityEngine;
+
+namespace Example
+{
+	/// <summary>
+	/// The scene builders: each makes the objects that its scene holds, with the inspector values the code
+	/// needs. Art is left blank.
+	/// </summary>
+	public static class Scenes
+	{
+		public const string First = "Splash";
+		public static readonly string[] Levels = Enum.GetNames(typeof(LevelManager.Level));
+
+		public static void Register()
+		{
+			Engine.Scenes["Splash"] = Splash;
+			Engine.Scenes["Common"] = Common;
+			foreach (string level in Levels)
+				Engine.Scenes[level] = () => Level(level);
+		}
+
+		/// <summary>Makes an object under parent; inactive ones are built that way.</summary>
+		public static GameObject Obj(string name, GameObject parent = null, bool active = true)
+		{
+			var go = new GameObject(name);
+			if (parent != null) go.transform.SetParent(parent.transform, false);
+			go.SetActive(active);
+			return go;
+		}
+
+		/// <summary>Adds a component and sets its inspector values.</summary>
+		public static T Add<T>(GameObject go, Action<T> set = null) where T : Component
+		{
+			T c = go.AddComponent<T>();
+			set?.Invoke(c);
+			return c;
+		}
+
+		static AnimationCurve Linear() => AnimationCurve.Linear(0f, 0f, 1f, 1f);
+
+		static AudioSource Sound(GameObject go) => Add<AudioSource>(go, a => a.clip = new AudioClip { name = go.name });
+
+		static tk2dTextMesh Text(string name, GameObject parent, string text = "") =>
+			Add<tk2dTextMesh>(Obj(name, parent), t => t.text = text);
+
+		static GameObject MainCamera(GameObject parent)
+		{
+			GameObject cam = Obj("Main Camera", parent);
+			cam.tag = "MainCamera";
+			Add<Camera>(cam);
+			Add<tk2dCamera>(cam);
+			return cam;
+		}
+
+		/// <summary>The splash: the logo drops in, the loading text fades in, then "Common" loads.</summary>
+		static void Splash()
+		{
+			MainCamera(null);
+			GameObject root = Obj("MeldaVio");
+			Sound(root);
+			Add<MeldaVio>(root, m =>
+			{
+				m.Interactive = Add<tk2dSprite>(Obj("Interactive", root));
+				m.MeldaVioSprite = Add<tk2dSprite>(Obj("Logo", root));
+				m.BG = Add<tk2dSprite>(Obj("BG", root));
+				m.MotionCurve = Linear();
+				m.AlphaCurve = Linear();
+				m.Loading = Text("Loading", root, "Loading...");
+				m.LoadingSpinner = Obj("Spinner", root, false);
+				m.Tutorial = Obj("Tutorial", root, false);
+			});
+		}
+
+		/// <summary>What lives across levels: start-up, the run, the leaf, the menus and the level manager.</summary>
+		static void Common()
+		{
+			GameObject root = Obj("Common");
+			Add<Common>(root);
+			GameObject cam = MainCamera(root);
+			AudioListener listener = Add<AudioListener>(cam);
+
+			GameObject leaf = Obj("Leaf", root);
+			LeafFlying flying = Add<LeafFlying>(leaf);
+			Game game = Add<Game>(Obj("Game", root), g => g.Leaf = leaf);
+			game.gameObject.tag = "Game";
+
+			GameObject menus = Obj("Menus", root);
+			Add<Manager>(menus);
+			GameObject title = Engine.Prefab("Title");
+			Layer titleLayer = Add<Layer>(title);
+			Text("Caption", title, "Tap to fly");
+			GameObject play = Obj("Play", title);
+			Add<tk2dUIItem>(play);
+			Add<tk2dUIPopMenu>(play, p => p.Layer = titleLayer);
+			Add<FirstLoad>(menus, f => f.FirstMenu = title);
+
+			IntroController intro = Add<IntroController>(Obj("Intro", root), i =>
+			{
+				i.StartText = Text("StartText", root);
+				i.SocialWindow = Obj("SocialWindow", root, false);
+				i.LogoIntro = Obj("LogoIntro", root, false);
+				i.Menus = menus;
+			});
+			GameObject flower = Obj("Flower", root);
+			Add<OnGameStartAnimate>(flower, a =>
+			{
+				a.GameInstance = game;
+				a.IntroControllerInstance = intro;
+				a.SkeletonAnimationComponent = Add<SkeletonAnimation>(flower, s => s.loop = true);
+				a.Charge = Sound(Obj("Charge", flower));
+				a.Fire = new[] { Sound(Obj("Fire", flower)) };
+				a.Tap = Sound(Obj("Tap", flower));
+				a.ChargeParticles = Add<ParticleSystem>(Obj("ChargeParticles", flower));
+				a.ChargeParticlesShort = Add<ParticleSystem>(Obj("ChargeParticlesShort", flower));
+			});
+			flying.LauncherAnimation = flower.GetComponent<OnGameStartAnimate>();
+
+			Add<LevelManager>(Obj("LevelManager", root), l =>
+			{
+				l.Loading = Obj("Loading", l.gameObject, false);
+				l.GameInstance = game;
+			});
+			GameObject init = Obj("Init", root);
+			Add<Init>(init, i => i.AudioListenerInstance = listener);
+			Add<InitTK2D>(init);
+			Add<InitStoreDefaults>(init);
+			Add<InterpolationTicker>(init);
+		}
+
+		/// <summary>A level: what the level scene holds beside the common objects.</summary>
+		static void Level(string name)
+		{
+			Obj(name);
+		}
+	}
+}

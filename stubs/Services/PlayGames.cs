@@ -1,0 +1,22 @@
+// Stand-in for the Google Play Games plug-in: Activate makes it the active social platform (the engine's local one underneath); the leaderboard UI is printed.
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+namespace GooglePlayGames
+{
+	public class PlayGamesPlatform : Local
+	{
+		public static bool DebugLogEnabled;
+		static PlayGamesPlatform _Instance;
+		public static PlayGamesPlatform Instance => _Instance ??= new PlayGamesPlatform();
+
+		public static PlayGamesPlatform Activate()
+		{
+			Social.Active = Instance;
+			if (DebugLogEnabled) Debug.Log("Play Games: activated");
+			return Instance;
+		}
+
+		public void ShowLeaderboardUI(string leaderboardId) => Debug.Log("Play Games: showing leaderboard " + leaderboardId);
+	}
+}

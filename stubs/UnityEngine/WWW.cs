@@ -1,0 +1,37 @@
+// Stand-in for the engine's WWW and WWWForm: a real HTTP GET through HttpClient that a coroutine can wait on.
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	/// <summary>Starts the request at once; a coroutine that yields it resumes when the answer is in.</summary>
+	public partial class WWW : CustomYieldInstruction
+	{
+		static readonly HttpClient Client = new HttpClient { Timeout = System.TimeSpan.FromSeconds(30) };
+		readonly Task<byte[]> _Task;
+
+		public WWW(string url) => _Task = Get(url);
+
+		static async Task<byte[]> Get(string url)
+		{
+			using HttpResponseMessage r = await Client.GetAsync(url);
+			r.EnsureSuccessStatusCode();
+			return await r.Content.ReadAsByteArrayAsync();
+		}
+
+		public override bool keepWaiting => !_Task.IsCompleted;
+
+		/// <summary>The answer's body, or empty when the request failed or is not done.</summary>
+		public string text => _Task.IsCompletedSuccessfully ? Encoding.UTF8.GetString(_Task.Result) : "";
+	}
+
+	/// <summary>Form fields for a post; a services stand-in that sends one reads them.</summary>
+	public partial class WWWForm
+	{
+		internal readonly Dictionary<string, object> Fields = new Dictionary<string, object>();
+		public void AddField(string name, string value) => Fields[name] = value;
+		public void AddBinaryData(string name, byte[] data, string fileName) => Fields[name] = data;
+	}
+}
