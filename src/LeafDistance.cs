@@ -13,10 +13,8 @@ public class LeafDistance : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        // A fixed capacity of 16 with its inner string read by reflection lets the label reuse one
-        // string with no allocation per update.
+        // A fixed capacity of 16; _Score reads the builder's text.
         _SB = new StringBuilder(16, 16);
-        _SB.Clear();
         _SB.Append('\0', 16);
 
         GameInstance.StartRun += StartRun;
@@ -38,7 +36,7 @@ public class LeafDistance : MonoBehaviour
             _SB.Length = 0;
             _SB.Concat((int)_CurrentDistance);
             _SB.Append("M");
-            // _Score is the builder's own buffer, so it already holds the new text.
+            // _Score reads the builder, so it holds the new text.
             Text.text = _Score;
             Text.Commit();
 

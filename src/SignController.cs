@@ -47,10 +47,7 @@ public class SignController : MonoBehaviour {
 		// The capacity and maximum are both 16, so the builder never needs to grow its buffer.
 		_SB = new StringBuilder(16, 16);
 		
-		// _Score is the builder's own internal string, read through reflection. Text written into
-		// _SB later shows up in _Score without building a new string, so the sign text can be set
-		// without allocating.
-		_SB.Clear();
+		// _Score reads the builder, so text written into _SB later shows up in _Score.
 		// Fills the buffer to its full 16 characters so the shared string starts at full length.
 		_SB.Append('\0', 16);
 		
