@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public Color backgroundColor = Color.black;
 		public TransparencySortMode transparencySortMode;
 
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
@@ -23,8 +21,6 @@ namespace UnityEngine
 		}
 
 		public float aspect => Screen.height == 0 ? 1f : (float)Screen.width / Screen.height;
-		public float pixelWidth => Screen.width;
-		public float pixelHeight => Screen.height;
 
 		/// <summary>The world rectangle that the camera sees.</summary>
 		public Rect View
@@ -48,11 +44,6 @@ namespace UnityEngine
 		{
 			Rect r = View;
 			return new Vector3((w.x - r.x) / r.width, (w.y - r.y) / r.height, w.z - transform.position.z);
-		}
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			Vector3 v = WorldToViewportPoint(w);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
 		}
 	}
 }

@@ -33,7 +33,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress => isDone ? 1f : 0f;
-		public bool allowSceneActivation = true;
 		internal override bool Waiting => !isDone;
 	}
 
@@ -44,8 +43,6 @@ namespace UnityEngine
 	{
 		readonly Stack<IEnumerator> _Stack = new Stack<IEnumerator>();
 		internal MonoBehaviour Owner;
-		internal IEnumerator Routine;
-		internal string Method;
 		object _Wait;
 		bool _FixedSeen;
 		int _StepFrame = -1;
@@ -54,23 +51,13 @@ namespace UnityEngine
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { Owner = owner, Routine = routine };
+			var c = new Coroutine { Owner = owner };
 			if (routine == null) { c.Done = true; return c; }
 			c._Stack.Push(routine);
 			owner._Coroutines.Add(c);
 			Engine.Coroutines.Add(c);
 			c.Step();
 			return c;
-		}
-
-		internal static IEnumerator Later(MonoBehaviour owner, string method, float time, float repeat)
-		{
-			yield return new WaitForSeconds(time);
-			do
-			{
-				Engine.Call(owner, method);
-				if (repeat >= 0f) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0f);
 		}
 
 		internal void Stop()
@@ -86,20 +73,23 @@ namespace UnityEngine
 			if (_Wait is WaitForFixedUpdate) _FixedSeen = true;
 		}
 
-		/// <summary>Resumes the coroutine once per frame when what it waits on is over.</summary>
-		internal void Resume(bool endOfFrame)
+		internal enum Phase { Fixed, Update, EndOfFrame }
+
+		/// <summary>
+		/// Resumes the coroutine in the phase its wait belongs to, once what it waits on is over: a fixed
+		/// step after the one it yielded in, the end of the frame, or after Update on a later frame.
+		/// </summary>
+		internal void Resume(Phase phase)
 		{
 			if (Done) return;
-			if (_Wait is WaitForFixedUpdate) { if (!_FixedSeen || endOfFrame) return; }
-			else if (_StepFrame == Time.frameCount && !(_Wait is WaitForEndOfFrame)) return;
-			switch (_Wait)
+			bool ready = _Wait switch
 			{
-				case WaitForFixedUpdate _: break;
-				case WaitForEndOfFrame _: if (!endOfFrame) return; break;
-				case YieldInstruction y: if (y.Waiting || endOfFrame) return; break;
-				default: if (endOfFrame) return; break;
-			}
-			Step();
+				WaitForFixedUpdate _ => phase == Phase.Fixed && _FixedSeen,
+				WaitForEndOfFrame _ => phase == Phase.EndOfFrame,
+				YieldInstruction y => phase == Phase.Update && !y.Waiting && _StepFrame != Time.frameCount,
+				_ => phase == Phase.Update && _StepFrame != Time.frameCount,
+			};
+			if (ready) Step();
 		}
 
 		void Step()

@@ -21,13 +21,12 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		/// <summary>Assets that Resources.Load finds by path.</summary>
 		public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
-		/// <summary>Work done at each fixed step before FixedUpdate (rigidbodies).</summary>
+		/// <summary>Work done at each fixed step after FixedUpdate (rigidbodies).</summary>
 		public static event Action OnFixedStep;
 		/// <summary>Messages that threw; the engine logs them and goes on.</summary>
 		public static int Errors;
-		internal static float LevelLoadTime;
 		static int _Loading;
-		static float _FixedAccumulator;
+		static float _FrameTime, _FixedTime;
 		static readonly List<(Object obj, float when)> _DestroyQueue = new List<(Object, float)>();
 		static string _PendingScene;
 		static AsyncOperation _PendingOperation;
@@ -44,8 +43,8 @@ namespace UnityEngine
 				foreach (Component c in go._Components) c._Destroyed = true;
 			}
 			Objects.Clear(); Behaviours.Clear(); Coroutines.Clear(); _DestroyQueue.Clear(); Assets.Clear();
-			_PendingScene = null; _PendingOperation = null; _Loading = 0; _FixedAccumulator = 0; Errors = 0;
-			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1; Time.realtimeSinceStartup = 0;
+			_PendingScene = null; _PendingOperation = null; _Loading = 0; _FrameTime = _FixedTime = 0; Errors = 0;
+			Time.time = 0; Time.frameCount = 0;
 			Input.Button = Input.PreviousButton = false;
 			Physics2D.Reset();
 			PlayerPrefs.Reload();
@@ -172,38 +171,35 @@ namespace UnityEngine
 				}
 		}
 
-		static void ResumeCoroutines(bool endOfFrame)
+		static void ResumeCoroutines(Coroutine.Phase phase)
 		{
-			foreach (Coroutine c in Coroutines.ToArray()) c.Resume(endOfFrame);
+			foreach (Coroutine c in Coroutines.ToArray()) c.Resume(phase);
 		}
 
 		/// <summary>Runs one frame of dt seconds.</summary>
 		public static void Step(float dt)
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
-			Time.realtimeSinceStartup += dt;
-			float scaled = dt * Time.timeScale;
+			_FrameTime += dt;
 			RunStarts();
-			_FixedAccumulator += scaled;
-			while (_FixedAccumulator >= Time.fixedDeltaTime - 1e-6f && Time.fixedDeltaTime > 0f)
+			while (_FixedTime + Time.fixedDeltaTime <= _FrameTime + 1e-5f)
 			{
-				_FixedAccumulator -= Time.fixedDeltaTime;
+				Time.time = _FixedTime += Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Time.time += Time.fixedDeltaTime;
-				OnFixedStep?.Invoke();
 				foreach (Coroutine c in Coroutines.ToArray()) c.OnFixedStep();
 				Each("FixedUpdate", true);
-				ResumeCoroutines(false);
+				OnFixedStep?.Invoke();
 				Physics2D.Step();
+				ResumeCoroutines(Coroutine.Phase.Fixed);
 			}
-			Time.deltaTime = scaled;
+			Time.time = _FrameTime;
+			Time.deltaTime = dt;
 			RunStarts();
 			Each("Update", true);
-			ResumeCoroutines(false);
+			ResumeCoroutines(Coroutine.Phase.Update);
 			Each("LateUpdate", true);
 			Renderer.CheckVisibility();
-			ResumeCoroutines(true);
+			ResumeCoroutines(Coroutine.Phase.EndOfFrame);
 			ProcessDestroyQueue();
 			ProcessSceneLoad();
 			Input.PreviousButton = Input.Button;
@@ -228,7 +224,6 @@ namespace UnityEngine
 				if (go.transform.parent == null && !go._DontDestroy && !go._Asset && !go._Destroyed) DestroyNow(go);
 			Debug.Log("Scene: " + name);
 			Application.loadedLevelName = name;
-			LevelLoadTime = Time.time;
 			Build(build);
 		}
 

@@ -68,7 +68,6 @@ namespace UnityEngine
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
 		public static Vector3 Normalize(Vector3 v) => v.normalized;
 		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
 		public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
@@ -86,11 +85,6 @@ namespace UnityEngine
 			float s = Mathf.Sin(angle);
 			Vector3 dir = na * (Mathf.Sin((1 - t) * angle) / s) + nb * (Mathf.Sin(t * angle) / s);
 			return dir * Mathf.Lerp(la, lb, t);
-		}
-		public static Vector3 MoveTowards(Vector3 a, Vector3 b, float maxDelta)
-		{
-			Vector3 d = b - a; float m = d.magnitude;
-			return m <= maxDelta || m < 1e-6f ? b : a + d / m * maxDelta;
 		}
 		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
 	}
@@ -186,7 +180,6 @@ namespace UnityEngine
 		public static Color red => new Color(1, 0, 0, 1);
 		public static Color green => new Color(0, 1, 0, 1);
 		public static Color blue => new Color(0, 0, 1, 1);
-		public static Color yellow => new Color(1, 0.92f, 0.016f, 1);
 		public static Color clear => new Color(0, 0, 0, 0);
 		public float this[int i]
 		{
@@ -240,7 +233,6 @@ namespace UnityEngine
 		public Vector3 min => center - extents;
 		public Vector3 max => center + extents;
 		public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-		public bool Intersects(Bounds o) => min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
 		public void Encapsulate(Vector3 p) { Vector3 lo = Vector3.Min(min, p), hi = Vector3.Max(max, p); center = (lo + hi) * 0.5f; extents = (hi - lo) * 0.5f; }
 		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
 		public override string ToString() => $"Center: {center}, Extents: {extents}";
@@ -257,10 +249,8 @@ namespace UnityEngine
 		public const float Epsilon = float.Epsilon;
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
-		public static float Tan(float f) => (float)Math.Tan(f);
 		public static float Asin(float f) => (float)Math.Asin(f);
 		public static float Acos(float f) => (float)Math.Acos(f);
-		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Abs(float f) => Math.Abs(f);
@@ -270,25 +260,17 @@ namespace UnityEngine
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-		public static float Exp(float f) => (float)Math.Exp(f);
 		public static float Log(float f) => (float)Math.Log(f);
 		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0f, 1f);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-		public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0f;
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
-		public static float MoveTowards(float a, float b, float d) => Abs(b - a) <= d ? b : a + Sign(b - a) * d;
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), 1e-6f);
 		public static float SmoothStep(float from, float to, float t)
 		{
 			t = Clamp01(t);
@@ -321,12 +303,10 @@ namespace UnityEngine
 	{
 		static System.Random _Random = new System.Random();
 		public static int seed { get; set; }
-		public static void InitState(int s) { _Random = new System.Random(s); }
 		public static float value => (float)_Random.NextDouble();
 		public static float Range(float min, float max) => min + (float)_Random.NextDouble() * (max - min);
 		/// <summary>Integer form: the maximum is excluded.</summary>
 		public static int Range(int min, int max) => max <= min ? min : _Random.Next(min, max);
-		public static Vector2 insideUnitCircle { get { float a = Range(0, 2 * Mathf.PI), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); } }
 	}
 
 	[Serializable]
@@ -349,8 +329,6 @@ namespace UnityEngine
 			float s = (v1 - v0) / (t1 - t0);
 			return new AnimationCurve(new Keyframe(t0, v0, 0, s), new Keyframe(t1, v1, s, 0));
 		}
-		public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) =>
-			new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
 		public float Evaluate(float t)
 		{
 			if (keys.Length == 0) return 0f;

@@ -6,18 +6,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
-
 	public partial class Object
 	{
 		static int _NextId;
 		readonly int _Id = ++_NextId;
 		string _Name = "";
 		internal bool _Destroyed;
-		public HideFlags hideFlags;
 
 		public virtual string name { get => _Name; set => _Name = value; }
-		public int GetInstanceID() => _Id;
 
 		static bool IsNull(Object o) => o is null || o._Destroyed;
 		public static bool operator ==(Object a, Object b) => IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b);
@@ -36,7 +32,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original);
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -200,7 +195,6 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale => _Parent == null ? localScale : Vector3.Scale(_Parent.lossyScale, localScale);
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
 		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.FromToRotation(Vector3.forward, value); }
@@ -212,8 +206,6 @@ namespace UnityEngine
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-		public void Translate(Vector3 d) => localPosition += localRotation * d;
 		public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
@@ -222,11 +214,6 @@ namespace UnityEngine
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
-		}
-		public void LookAt(Vector3 target)
-		{
-			Vector3 d = (target - position).normalized;
-			rotation = Quaternion.AngleAxis(Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg, Vector3.forward);
 		}
 	}
 
@@ -247,26 +234,10 @@ namespace UnityEngine
 		internal readonly List<Coroutine> _Coroutines = new List<Coroutine>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine);
-		public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Engine.Call(this, method));
-		public void StopCoroutine(Coroutine c) => c?.Stop();
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in _Coroutines.ToArray()) if (c.Routine == routine) c.Stop();
-		}
-		public void StopCoroutine(string method)
-		{
-			foreach (Coroutine c in _Coroutines.ToArray()) if (c.Method == method) c.Stop();
-		}
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in _Coroutines.ToArray()) c.Stop();
 		}
-		public void Invoke(string method, float time) => StartCoroutine(Coroutine.Later(this, method, time, -1f)).Method = "Invoke:" + method;
-		public void InvokeRepeating(string method, float time, float repeat) =>
-			StartCoroutine(Coroutine.Later(this, method, time, repeat)).Method = "Invoke:" + method;
-		public void CancelInvoke() { foreach (Coroutine c in _Coroutines.ToArray()) if (c.Method?.StartsWith("Invoke:") == true) c.Stop(); }
-		public void CancelInvoke(string method) => StopCoroutine("Invoke:" + method);
-		public bool IsInvoking(string method) => _Coroutines.Any(c => c.Method == "Invoke:" + method);
 		public static void print(object message) => Debug.Log(message);
 	}
 }

@@ -61,7 +61,6 @@ namespace UnityEngine
 			if (ignore) { _Ignored.Add((a, b)); _Ignored.Add((b, a)); }
 			else { _Ignored.Remove((a, b)); _Ignored.Remove((b, a)); }
 		}
-		public static bool GetIgnoreLayerCollision(int a, int b) => _Ignored.Contains((a, b));
 
 		internal static void Reset() { _Touching.Clear(); }
 

@@ -6,8 +6,6 @@ namespace UnityEngine
 	public partial class Renderer : Component
 	{
 		public bool enabled = true;
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 		public bool isVisible { get; private set; }
 
 		/// <summary>The world box it covers: a unit square at the object, scaled with it, unless a subclass knows better.</summary>

@@ -11,11 +11,7 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad => time - Engine.LevelLoadTime;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 	}
 
@@ -101,8 +97,6 @@ namespace UnityEngine
 		public static void Reload() { _Values = null; }
 
 		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) => Values.Remove(key);
-		public static void DeleteAll() => Values.Clear();
 		public static void SetString(string key, string value) => Values[key] = value ?? "";
 		public static void SetInt(string key, int value) => Values[key] = value.ToString(CultureInfo.InvariantCulture);
 		public static void SetFloat(string key, float value) => Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
@@ -125,7 +119,6 @@ namespace UnityEngine
 		public static TextWriter Out = Console.Out;
 		public static void Log(object message) => Out.WriteLine(message);
 		public static void Log(object message, Object context) => Log(message);
-		public static void LogWarning(object message) => Out.WriteLine("Warning: " + message);
 		public static void LogError(object message) => Out.WriteLine("Error: " + message);
 		public static void LogException(Exception e) => Out.WriteLine("Exception: " + e);
 	}
