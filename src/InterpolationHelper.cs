@@ -46,12 +46,11 @@ public static class InterpolationHelper
 	}
 
 	/// <summary>
-	/// Without a coroutine: ticked by Update(dt), from the scene's InterpolationTicker (one is made
-	/// when none exists). It stops, without done, when its owner is destroyed.
+	/// Without a coroutine: ticked by Update(dt), from the scene's InterpolationTicker. It stops,
+	/// without done, when its owner is destroyed.
 	/// </summary>
 	public static void StartInterpolationFast(MonoBehaviour owner, float seconds, Action<float> update, Action done = null)
 	{
-		_ = GlobalGameObject.GGO<InterpolationTicker>.Instance;
 		var f = new Fast { Owner = owner, Seconds = seconds, Update = update, Done = done };
 		_Fast.Add(f);
 		Step(f, 0f);
