@@ -45,5 +45,39 @@ namespace Tests
 			Assert.NotNull(GameObject.Find("Dune"));
 			Assert.Null(GameObject.Find("MeldaVio"));
 		}
+
+		/// <summary>Runs a start and gives back what it printed.</summary>
+		static string Start(float seconds = 5f)
+		{
+			var log = new StringWriter();
+			Debug.Out = log;
+			try { new Host().Wait(seconds); }
+			finally { Debug.Out = Console.Out; }
+			return log.ToString();
+		}
+
+		[Fact]
+		public void OnlyTheFirstLaunchIsANewUserAndAChosenSkinIsKept()
+		{
+			Assert.Contains("NewUser", Start());
+			PlayerPrefs.SetString("Skin", "GoldenSkin");
+			PlayerPrefs.Save();
+			string second = Start();
+			Assert.Contains("GA event: Start", second);
+			Assert.DoesNotContain("NewUser", second);
+			Assert.Equal("GoldenSkin", PlayerPrefs.GetString("Skin"));
+			Assert.Equal("DefaultTrail", PlayerPrefs.GetString("Trail"));
+		}
+
+		[Theory]
+		[InlineData("Nowhere", "Forest", Game.Mode.Normal)]
+		[InlineData("DuneHoops", "DuneHoops", Game.Mode.Hoops)]
+		public void TheSavedLevelPicksTheSceneAndTheModeAndAnUnknownOneFallsBackToForest(string saved, string loaded, Game.Mode mode)
+		{
+			File.WriteAllText(_Prefs, "LastLoadedLevel\t" + saved + "\n");
+			Start();
+			Assert.Equal(loaded, Application.loadedLevelName);
+			Assert.Equal(mode, GlobalGameObject.GGO<Game>.Instance.CurrentMode);
+		}
 	}
 }

@@ -234,7 +234,7 @@ namespace UnityEngine
 			_Loading++;
 			try { build(); }
 			finally { _Loading--; }
-			foreach (GameObject go in Objects.Skip(before).Where(g => g.transform.parent == null).ToArray()) Refresh(go);
+			foreach (GameObject go in Objects.Skip(before).Select(g => g.transform.root.gameObject).Distinct().ToArray()) Refresh(go);
 		}
 
 		static void ProcessSceneLoad()
