@@ -247,7 +247,7 @@ namespace UnityEngine
 			op.isDone = true;
 		}
 
-		internal static Object Instantiate(Object original, Vector3? position = null, Quaternion? rotation = null)
+		internal static Object Instantiate(Object original)
 		{
 			if (original is GameObject || original is Component)
 			{
@@ -259,8 +259,8 @@ namespace UnityEngine
 				{
 					copy = Clone.Tree(source, map);
 					copy.transform.SetParent(null, false);
-					copy.transform.localPosition = position ?? source.transform.position;
-					copy.transform.localRotation = rotation ?? source.transform.rotation;
+					copy.transform.localPosition = source.transform.position;
+					copy.transform.localRotation = source.transform.rotation;
 					copy.name = source.name + "(Clone)";
 				}
 				finally { _Loading--; }

@@ -24,11 +24,6 @@ namespace UnityEngine
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		public static Object Instantiate(Object original) => Engine.Instantiate(original);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Engine.Instantiate(original, position, rotation);
-			return copy;
-		}
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original);
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
@@ -67,7 +62,6 @@ namespace UnityEngine
 		public bool activeInHierarchy => _ActiveSelf && !_Destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		/// <summary>Objects under a prefab or asset root are not in any scene and receive no messages.</summary>
 		public bool IsAsset => transform.root.gameObject._Asset;
-		public bool active { get => activeSelf; set => SetActive(value); }
 
 		public void SetActive(bool value)
 		{
@@ -91,9 +85,7 @@ namespace UnityEngine
 		internal IEnumerable<Component> Live => _Components.Where(c => !c._Destroyed);
 		public Component GetComponent(Type type) => Live.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponent<T>() => Live.OfType<T>().FirstOrDefault();
-		public Component GetComponent(string type) => Live.FirstOrDefault(c => c.GetType().Name == type);
 		public T[] GetComponents<T>() => Live.OfType<T>().ToArray();
-		public Component[] GetComponents(Type type) => Live.Where(type.IsInstanceOfType).ToArray();
 
 		internal IEnumerable<GameObject> SelfAndDescendants(bool includeInactive)
 		{
@@ -150,7 +142,7 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() => _GameObject.GetComponentInParent<T>();
 	}
 
-	public partial class Transform : Component, IEnumerable
+	public partial class Transform : Component
 	{
 		internal readonly List<Transform> _Children = new List<Transform>();
 		Transform _Parent;
@@ -162,8 +154,6 @@ namespace UnityEngine
 		public Transform root => _Parent == null ? this : _Parent.root;
 		public int childCount => _Children.Count;
 		public Transform GetChild(int i) => _Children[i];
-		public IEnumerator GetEnumerator() => _Children.ToList().GetEnumerator();
-		public Transform Find(string n) => _Children.FirstOrDefault(c => c.name == n);
 
 		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)

@@ -118,7 +118,6 @@ namespace UnityEngine
 		/// <summary>Where the log goes: standard output unless the host points it elsewhere.</summary>
 		public static TextWriter Out = Console.Out;
 		public static void Log(object message) => Out.WriteLine(message);
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogError(object message) => Out.WriteLine("Error: " + message);
 		public static void LogException(Exception e) => Out.WriteLine("Exception: " + e);
 	}
