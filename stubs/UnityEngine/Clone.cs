@@ -37,9 +37,9 @@ namespace UnityEngine
 				go._Components.Add(n);
 				map[c] = n;
 				pairs.Add((c, n));
+				Engine.Added(n);
 			}
 			foreach (Transform child in st._Children.ToArray()) CopyObjects(child.gameObject, t, map, pairs);
-			foreach (var (_, n) in pairs.Where(p => p.Item2.gameObject == go)) Engine.Added(n);
 			return go;
 		}
 

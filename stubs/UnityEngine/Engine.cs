@@ -109,7 +109,7 @@ namespace UnityEngine
 				mb._Awoken = true;
 				Send(mb, "Awake");
 			}
-			bool enable = active && mb.enabled && !mb._Destroyed && mb.gameObject.activeInHierarchy;
+			bool enable = active && mb.enabled;
 			if (enable && !mb._OnEnabled)
 			{
 				mb._OnEnabled = true;
@@ -258,7 +258,6 @@ namespace UnityEngine
 				try
 				{
 					copy = Clone.Tree(source, map);
-					copy.transform.SetParent(null, false);
 					copy.transform.localPosition = source.transform.position;
 					copy.transform.localRotation = source.transform.rotation;
 					copy.name = source.name + "(Clone)";
