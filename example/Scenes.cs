@@ -8,9 +8,24 @@ namespace Example
 	/// The scene builders: each makes the objects that its scene holds, with the inspector values the code
 	/// needs. Art is left blank.
 	/// </summary>
-	public static class Scenes
+	public static partial class Scenes
 	{
 		public const string First = "Splash";
+
+		// What the Common builder has made so far, for the parts that join it (one file a part).
+		static GameObject _Root, _Leaf, _Menus, _Camera;
+		static Game _Game;
+		static Layer _Title;
+
+		static partial void RunParts();
+		static partial void WispParts();
+		static partial void ShopParts();
+		static partial void PremiumParts();
+		static partial void TutorialParts();
+		static partial void ServerParts();
+		static partial void OptionsParts();
+		static partial void SocialParts();
+		static partial void LevelParts(string name, GameObject root);
 		public static readonly string[] Levels = Enum.GetNames(typeof(LevelManager.Level));
 
 		public static void Register()
@@ -38,14 +53,25 @@ namespace Example
 			return c;
 		}
 
-		static AnimationCurve Linear() => AnimationCurve.Linear(0f, 0f, 1f, 1f);
+		public static AnimationCurve Linear() => AnimationCurve.Linear(0f, 0f, 1f, 1f);
 
-		static AudioSource Sound(GameObject go) => Add<AudioSource>(go, a => a.clip = new AudioClip { name = go.name });
+		public static AudioSource Sound(GameObject go) => Add<AudioSource>(go, a => a.clip = new AudioClip { name = go.name });
 
-		static tk2dTextMesh Text(string name, GameObject parent, string text = "") =>
+		public static tk2dTextMesh Text(string name, GameObject parent, string text = "") =>
 			Add<tk2dTextMesh>(Obj(name, parent), t => t.text = text);
 
-		static GameObject MainCamera(GameObject parent)
+		/// <summary>A button: an object with a tk2dUIItem, for the components that the code puts on it.</summary>
+		public static GameObject Button(string name, GameObject parent)
+		{
+			GameObject b = Obj(name, parent);
+			Add<tk2dUIItem>(b);
+			return b;
+		}
+
+		/// <summary>A menu prefab, pushed on the Menus manager, with its layer component.</summary>
+		public static T Menu<T>(string name, Action<T> set = null) where T : Layer => Add(Engine.Prefab(name), set);
+
+		public static GameObject MainCamera(GameObject parent)
 		{
 			GameObject cam = Obj("Main Camera", parent);
 			cam.tag = "MainCamera";
@@ -88,12 +114,10 @@ namespace Example
 
 			GameObject menus = Obj("Menus", root);
 			Add<Manager>(menus);
-			GameObject title = Engine.Prefab("Title");
-			Layer titleLayer = Add<Layer>(title);
+			Layer titleLayer = Menu<Layer>("Title");
+			GameObject title = titleLayer.gameObject;
 			Text("Caption", title, "Tap to fly");
-			GameObject play = Obj("Play", title);
-			Add<tk2dUIItem>(play);
-			Add<tk2dUIPopMenu>(play, p => p.Layer = titleLayer);
+			Add<tk2dUIPopMenu>(Button("Play", title), p => p.Layer = titleLayer);
 			Add<FirstLoad>(menus, f => f.FirstMenu = title);
 
 			IntroController intro = Add<IntroController>(Obj("Intro", root), i =>
@@ -127,12 +151,23 @@ namespace Example
 			Add<InitTK2D>(init);
 			Add<InitStoreDefaults>(init);
 			Add<InterpolationTicker>(init);
+
+			_Root = root; _Leaf = leaf; _Menus = menus; _Camera = cam; _Game = game; _Title = titleLayer;
+			RunParts();
+			WispParts();
+			ShopParts();
+			PremiumParts();
+			TutorialParts();
+			ServerParts();
+			OptionsParts();
+			SocialParts();
 		}
 
 		/// <summary>A level: what the level scene holds beside the common objects.</summary>
 		static void Level(string name)
 		{
-			Obj(name);
+			GameObject root = Obj(name);
+			LevelParts(name, root);
 		}
 	}
 }
