@@ -16,6 +16,8 @@ namespace Example
 		static GameObject _Root, _Leaf, _Menus, _Camera;
 		static Game _Game;
 		static Layer _Title;
+		// Set by RunParts: the score screen, pause and coin popup prefabs.
+		static GameObject _Scoreboard, _Pause, _CoinPopup;
 
 		static partial void RunParts();
 		static partial void WispParts();
