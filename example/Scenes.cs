@@ -16,6 +16,7 @@ namespace Example
 		static GameObject _Root, _Leaf, _Menus, _Camera;
 		static Game _Game;
 		static Layer _Title;
+		static TutorialController _Tutorial;
 		// Set by RunParts: the score screen, pause and coin popup prefabs.
 		static GameObject _Scoreboard, _Pause, _CoinPopup;
 
@@ -27,7 +28,11 @@ namespace Example
 		static partial void ServerParts();
 		static partial void OptionsParts();
 		static partial void SocialParts();
+		static partial void HoopParts();
 		static partial void LevelParts(string name, GameObject root);
+		static partial void LevelWisps(string name, GameObject root);
+		static partial void LevelColour(string name, GameObject root);
+		static partial void SplashParts(GameObject root);
 		public static readonly string[] Levels = Enum.GetNames(typeof(LevelManager.Level));
 
 		public static void Register()
@@ -99,6 +104,7 @@ namespace Example
 				m.LoadingSpinner = Obj("Spinner", root, false);
 				m.Tutorial = Obj("Tutorial", root, false);
 			});
+			SplashParts(root);
 		}
 
 		/// <summary>What lives across levels: start-up, the run, the leaf, the menus and the level manager.</summary>
@@ -161,6 +167,7 @@ namespace Example
 			PremiumParts();
 			TutorialParts();
 			ServerParts();
+			HoopParts();
 			OptionsParts();
 			SocialParts();
 		}
@@ -170,6 +177,8 @@ namespace Example
 		{
 			GameObject root = Obj(name);
 			LevelParts(name, root);
+			LevelWisps(name, root);
+			LevelColour(name, root);
 		}
 	}
 }
