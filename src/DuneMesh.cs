@@ -93,6 +93,7 @@ public class DuneMesh : MonoBehaviour {
 
     void StartRun()
     {
+        StartCoroutine(_SampleOverTime());
     }
 
     IEnumerator _SampleOverTime()
