@@ -36,7 +36,7 @@ public class PhysicsCache : MonoBehaviour {
         yield return null;
 
         // I know we create them and kill them, this step is vital is optimizing and is otherwise non-important
-        for (int i = 0; i < _ActiveCoins.Count; i++)
+        for (int i = _ActiveCoins.Count - 1; i >= 0; i--)
         {
             GameObject gObj = _ActiveCoins[i];
 

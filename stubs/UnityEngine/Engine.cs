@@ -108,6 +108,8 @@ namespace UnityEngine
 			{
 				mb._Awoken = true;
 				Send(mb, "Awake");
+				// An Awake that deactivates its own object leaves it without OnEnable, Start or Update.
+				active = go.activeInHierarchy;
 			}
 			bool enable = active && mb.enabled;
 			if (enable && !mb._OnEnabled)

@@ -93,8 +93,17 @@ namespace UnityEngine
 
 		static void Send(Collider2D a, Collider2D b, string message)
 		{
-			Engine.SendMessage(a.gameObject, message, b);
-			if (b != null && a != null) Engine.SendMessage(b.gameObject, message, a);
+			To(a, b, message);
+			if (b != null && a != null) To(b, a, message);
+		}
+
+		/// <summary>Trigger messages reach disabled behaviours too, on the collider's object and on the one that holds its Rigidbody2D.</summary>
+		static void To(Collider2D c, Collider2D other, string message)
+		{
+			GameObject body = c.GetComponentInParent<Rigidbody2D>()?.gameObject;
+			foreach (GameObject go in body == null || body == c.gameObject ? new[] { c.gameObject } : new[] { c.gameObject, body })
+				foreach (Component m in go.Live.ToArray())
+					if (m is MonoBehaviour mb && mb._Awoken && !mb._Destroyed && go.activeInHierarchy) Engine.Call(mb, message, other);
 		}
 	}
 }
