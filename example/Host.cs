@@ -13,7 +13,7 @@ namespace Example
 	public class Host
 	{
 		public const float FrameTime = 1f / 60f;
-		public static readonly string[] Commands = { "wait S", "press", "release", "tap", "click PATH", "screen W H", "dump", "quit" };
+		public static readonly string[] Commands = { "wait S", "press", "release", "tap", "move X Y", "click PATH", "screen W H", "dump", "quit" };
 
 		/// <summary>A new start of the program: the engine forgets everything, the scenes are registered and the first one loads.</summary>
 		public Host(int width = 640, int height = 1136)
@@ -41,12 +41,23 @@ namespace Example
 		public void Release() { Input.Button = false; Engine.Step(FrameTime); }
 		public void Tap() { Press(); Release(); }
 
+		/// <summary>Moves the finger to pixel (x, y); while pressed, a drag.</summary>
+		public void Move(float x, float y) { Input.mousePosition = new Vector3(x, y, 0f); Engine.Step(FrameTime); }
+
+		/// <summary>The end of the program, as on a phone: OnApplicationQuit to every script, then the saved values are written.</summary>
+		public void Quit()
+		{
+			foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()) Engine.Call(mb, "OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
+
 		/// <summary>Touches the button at the object path, as a finger on it would.</summary>
 		public bool Click(string path)
 		{
 			tk2dUIItem item = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>()
 				.FirstOrDefault(i => Engine.Path(i.gameObject) == path || Engine.Path(i.gameObject).EndsWith("/" + path));
 			if (item == null) { Debug.Log("No button at " + path); return false; }
+			Engine.RunStarts();
 			item.SimulateClick();
 			Engine.Step(FrameTime);
 			return true;
@@ -55,7 +66,7 @@ namespace Example
 		public void Dump()
 		{
 			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-				Debug.Log(Engine.Path(go) + " " + go.transform.position);
+				Debug.Log(Engine.Path(go) + " " + go.transform.position + " z " + go.transform.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>Carries out one input line; false when the line says to stop.</summary>
@@ -69,6 +80,7 @@ namespace Example
 				case "press": Press(); break;
 				case "release": Release(); break;
 				case "tap": Tap(); break;
+				case "move": Move(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
 				case "click": Click(string.Join(" ", w.Skip(1))); break;
 				case "screen": SetScreen(int.Parse(w[1]), int.Parse(w[2])); Engine.Step(FrameTime); break;
 				case "dump": Dump(); break;
@@ -82,6 +94,7 @@ namespace Example
 		{
 			string line;
 			while ((line = input.ReadLine()) != null && Run(line)) { }
+			Quit();
 		}
 
 		public static void Main()

@@ -112,6 +112,7 @@ namespace Example
 		{
 			GameObject root = Obj("Common");
 			Add<Common>(root);
+			Add<FastUpdate>(Obj("FastUpdate", root));
 			GameObject cam = MainCamera(root);
 			AudioListener listener = Add<AudioListener>(cam);
 

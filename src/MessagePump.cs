@@ -34,11 +34,10 @@ public class MessagePump : MonoBehaviour
     {
         if(_MessageQueue.Count > 0)
         {
-            // The message is removed and the waiting flag set, but nothing is sent to
-            // GameMessageInstance.
             _Waiting = true;
             Message m = _MessageQueue[0];
             _MessageQueue.RemoveAt(0);
+            GameMessageInstance.ShowMessage(m);
         }
     }
 

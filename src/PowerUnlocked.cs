@@ -24,6 +24,7 @@ public class PowerUnlocked : MonoBehaviour
 
   private void OnLevelIncreased(float level)
   {
+    this.CheckUnlock();
   }
 
   private void OnKeyCollected(Key key)

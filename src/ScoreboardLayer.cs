@@ -81,6 +81,9 @@ public class ScoreboardLayer : MenuStackManager.Layer
 		string text = string.Format(Language.Get(BestScoreString) + " {0}M",_LevelManager.GetBestScore(id));
 		BestScore.text = text;
 
+    dailyRecordDistance.HasAward(new Game.RunData(currentscore, 0.0f));
+    DailyBestScore.text = string.Format(Language.Get("DAILY_BEST") + " {0}M", PlayerPrefs.GetInt("DailyDistanceRecord", 0));
+
 
     if(bestScore)
     {

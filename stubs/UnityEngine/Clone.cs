@@ -34,6 +34,7 @@ namespace UnityEngine
 			{
 				var n = (Component)Activator.CreateInstance(c.GetType(), true);
 				n._GameObject = go;
+				if (c is Behaviour b) ((Behaviour)n)._Enabled = b._Enabled;
 				go._Components.Add(n);
 				map[c] = n;
 				pairs.Add((c, n));

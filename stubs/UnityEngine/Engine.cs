@@ -161,7 +161,8 @@ namespace UnityEngine
 				if (mb._OnEnabled && !mb._Destroyed && (mb._Started || !onlyStarted)) Send(mb, message);
 		}
 
-		static void RunStarts()
+		/// <summary>Starts the behaviours that were enabled since the last frame, as the engine does before input reaches them.</summary>
+		public static void RunStarts()
 		{
 			foreach (MonoBehaviour mb in Behaviours.ToArray())
 				if (mb._OnEnabled && !mb._Started && !mb._Destroyed)

@@ -209,7 +209,7 @@ namespace UnityEngine
 
 	public partial class Behaviour : Component
 	{
-		bool _Enabled = true;
+		internal bool _Enabled = true;
 		public bool enabled
 		{
 			get => _Enabled;

@@ -22,6 +22,7 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) _Pixels[y * width + x] = c; }
+		public Color GetPixel(int x, int y) => _Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
 		public void Apply() { }
 
 		public byte[] EncodeToPNG()

@@ -1,0 +1,206 @@
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>A played run through Common as the example builds it: launch, steering, distance, the end, the score screen, pause, retry, XP, signs and messages.</summary>
+	public class RunTests : IDisposable
+	{
+		readonly string _Prefs = Path.GetTempFileName();
+		readonly StringWriter _Log = new StringWriter();
+		Host _Host;
+
+		public RunTests()
+		{
+			File.WriteAllText(_Prefs, "TutorialEnabled\t0\n");
+			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
+			Debug.Out = _Log;
+		}
+
+		public void Dispose()
+		{
+			Debug.Out = Console.Out;
+			Environment.SetEnvironmentVariable("GAME_PREFS", null);
+			File.Delete(_Prefs);
+		}
+
+		Game Game => GlobalGameObject.GGO<Game>.Instance;
+		Transform Leaf => Game.Leaf.transform;
+
+		/// <summary>A new start, then the title's Play and a tap: the flower fires and the run starts.</summary>
+		void Launch(bool start = true)
+		{
+			if (start)
+			{
+				_Host = new Host();
+				_Host.Wait(5f);
+				Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
+				_Host.Wait(1f);
+				_Host.Tap();
+			}
+			_Host.Wait(3f);
+			Assert.True(Game.RunStarted);
+		}
+
+		/// <summary>Puts the leaf at the given distance and below y -3 in one frame, then waits for the score screen.</summary>
+		void EndAt(int distance)
+		{
+			Leaf.position = new Vector3(Game.StartX + (distance + 0.5f) / 10f, -3.5f, 0f);
+			_Host.Wait(1.5f);
+			Assert.False(Game.RunStarted);
+		}
+
+		void Retry()
+		{
+			Assert.True(_Host.Click("Menus/Scoreboard(Clone)/Retry"));
+			Launch(false);
+		}
+
+		string Log => _Log.ToString();
+
+		[Fact]
+		public void ATapOnTheTitleLaunchesTheLeafAndTheRunSaysGoThenItsFinalDistance()
+		{
+			Launch();
+			float x = Leaf.position.x;
+			_Host.Wait(0.5f);
+			Assert.True(Leaf.position.x > x + 1f);
+			Assert.Contains("[Common/Main Camera/Messages/Message] Go!", Log);
+			Assert.Contains("GA event: StartFlying", Log);
+			EndAt(123);
+			_Host.Wait(3f);
+			Assert.Contains("[Common/Main Camera/Messages/Message] Final Distance: 123", Log);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void DraggingUpTurnsTheLeafUpDraggingDownTurnsItDownAndATapFlaps()
+		{
+			Launch();
+			Leaf.rotation = Quaternion.identity;
+			_Host.Press();
+			_Host.Move(320f, 800f);
+			_Host.Wait(0.3f);
+			float up = Leaf.eulerAngles.z;
+			Assert.InRange(up, 20f, 90f);
+			_Host.Move(320f, 300f);
+			_Host.Wait(0.3f);
+			Assert.InRange(Leaf.eulerAngles.z, 270f, 345f);
+			_Host.Release();
+
+			Leaf leaf = Leaf.GetComponent<Leaf>();
+			_Host.Wait(1f);
+			float speed = leaf.Speed;
+			_Host.Tap();
+			Assert.True(leaf.Speed > speed + 0.5f);
+		}
+
+		[Fact]
+		public void TheDistanceTextCountsUpAndAFallEndsTheRunWithTheDistanceReached()
+		{
+			Launch();
+			_Host.Wait(1f);
+			int[] shown = Log.Split('\n').Where(l => l.StartsWith("[Common/Main Camera/HUD/Distance] "))
+				.Select(l => int.Parse(l.Split(' ').Last().TrimEnd('M', '\r'))).ToArray();
+			Assert.True(shown.Length > 10);
+			Assert.Equal(shown.OrderBy(d => d), shown);
+			Game.RunData ended = default;
+			Game.EndRun += d => ended = d;
+			EndAt(345);
+			Assert.Equal(345, ended.Distance);
+			Assert.Null(GameObject.Find("HUD"));
+		}
+
+		[Fact]
+		public void TheScoreScreenShowsTheRunAndSavesTheLevelBestOnlyWhenGreater()
+		{
+			Launch();
+			EndAt(300);
+			Assert.Contains("[Common/Menus/Scoreboard(Clone)/Best] Best 300M", Log);
+			Assert.Contains("[Common/Menus/Scoreboard(Clone)/Current] 300M", Log);
+			Assert.Contains("[Common/Menus/Scoreboard(Clone)/DailyBest] Today's best 300M", Log);
+			Assert.Equal(300, PlayerPrefs.GetInt("DistanceRecord"));
+			Assert.True(GameObject.Find("Best").GetComponent<RainbowText>().enabled);
+			Color first = GameObject.Find("Best").GetComponent<TMPro.TextMeshPro>().color;
+			_Host.Wait(0.01f);
+			Assert.NotEqual(first, GameObject.Find("Best").GetComponent<TMPro.TextMeshPro>().color);
+
+			Retry();
+			EndAt(100);
+			Assert.Equal(300, PlayerPrefs.GetInt("DistanceRecord"));
+			Assert.Equal(300, PlayerPrefs.GetInt("DailyDistanceRecord"));
+			Assert.Contains("[Common/Menus/Scoreboard(Clone)/Current] 100M", Log);
+			Assert.False(GameObject.Find("Best").GetComponent<RainbowText>().enabled);
+		}
+
+		[Fact]
+		public void AMilestonePaysOnceAndTheLoginBonusOnlyWhenNoMilestonePays()
+		{
+			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nloginTime\t1\n");
+			Launch();
+			EndAt(600);
+			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Message] 500M distance bonus!", Log);
+			Assert.Equal(500, PlayerPrefs.GetInt("Unibill.Orbs"));
+			Assert.Equal("1", PlayerPrefs.GetString("loginTime"));
+
+			Assert.True(_Host.Click("Menus/CoinPopup(Clone)/Panel/Close"));
+			Retry();
+			EndAt(600);
+			Assert.Contains("Welcome back! Daily bonus", Log);
+			Assert.Equal(700, PlayerPrefs.GetInt("Unibill.Orbs"));
+
+			Assert.True(_Host.Click("Menus/CoinPopup(Clone)/Panel/Close"));
+			Retry();
+			EndAt(600);
+			Assert.Equal(700, PlayerPrefs.GetInt("Unibill.Orbs"));
+		}
+
+		[Fact]
+		public void PauseStopsTheLeafUntilResumeAndRetryStartsANewRun()
+		{
+			Launch();
+			Assert.True(_Host.Click("HUD/Pause"));
+			Vector3 paused = Leaf.position;
+			_Host.Wait(1f);
+			Assert.Equal(paused, Leaf.position);
+			Assert.True(_Host.Click("Menus/Pause(Clone)/Resume"));
+			_Host.Wait(0.5f);
+			Assert.NotEqual(paused, Leaf.position);
+
+			EndAt(50);
+			Retry();
+			Assert.Equal(2, Log.Split("GA event: StartFlying").Length - 1);
+		}
+
+		[Fact]
+		public void EachRunAddsItsDistanceToTheSavedLevelAndTheBarShowsTheRise()
+		{
+			Launch();
+			EndAt(100);
+			Assert.Equal(0.5f, PlayerPrefs.GetFloat("CurrentLevel"), 3);
+			Retry();
+			EndAt(150);
+			_Host.Wait(2f);
+			Assert.True(PlayerPrefs.GetFloat("CurrentLevel") > 1f);
+			Assert.Contains("[Common/Main Camera/XPBar/Level] 2", Log);
+
+			_Host.Quit();
+			new Host().Wait(5f);
+			Assert.True(GlobalGameObject.GGO<XPCalc>.Instance.CurrentLevel > 1f);
+		}
+
+		[Fact]
+		public void TheNextRunPutsTheFirstSignAtTheBestDistance()
+		{
+			Launch();
+			EndAt(200);
+			Retry();
+			tk2dTextMesh sign = UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>().First(t => t.text == "1st");
+			Assert.Equal(Game.StartX + 20f, sign.transform.position.x, 1);
+		}
+	}
+}
