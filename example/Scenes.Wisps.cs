@@ -169,7 +169,7 @@ namespace Example
 			WispSpawner("RedWisps", root, pool, wisp, Wisp.WispType.Red, 30f, 150f);
 			GameObject coins = Obj("MovingCoins", root);
 			Add<FollowLeafPosition>(coins, f => f.Offset = new Vector3(2f, 0f, 0f));
-			Add<TenCurrencySpawner>(coins, s => { s.Precache = 0; s.ConstSpawnRate = 25f; s.Width = 3f; s.Height = 4f; s.Yoffset = 1f; s.ActivateDistance = 50f; });
+			Add<TenCurrencySpawner>(coins, s => { s.Precache = 0; s.ConstSpawnRate = 20f; s.Width = 3f; s.Height = 4f; s.Yoffset = 1f; });
 		}
 
 		/// <summary>A wisp: its trigger, body and fall, its particles for black, and the wider close-call trigger with a body of its own.</summary>
@@ -272,6 +272,7 @@ namespace Example
 		static GameObject Coin(string name, int value, bool moving = false)
 		{
 			GameObject go = Engine.Prefab(name);
+			go.transform.position = new Vector3(-100f, -30f, 0f);
 			Add<CircleCollider2D>(go, c => { c.isTrigger = true; c.radius = 0.25f; });
 			Add<MeshRenderer>(go);
 			Add<tk2dSprite>(go);
