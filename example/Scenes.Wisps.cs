@@ -60,7 +60,7 @@ namespace Example
 				g.LeafGhostInstance = ghost;
 				g.PhysicGameObjects = leaf.GetComponentsInChildren<Collider2D>().Select(c => c.gameObject).Distinct().ToArray();
 			});
-			Add<GhostEffect>(Glow("GhostLook", leaf).gameObject, g => { g.LeafGhostInstance = ghost; g.TargetShader = new Shader { name = "Ghost" }; });
+			Add<GhostEffect>(leaf.GetComponentInChildren<LeafAnimationController>().gameObject, g => { g.LeafGhostInstance = ghost; g.TargetShader = new Shader { name = "Ghost" }; });
 			// Echo: echoes fired ahead of the leaf turn the red and black wisps they meet green.
 			EchoController echoes = Add<EchoController>(Obj("Echoes", root), c =>
 			{
@@ -165,11 +165,11 @@ namespace Example
 			if (name != "Forest" && name != "ForestHoops") return;
 			GameObject pool = Obj("Wisps", root), wisp = WispPrefab();
 			pool.transform.position = new Vector3(0f, -30f, 0f);
-			WispSpawner("GreenWisps", root, pool, wisp, Wisp.WispType.Green, 12f, 0f);
-			WispSpawner("RedWisps", root, pool, wisp, Wisp.WispType.Red, 30f, 150f);
+			WispSpawner("GreenWisps", root, pool, wisp, Wisp.WispType.Green, 4f, 0f);
+			WispSpawner("RedWisps", root, pool, wisp, Wisp.WispType.Red, 10f, 150f);
 			GameObject coins = Obj("MovingCoins", root);
 			Add<FollowLeafPosition>(coins, f => f.Offset = new Vector3(2f, 0f, 0f));
-			Add<TenCurrencySpawner>(coins, s => { s.Precache = 0; s.ConstSpawnRate = 20f; s.Width = 3f; s.Height = 4f; s.Yoffset = 1f; });
+			Add<TenCurrencySpawner>(coins, s => { s.Precache = 0; s.ConstSpawnRate = 15f; s.Width = 3f; s.Height = 4f; });
 		}
 
 		/// <summary>A wisp: its trigger, body and fall, its particles for black, and the wider close-call trigger with a body of its own.</summary>
@@ -203,7 +203,7 @@ namespace Example
 		static void WispSpawner(string name, GameObject root, GameObject pool, GameObject prefab, Wisp.WispType type, float rate, float from)
 		{
 			GameObject s = Obj(name, root);
-			Add<FollowLeafPosition>(s, f => f.Offset = new Vector3(3f, 3f, 0f));
+			Add<FollowLeafPosition>(s, f => f.Offset = new Vector3(3f, 2.5f, 0f));
 			Add<WispExplosions>(s, e => { e.Prefab = Engine.Prefab(name + "Burst"); Add<ParticleSystem>(e.Prefab); });
 			Add<PowerupSpawner>(s, p =>
 			{
@@ -212,7 +212,7 @@ namespace Example
 				p.Precache = 4;
 				p.ConstSpawnRate = rate;
 				p.Width = 3f;
-				p.Height = 3f;
+				p.Height = 6f;
 				p.Yoffset = 0f;
 				p.BaseMaxSpeed = 1.5f;
 				p.Variance = AnimationCurve.Linear(0f, 0f, 60f, 0.5f);
