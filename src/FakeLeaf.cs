@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A Leaf whose Start and ForceFixedUpdate do nothing.
+/// A Leaf stepped by its owner: ForceFixedUpdate moves it once by Time.fixedDeltaTime, as Leaf
+/// moves itself.
 /// </summary>
 public class FakeLeaf : Leaf
 {
@@ -11,5 +12,6 @@ public class FakeLeaf : Leaf
 
 	public void ForceFixedUpdate()
 	{
+		Move(Time.fixedDeltaTime);
 	}
 }

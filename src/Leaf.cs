@@ -138,14 +138,19 @@ public class Leaf : MonoBehaviour
 
     public void Update()
     {
-        float deltaTime = Time.deltaTime;
-
         // Paused.
         if (GameInstance.Paused)
         {
             return;
         }
 
+        Move(Time.deltaTime);
+        CountHoopTimer();
+    }
+
+    /// <summary>One step of flight over deltaTime: friction, floating, gravity and wind.</summary>
+    protected void Move(float deltaTime)
+    {
         Vector3 right = transform.right;
 
         // Friction.
@@ -186,7 +191,10 @@ public class Leaf : MonoBehaviour
 
         // Add to fake speed as well.
         FakeSpeed += speedDelta;
+    }
 
+    void CountHoopTimer()
+    {
         // A negative timer means no hoop countdown; StartRun sets -1 outside Hoops mode, so this
         // block only runs in Hoops mode.
         if(_HoopTimer >= 0)

@@ -6,10 +6,10 @@ public class tk2dUIItem : MonoBehaviour
 {
 	public event Action OnDown, OnUp, OnClick, OnRelease;
 
-	/// <summary>A touch that goes down on the button and is lifted over it, as the host's `click` command does.</summary>
+	/// <summary>A touch that goes down on the button and is lifted over it, as the host's `click` command does; a collider turned off blocks it.</summary>
 	public void SimulateClick()
 	{
-		if (!isActiveAndEnabled) return;
+		if (!isActiveAndEnabled || GetComponent<Collider>() is Collider c && !c.enabled) return;
 		OnDown?.Invoke();
 		OnUp?.Invoke();
 		OnClick?.Invoke();
