@@ -103,6 +103,7 @@ namespace Example
 				m.Loading = Text("Loading", root, "Loading...");
 				m.LoadingSpinner = Obj("Spinner", root, false);
 				m.Tutorial = Obj("Tutorial", root, false);
+				Add<LoadingTutorial>(m.Tutorial, l => l.Frames = new[] { Obj("Frame1", m.Tutorial), Obj("Frame2", m.Tutorial, false) });
 			});
 			SplashParts(root);
 		}

@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Job 22: the tutorial on the first run, with its steps as Common builds them.</summary>
+	public class TutorialTests : IDisposable
+	{
+		readonly string _Prefs = Path.GetTempFileName();
+		readonly StringWriter _Log = new StringWriter();
+		Host _Host;
+
+		public TutorialTests()
+		{
+			File.Delete(_Prefs);
+			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
+			Debug.Out = _Log;
+		}
+
+		public void Dispose()
+		{
+			Debug.Out = Console.Out;
+			Environment.SetEnvironmentVariable("GAME_PREFS", null);
+			File.Delete(_Prefs);
+		}
+
+		string Log => _Log.ToString();
+		TutorialController Tutorial => GlobalGameObject.GGO<TutorialController>.Instance;
+		T Step<T>() where T : Tutorial => Tutorial.GetComponentInChildren<T>();
+		Leaf Leaf => GameObject.Find("Leaf").GetComponent<Leaf>();
+
+		/// <summary>A new start, then Play and a tap on the title; the first step shows its panel a second into the run.</summary>
+		void Launch(bool start = true)
+		{
+			if (start)
+			{
+				_Host = new Host();
+				_Host.Wait(5f);
+			}
+			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
+			_Host.Wait(1f);
+			_Host.Tap();
+			_Host.Wait(5f);
+		}
+
+		/// <summary>Runs frames until done holds, doing each before every frame; at most 20 seconds.</summary>
+		void Until(Func<bool> done, Action each = null)
+		{
+			for (int i = 0; i < 1200 && !done(); i++)
+			{
+				each?.Invoke();
+				_Host.Wait(Host.FrameTime);
+			}
+			Assert.True(done());
+		}
+
+		/// <summary>A steady hand through a direction step: after the preview it holds the leaf on the fake leaf's heading.</summary>
+		void Follow(TutorialDirection step)
+		{
+			Until(() => step.Busy);
+			_Host.Wait(0.55f);
+			Until(() => step.Ran, () => Leaf.transform.rotation = step.FakeLeafInstance.transform.rotation);
+		}
+
+		/// <summary>The leaf dives fast, which makes the flying teacher ask to surface.</summary>
+		void DiveFast()
+		{
+			Leaf.transform.rotation = Quaternion.Euler(0f, 0f, -45f);
+			Leaf.Speed = 6f;
+		}
+
+		[Fact]
+		public void AFirstRunWalksThroughEveryStepSavesTheTutorialDoneAndTheNextStartHasNone()
+		{
+			Launch();
+			Assert.Contains("GA event: OnChildTutorialStart", Log);
+			Assert.False(Leaf.enabled);
+			Assert.True(_Host.Click("Tutorial/Controls"));
+			_Host.Wait(0.6f);
+			Assert.True(_Host.Click("Tutorial/Controls"));
+			SpineTutorial spine = Step<SpineTutorial>();
+			Until(() => spine.Busy);
+			_Host.Wait(0.6f);
+			Until(() => spine.Ran, _Host.Tap);
+
+			// The preview lays the dots along the dive, each further on than the one before.
+			TutorialDive dive = Step<TutorialDive>();
+			Until(() => dive.Busy);
+			Vector3[] dots = dive.Dots.Where(d => d.activeSelf).Select(d => d.transform.position).ToArray();
+			Assert.True(dots.Length >= 5);
+			for (int i = 1; i < dots.Length; i++) Assert.True(dots[i].x - dots[i - 1].x > 0.05f);
+			Follow(dive);
+			DiveFast();
+			Follow(Step<TutorialWave>());
+			DiveFast();
+			Follow(Step<TutorialSurface>());
+
+			Assert.True(Tutorial.Done);
+			Assert.Contains("GA event: OnTutorialDone", Log);
+			Assert.Equal(0, PlayerPrefs.GetInt("TutorialEnabled"));
+			Assert.Equal(0, Engine.Errors);
+			_Host.Quit();
+			int before = Log.Length;
+			Launch();
+			Assert.DoesNotContain("OnChildTutorialStart", Log.Substring(before));
+			Assert.True(Leaf.enabled);
+		}
+
+		[Fact]
+		public void TheSkipButtonTakesNoTouchBeforeTheTutorialAndDuringItEndsItAtOnce()
+		{
+			_Host = new Host();
+			_Host.Wait(5f);
+			_Host.Click("Tutorial/Skip");
+			Assert.DoesNotContain("SkipTutorial", Log);
+
+			Launch(false);
+			ControlTutorial controls = Step<ControlTutorial>();
+			Assert.True(controls.Busy);
+			Assert.True(_Host.Click("Tutorial/Skip"));
+			_Host.Wait(0.1f);
+			Assert.Contains("GA event: SkipTutorial", Log);
+			Assert.True(Tutorial.Done);
+			Assert.False(controls.Busy);
+			Assert.True(Leaf.enabled && Leaf.GetComponent<LeafController>().enabled);
+			Assert.Equal(0, PlayerPrefs.GetInt("TutorialEnabled"));
+			Assert.Equal(0, Engine.Errors);
+		}
+	}
+}
