@@ -44,11 +44,25 @@ namespace Example
 		/// <summary>Touches the button at the object path, as a finger on it would.</summary>
 		public bool Click(string path)
 		{
-			tk2dUIItem item = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>()
-				.FirstOrDefault(i => Engine.Path(i.gameObject) == path || Engine.Path(i.gameObject).EndsWith("/" + path));
+			tk2dUIItem item = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>().FirstOrDefault(i => At(i.transform, path.Split('/')));
 			if (item == null) { Debug.Log("No button at " + path); return false; }
 			item.SimulateClick();
 			Engine.Step(FrameTime);
+			return true;
+		}
+
+		/// <summary>Whether the object's path ends with the steps; a step "Name[N]" is the Nth child of that name.</summary>
+		static bool At(Transform t, string[] steps)
+		{
+			for (int i = steps.Length - 1; i >= 0; i--, t = t.parent)
+			{
+				string name = steps[i];
+				int b = name.EndsWith("]") ? name.LastIndexOf('[') : -1, n = b > 0 ? int.Parse(name[(b + 1)..^1]) : 0;
+				if (b > 0) name = name[..b];
+				if (t == null || t.name != name) return false;
+				if (n > 0 && (t.parent == null || Enumerable.Range(0, t.parent.childCount).Select(t.parent.GetChild)
+					.Where(c => c.name == name).ElementAtOrDefault(n - 1) != t)) return false;
+			}
 			return true;
 		}
 

@@ -33,7 +33,7 @@ public class OnAdsPurchased : MonoBehaviour
 
     void OnPurchaseComplete(PurchasableItem obj)
     {
-        if (obj.Id == "REMOVE_ADS_PRODUCT_ID")
+        if (obj.Id == "1709301348")
         {
             GA.API.Design.NewEvent("OnPurchaseCompleteRemoveAds");
             PlayerPrefs.SetInt("com.valmerio.aerobatical.removeads", 1);

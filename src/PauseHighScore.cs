@@ -20,7 +20,7 @@ public class PauseHighScore : MonoBehaviour {
         Unibiller.onPurchaseComplete += OnPurchaseComplete;
 
         // A stored 0 hides this object; a matching purchase in this session shows it again.
-        var a = PlayerPrefs.GetInt("com.kalonwinnik.aerobatical.removeads", 0);
+        var a = PlayerPrefs.GetInt("com.valmerio.aerobatical.removeads", 0);
         if(a == 0) {
 
             this.gameObject.SetActive(false);

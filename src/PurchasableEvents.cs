@@ -53,7 +53,7 @@ public class PurchasableEvents : MonoBehaviour
                 popupData.CoinMessage = "Coins Doubled";
                 BankManagerInstance.StartRun();
             }
-            else if (i.Id == "REMOVE_ADS_PRODUCT_ID")
+            else if (i.Id == "1709301348")
             {
                 PlayerPrefs.SetInt(Premium.PremiumPurchases.Doubler.ToString(), 1);
                 PlayerPrefs.SetFloat("CoinMultiplier", 2);

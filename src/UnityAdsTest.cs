@@ -35,6 +35,7 @@ public class UnityAdsTest : MonoBehaviour
         // Holds the earliest time an ad may show, not the last run's time. With AdShowTime 240, no
         // ad appears before 240 seconds after Awake.
         _LastRunTime    = Time.time + AdShowTime;
+        ZoneID          = Application.platform == RuntimePlatform.IPhonePlayer ? iosID : AndroidID;
     }
 
 	void OnDestroy()
@@ -74,6 +75,7 @@ public class UnityAdsTest : MonoBehaviour
         // While set, resuming leaves the gate alone.
         _ShowingAd = true;
         FuseSDK.RewardedAdCompletedWithObject += FuseSDK_RewardedAdCompletedWithObject;
+        FuseSDK.ShowAdForZoneID( ZoneID );
         SponsoredAd.SetActive( false );
         CloseButton.SetActive( false );
         yield return 0;

@@ -19,6 +19,9 @@ public static class FuseSDK
 	public static event Action AdWillClose;
 	static Player _Current;
 
+	/// <summary>A new start: no handler from an earlier one and no ad playing.</summary>
+	internal static void Reset() { RewardedAdCompletedWithObject = null; AdWillClose = null; _Current = null; }
+
 	public static bool IsAdAvailableForZoneID(string zoneId) => true;
 
 	public static void ShowAdForZoneID(string zoneId)

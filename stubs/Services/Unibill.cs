@@ -43,6 +43,14 @@ public static class Unibiller
 	public static event Action<PurchasableItem> onPurchaseCancelled;
 	public static event Action<bool> onTransactionsRestored;
 
+	/// <summary>A new start: no handler from an earlier one, and unpaid again.</summary>
+	internal static void Reset()
+	{
+		TestPays = false;
+		onBillerReady = null; onPurchaseComplete = null; onPurchaseCompleteEvent = null;
+		onPurchaseFailed = null; onPurchaseCancelled = null; onTransactionsRestored = null;
+	}
+
 	public static void Initialise()
 	{
 		Debug.Log("Unibill: ready, " + Items.Length + " products");

@@ -48,6 +48,7 @@ namespace UnityEngine
 			Input.Button = Input.PreviousButton = false;
 			Physics2D.Reset();
 			PlayerPrefs.Reload();
+			Unibiller.Reset(); FuseSDK.Reset();
 		}
 
 		/// <summary>Builds a prefab: an object outside the scenes that gets no messages; Instantiate copies it.</summary>

@@ -58,11 +58,15 @@ namespace UnityEngine
 		}
 	}
 
+	public enum RuntimePlatform { Android, IPhonePlayer }
+
 	public static partial class Application
 	{
 		public static int targetFrameRate { get; set; } = -1;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static bool isEditor => false;
+		/// <summary>The phone that the host stands in for.</summary>
+		public static RuntimePlatform platform { get; } = RuntimePlatform.Android;
 		public static string temporaryCachePath
 		{
 			get { string p = Path.Combine(Path.GetTempPath(), "game-cache"); Directory.CreateDirectory(p); return p; }
