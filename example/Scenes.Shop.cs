@@ -12,12 +12,9 @@ namespace Example
 		// Set by ShopParts, for the premium parts: the UI camera and the Premium tab's list.
 		static GameObject _UI, _PremiumList;
 
-		static TextMeshPro ShopText(string name, GameObject parent, string text = "") =>
-			Add<TextMeshPro>(Obj(name, parent), t => t.text = text);
-
 		/// <summary>A translated text on its own child.</summary>
 		static void Label(GameObject parent, string key) =>
-			Add<TMPTranslated>(parent, t => { t.StringID = key; t.Text = ShopText("Label", parent); });
+			Add<TMPTranslated>(parent, t => { t.StringID = key; t.Text = Tmp("Label", parent); });
 
 		static tk2dUIItem LabelButton(string name, GameObject parent, string key)
 		{
@@ -33,8 +30,8 @@ namespace Example
 		{
 			GameObject row = Engine.Prefab("Row");
 			tk2dUIItem buy = LabelButton("Buy", row, "BUY");
-			TextMeshPro price = ShopText("Price", row), description = ShopText("Description", row);
-			Add<CurrencyTextAlign>(row, a => { a.CoinIcon = Obj("Coin", row); a.Text = price; a.Renderer = Add<MeshRenderer>(price.gameObject); });
+			TextMeshPro price = Tmp("Price", row), description = Tmp("Description", row);
+			Add<CurrencyTextAlign>(row, a => { a.CoinIcon = Obj("Coin", row); a.Text = price; a.Renderer = price.GetComponent<MeshRenderer>(); });
 			Add<DescriptionBoxResize>(description.gameObject, d => { d.Orientation = Add<OrientationListener>(row); d.RightAnchor = Obj("Right", row).transform; });
 			Add<TItem>(row, i =>
 			{
@@ -42,7 +39,7 @@ namespace Example
 				i.PurchaseButton = buy;
 				i.EquipButton = LabelButton("Equip", row, "EQUIP");
 				i.ActiveButton = LabelButton("Active", row, "ACTIVE");
-				i.TMPName = ShopText("Name", row);
+				i.TMPName = Tmp("Name", row);
 				i.TMPDescription = description;
 				i.ChaChing = new AudioClip { name = "ChaChing" };
 				i.GuidedTouch = hint == null ? new GuidedStoreTouch[0] : new[] { Add<GuidedStoreTouch>(Obj("Hint", row, false), g =>
@@ -95,7 +92,7 @@ namespace Example
 			power.RevealExplode = Add<PowerRevealExplode>(e, x =>
 			{
 				x.Pieces = new[] { Obj("Piece", e) };
-				Add<Rigidbody>(x.Pieces[0]);
+				Add<Rigidbody>(x.Pieces[0], r => r.isKinematic = true);
 				x.Cracks = Add<tk2dSprite>(Obj("Cracks", e));
 				x.BG = Add<tk2dSprite>(Obj("BG", e, false));
 				x.PowerIcons = new[] { power };
@@ -177,9 +174,9 @@ namespace Example
 			NotEnoughCoinsLayer poor = Menu<NotEnoughCoinsLayer>("NotEnoughCoins", l =>
 			{
 				Label(l.gameObject, "NOT_ENOUGH_COINS");
-				l.Needed = ShopText("Needed", l.gameObject);
-				l.NeededPrice = ShopText("NeededPrice", l.gameObject);
-				l.BestPrice = ShopText("BestPrice", l.gameObject);
+				l.Needed = Tmp("Needed", l.gameObject);
+				l.NeededPrice = Tmp("NeededPrice", l.gameObject);
+				l.BestPrice = Tmp("BestPrice", l.gameObject);
 				l.NeededPurchaseButton = Add<PurchaseButton>(Button("Buy", l.gameObject), b => b.Layer = l);
 				Add<tk2dUIPopMenu>(Button("Close", l.gameObject), p => p.Layer = l);
 			});
