@@ -24,7 +24,7 @@ namespace Example
 			GameObject ads = Obj("Ads", ui), sponsored = Obj("SponsoredAd", ads, false);
 			Add<UnityAdsTest>(ads, u =>
 			{
-				u.GameInstance = _Game; u.SkipShow = false; u.AndroidID = "rewardedVideoAndroid"; u.iosID = "rewardedVideoIos";
+				u.GameInstance = _Game; u.SkipShow = false; u.AdShowTime = 60f; u.AndroidID = "rewardedVideoAndroid"; u.iosID = "rewardedVideoIos";
 				u.SponsoredAd = sponsored; u.SponseredAdText = Text("Text", sponsored, "Watch a video?");
 				u.UpsellAd = Button("Upsell", sponsored).GetComponent<tk2dUIItem>(); u.CloseButton = Obj("Close", ads, false);
 			});

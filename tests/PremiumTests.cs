@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Premium purchases through billing (unpaid unless the test pays), remove ads, and the ads that pay coins.</summary>
+	public class PremiumTests : IDisposable
+	{
+		readonly string _Prefs = Path.GetTempFileName();
+		readonly StringWriter _Log = new StringWriter();
+		Host _Host;
+
+		public PremiumTests()
+		{
+			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nUnibill.Orbs\t1000\n");
+			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
+			Debug.Out = _Log;
+		}
+
+		public void Dispose()
+		{
+			Debug.Out = Console.Out;
+			Environment.SetEnvironmentVariable("GAME_PREFS", null);
+			File.Delete(_Prefs);
+		}
+
+		static decimal Balance => GlobalGameObject.GGO<BankManager>.Instance.Balance;
+
+		void Click(string path)
+		{
+			Assert.True(_Host.Click(path));
+			_Host.Wait(0.5f);
+		}
+
+		/// <summary>A new start, then the title's Shop and its Premium tab.</summary>
+		void Open()
+		{
+			_Host = new Host();
+			_Host.Wait(5f);
+			Click("Menus/Title(Clone)/Shop");
+			Click("Menus/Store(Clone)/Premium");
+		}
+
+		[Fact]
+		public void UnpaidPacksAndRemoveAdsCreditNothingAndShowTheFailedPopupAndRestoreShowsTheRestoredOne()
+		{
+			Open();
+			Assert.Equal(new[] { "Free", "0.99 USD", "1.99 USD", "2.99 USD", "4.99 USD", "2.99 USD" },
+				UnityEngine.Object.FindObjectsOfType<PremiumUIItem>().Select(i => i.GetComponent<CurrencyTextAlign>().Text.text));
+			foreach (int row in new[] { 2, 6 })
+			{
+				Click("Premium(Clone)/Content/Row(Clone)[" + row + "]/Buy");
+				Click("PurchaseFailed(Clone)/Close");
+			}
+			Assert.Equal(1000m, Balance);
+			Assert.Equal(0, PlayerPrefs.GetInt("Doubler"));
+
+			Click("Premium(Clone)/Restore");
+			Assert.NotNull(GameObject.Find("Restored(Clone)"));
+			Click("Restored(Clone)/Close");
+			Click("Premium(Clone)/RemoveAds");
+			Assert.NotNull(GameObject.Find("PurchaseFailed(Clone)"));
+			Assert.NotNull(GameObject.Find("RemoveAds"));
+			Assert.NotNull(GameObject.Find("Ads"));
+			Assert.Equal(0, PlayerPrefs.GetInt("com.valmerio.aerobatical.removeads"));
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Theory]
+		[InlineData(2, 20000)]
+		[InlineData(3, 50000)]
+		[InlineData(4, 100000)]
+		[InlineData(5, 250000)]
+		[InlineData(6, 0)]
+		public void APaidPackCreditsItsCoinsAndThePaidDoublerDoublesCoins(int row, int coins)
+		{
+			Open();
+			Unibiller.TestPays = true;
+			Click("Premium(Clone)/Content/Row(Clone)[" + row + "]/Buy");
+			Assert.Equal(1000m + coins, Balance);
+			Assert.Equal(coins == 0 ? 1 : 0, PlayerPrefs.GetInt("Doubler"));
+			Assert.NotNull(GameObject.Find("CoinPopup(Clone)"));
+		}
+
+		[Fact]
+		public void PaidRemoveAdsIsSavedRemovesTheAdsAndIsKeptAcrossAStartWithThePauseBestShown()
+		{
+			Open();
+			Unibiller.TestPays = true;
+			Click("Premium(Clone)/RemoveAds");
+			Assert.Equal(1, PlayerPrefs.GetInt("com.valmerio.aerobatical.removeads"));
+			Assert.Null(GameObject.Find("RemoveAds"));
+			Assert.Null(GameObject.Find("Ads"));
+
+			Open();
+			Assert.Null(GameObject.Find("Ads"));
+			Assert.Null(GameObject.Find("RemoveAds"));
+			Click("Premium(Clone)/Content/Row(Clone)[2]/Buy");
+			Assert.Equal(1000m, Balance);
+			Click("PurchaseFailed(Clone)/Close");
+			Click("Premium(Clone)/Back");
+			Click("Store(Clone)/Back");
+			Click("Menus/Title(Clone)/Play");
+			_Host.Wait(0.5f);
+			_Host.Tap();
+			_Host.Wait(5f);
+			Click("HUD/Pause");
+			Assert.NotNull(GameObject.Find("HighScore"));
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void TheWatchAdRowPlaysAnAdThatPays200WithAThankYouOnceAnAd()
+		{
+			Open();
+			Click("Premium(Clone)/Content/Row(Clone)[1]/Buy");
+			Assert.Equal(1200m, Balance);
+			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Message] Thank you!", _Log.ToString());
+			Click("CoinPopup(Clone)/Panel/Close");
+			Click("Premium(Clone)/Content/Row(Clone)[1]/Buy");
+			Assert.Equal(1400m, Balance);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void AfterARunPastTheAdTimeATapOnTheSponsoredPanelPlaysAnAdAndTheScoreScreensButtonPays200()
+		{
+			_Host = new Host();
+			_Host.Wait(61f);
+			Click("Menus/Title(Clone)/Play");
+			_Host.Wait(0.5f);
+			_Host.Tap();
+			_Host.Wait(3f);
+			Game game = GlobalGameObject.GGO<Game>.Instance;
+			game.Leaf.transform.position = new Vector3(game.StartX, -3.5f, 0f);
+			_Host.Wait(1.5f);
+			Assert.NotNull(GameObject.Find("SponsoredAd"));
+			Click("SponsoredAd/Upsell");
+			Assert.Contains("Ads: ad for zone rewardedVideoAndroid played to its end", _Log.ToString());
+			Assert.Null(GameObject.Find("SponsoredAd"));
+
+			decimal before = Balance;
+			Click("Scoreboard(Clone)/WatchAd/Watch");
+			Assert.Equal(before + 200, Balance);
+			Assert.Equal(0, Engine.Errors);
+		}
+	}
+}

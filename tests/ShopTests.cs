@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The shop through the title and the store as the example builds them: costumes, powers, levels, not enough coins, badges.</summary>
+	public class ShopTests : IDisposable
+	{
+		readonly string _Prefs = Path.GetTempFileName();
+		readonly StringWriter _Log = new StringWriter();
+		Host _Host;
+
+		public ShopTests()
+		{
+			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
+			Debug.Out = _Log;
+		}
+
+		public void Dispose()
+		{
+			Debug.Out = Console.Out;
+			Environment.SetEnvironmentVariable("GAME_PREFS", null);
+			File.Delete(_Prefs);
+		}
+
+		static decimal Balance => GlobalGameObject.GGO<BankManager>.Instance.Balance;
+
+		void Click(string path)
+		{
+			Assert.True(_Host.Click(path));
+			_Host.Wait(0.5f);
+		}
+
+		/// <summary>A start with the balance and prefs, then the title's Shop and the tab, if any.</summary>
+		void Open(string tab, int balance, string prefs = "")
+		{
+			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nUnibill.Orbs\t" + balance + "\n" + prefs);
+			_Host = new Host();
+			_Host.Wait(5f);
+			Click("Menus/Title(Clone)/Shop");
+			if (tab != null) Click("Menus/Store(Clone)/" + tab);
+		}
+
+		[Fact]
+		public void ACostumeBoughtIsDebitedSavedAndWornAndAnOwnedOneIsEquippedWithoutASecondDebit()
+		{
+			Open("Costumes", 30000);
+			Click("Costumes(Clone)/Content/Row(Clone)[2]/Buy");
+			Assert.Equal(10000m, Balance);
+			Assert.Equal(10000m, Unibiller.GetCurrencyBalance("Orbs"));
+			Assert.Equal(1, PlayerPrefs.GetInt("GoldenSkin"));
+			Assert.Equal("GoldenSkin", PlayerPrefs.GetString("Skin"));
+			Transform bat = GameObject.Find("Leaf").GetComponent<LeafCostume>().BatParent;
+			Assert.Equal(1, bat.childCount);
+			Assert.Equal("GoldenSkin(Clone)", bat.GetChild(0).name);
+
+			Click("Costumes(Clone)/Content/Row(Clone)[1]/Equip");
+			Assert.Equal("DefaultSkin", PlayerPrefs.GetString("Skin"));
+			Click("Costumes(Clone)/Content/Row(Clone)[2]/Equip");
+			Assert.Equal("GoldenSkin", PlayerPrefs.GetString("Skin"));
+			Assert.Equal("GoldenSkin(Clone)", bat.GetChild(0).name);
+			Assert.Equal(10000m, Balance);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void APowerBoughtIsSavedActiveAndRevealedOnlyOnceTheStoreClosesBackToTheTitle()
+		{
+			Open("Powers", 30000);
+			Click("Powers(Clone)/Content/Row(Clone)[3]/Buy");
+			Assert.Equal(20000m, Balance);
+			Assert.Equal(1, PlayerPrefs.GetInt("FireBatPowerUnlocked"));
+			Assert.Equal("LeafFire", PlayerPrefs.GetString("ActivePower"));
+			FireBatPowerUnlocked fire = GlobalGameObject.GGO<FireBatPowerUnlocked>.Instance;
+			Assert.True(fire.NewUnlock);
+
+			Click("Powers(Clone)/Back");
+			_Host.Wait(4f);
+			Assert.Null(GameObject.Find("RevealLeaf"));
+			Click("Store(Clone)/Back");
+			_Host.Wait(5f);
+			Assert.NotNull(GameObject.Find("RevealLeaf"));
+			_Host.Wait(9f);
+			Assert.Null(GameObject.Find("RevealLeaf"));
+			Assert.False(fire.NewUnlock);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void ALevelBoughtIsDebitedSavedAndLoaded()
+		{
+			Open("Levels", 30000);
+			Click("Levels(Clone)/Content/Row(Clone)[2]/Buy");
+			_Host.Wait(2f);
+			Assert.Equal("Dune", Application.loadedLevelName);
+			Assert.Equal("Dune", PlayerPrefs.GetString("LastLoadedLevel"));
+			Assert.Equal(1, PlayerPrefs.GetInt("Dune"));
+			Assert.Equal(20000m, Balance);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		/// <summary>The dearest costume costs 30,000: the shortfall picks the pack, and its buy goes to billing, unpaid.</summary>
+		[Theory]
+		[InlineData(10000, "20,000", "0.99 USD")]
+		[InlineData(9999, "50,000", "1.99 USD")]
+		public void ABuyShortOfCoinsDebitsNothingAndOffersTheSmallestPackThatCoversIt(int balance, string pack, string price)
+		{
+			Open("Costumes", balance);
+			Click("Costumes(Clone)/Content/Row(Clone)[14]/Buy");
+			Assert.Equal(balance, Balance);
+			Assert.Equal(0, PlayerPrefs.GetInt("DemonSkin"));
+			string log = _Log.ToString();
+			Assert.Contains("[Common/Menus/NotEnoughCoins(Clone)/Needed] " + pack, log);
+			Assert.Contains("[Common/Menus/NotEnoughCoins(Clone)/NeededPrice] " + price, log);
+			Assert.Contains("[Common/Menus/NotEnoughCoins(Clone)/BestPrice] 2.99 USD", log);
+
+			Click("NotEnoughCoins(Clone)/Buy");
+			Assert.Contains("failed: not paid", _Log.ToString());
+			Assert.NotNull(GameObject.Find("PurchaseFailed(Clone)"));
+			Assert.Equal(balance, Balance);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void TheBadgesShowOnAFreshStartEachGoesOnceItsTabIsOpenedAndTheShopsOnceAllAre()
+		{
+			Open(null, 0);
+			GameObject shop = UnityEngine.Object.FindObjectOfType<NewTagStore>().gameObject;
+			GameObject[] tabs =
+			{
+				UnityEngine.Object.FindObjectOfType<NewTagCostumes>().gameObject, UnityEngine.Object.FindObjectOfType<NewTagPowers>().gameObject,
+				UnityEngine.Object.FindObjectOfType<NewTagLevels>().gameObject, UnityEngine.Object.FindObjectOfType<NewTagPremium>().gameObject,
+			};
+			string[] names = { "Costumes", "Powers", "Levels", "Premium" };
+			for (int i = 0; i < tabs.Length; i++)
+			{
+				Assert.True(shop.activeSelf);
+				Assert.All(tabs.Skip(i), t => Assert.True(t.activeSelf));
+				Click("Store(Clone)/" + names[i]);
+				Click(names[i] + "(Clone)/Back");
+				Assert.False(tabs[i].activeSelf);
+			}
+			Assert.False(shop.activeSelf);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void ABadgeStaysWhileItsListHasGrownSinceItWasViewed()
+		{
+			Open(null, 0, "Viewed_Costumes\t13\nViewed_Powers\t5\nViewed_Levels\t4\nViewed_Premium\t6\n");
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<NewTagStore>());
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<NewTagCostumes>());
+			Assert.Null(UnityEngine.Object.FindObjectOfType<NewTagPowers>());
+			Click("Store(Clone)/Costumes");
+			Assert.Null(UnityEngine.Object.FindObjectOfType<NewTagCostumes>());
+			Assert.Null(UnityEngine.Object.FindObjectOfType<NewTagStore>());
+		}
+	}
+}
