@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using Example;
@@ -8,42 +7,14 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>Premium purchases through billing (unpaid unless the test pays), remove ads, and the ads that pay coins.</summary>
-	public class PremiumTests : IDisposable
+	public class PremiumTests : StoreTest
 	{
-		readonly string _Prefs = Path.GetTempFileName();
-		readonly StringWriter _Log = new StringWriter();
-		Host _Host;
-
 		public PremiumTests()
 		{
 			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nUnibill.Orbs\t1000\n");
-			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
-			Debug.Out = _Log;
 		}
 
-		public void Dispose()
-		{
-			Debug.Out = Console.Out;
-			Environment.SetEnvironmentVariable("GAME_PREFS", null);
-			File.Delete(_Prefs);
-		}
-
-		static decimal Balance => GlobalGameObject.GGO<BankManager>.Instance.Balance;
-
-		void Click(string path)
-		{
-			Assert.True(_Host.Click(path));
-			_Host.Wait(0.5f);
-		}
-
-		/// <summary>A new start, then the title's Shop and its Premium tab.</summary>
-		void Open()
-		{
-			_Host = new Host();
-			_Host.Wait(5f);
-			Click("Menus/Title(Clone)/Shop");
-			Click("Menus/Store(Clone)/Premium");
-		}
+		void Open() => Open("Premium");
 
 		[Fact]
 		public void UnpaidPacksAndRemoveAdsCreditNothingAndShowTheFailedPopupAndRestoreShowsTheRestoredOne()

@@ -7,14 +7,14 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The shop through the title and the store as the example builds them: costumes, powers, levels, not enough coins, badges.</summary>
-	public class ShopTests : IDisposable
+	/// <summary>Starts with prefs from a temp file and keeps the log; a click waits half a second after it.</summary>
+	public abstract class StoreTest : IDisposable
 	{
-		readonly string _Prefs = Path.GetTempFileName();
-		readonly StringWriter _Log = new StringWriter();
-		Host _Host;
+		protected readonly string _Prefs = Path.GetTempFileName();
+		protected readonly StringWriter _Log = new StringWriter();
+		protected Host _Host;
 
-		public ShopTests()
+		protected StoreTest()
 		{
 			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
 			Debug.Out = _Log;
@@ -27,22 +27,31 @@ namespace Tests
 			File.Delete(_Prefs);
 		}
 
-		static decimal Balance => GlobalGameObject.GGO<BankManager>.Instance.Balance;
+		protected static decimal Balance => GlobalGameObject.GGO<BankManager>.Instance.Balance;
 
-		void Click(string path)
+		protected void Click(string path)
 		{
 			Assert.True(_Host.Click(path));
 			_Host.Wait(0.5f);
 		}
 
-		/// <summary>A start with the balance and prefs, then the title's Shop and the tab, if any.</summary>
-		void Open(string tab, int balance, string prefs = "")
+		/// <summary>A new start, then the title's Shop and the tab, if any.</summary>
+		protected void Open(string tab)
 		{
-			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nUnibill.Orbs\t" + balance + "\n" + prefs);
 			_Host = new Host();
 			_Host.Wait(5f);
 			Click("Menus/Title(Clone)/Shop");
 			if (tab != null) Click("Menus/Store(Clone)/" + tab);
+		}
+	}
+
+	/// <summary>The shop through the title and the store as the example builds them: costumes, powers, levels, not enough coins, badges.</summary>
+	public class ShopTests : StoreTest
+	{
+		void Open(string tab, int balance, string prefs = "")
+		{
+			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nUnibill.Orbs\t" + balance + "\n" + prefs);
+			Open(tab);
 		}
 
 		[Fact]
