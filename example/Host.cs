@@ -13,7 +13,7 @@ namespace Example
 	public class Host
 	{
 		public const float FrameTime = 1f / 60f;
-		public static readonly string[] Commands = { "wait S", "press", "release", "tap", "click PATH", "screen W H", "dump", "quit" };
+		public static readonly string[] Commands = { "wait S", "press", "release", "tap", "click PATH", "screen W H", "type TEXT", "dump", "quit" };
 
 		/// <summary>A new start of the program: the engine forgets everything, the scenes are registered and the first one loads.</summary>
 		public Host(int width = 640, int height = 1136)
@@ -52,6 +52,17 @@ namespace Example
 			return true;
 		}
 
+		/// <summary>Types text into the open on-screen keyboard, a frame for the text and one for closing it, as a player would.</summary>
+		public void Type(string text)
+		{
+			TouchScreenKeyboard keyboard = TouchScreenKeyboard.Shown;
+			if (keyboard == null) { Debug.Log("No keyboard open"); return; }
+			keyboard.text = text;
+			Engine.Step(FrameTime);
+			keyboard.Close();
+			Engine.Step(FrameTime);
+		}
+
 		public void Dump()
 		{
 			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
@@ -71,6 +82,7 @@ namespace Example
 				case "tap": Tap(); break;
 				case "click": Click(string.Join(" ", w.Skip(1))); break;
 				case "screen": SetScreen(int.Parse(w[1]), int.Parse(w[2])); Engine.Step(FrameTime); break;
+				case "type": Type(string.Join(" ", w.Skip(1))); break;
 				case "dump": Dump(); break;
 				case "quit": return false;
 				default: Debug.Log("Unknown input '" + line + "'; the inputs are: " + string.Join(", ", Commands)); break;

@@ -12,6 +12,9 @@ public static class Everyplay
 	static Texture2D _Thumbnail;
 	static readonly Dictionary<string, object> Metadata = new Dictionary<string, object>();
 
+	/// <summary>A new start of the program: no listeners and no recording.</summary>
+	internal static void Reset() { UploadDidStart = null; _Recording = false; _Length = -1; }
+
 	public static bool IsSupported() => true;
 	public static bool IsRecordingSupported() => true;
 	public static void SetTargetFPS(int fps) => _Fps = fps;

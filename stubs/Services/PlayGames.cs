@@ -1,4 +1,4 @@
-// Stand-in for the Google Play Games plug-in: Activate makes it the active social platform (the engine's local one underneath); the leaderboard UI is printed.
+// Stand-in for the Google Play Games plug-in: Activate makes a new, signed-out platform the active one (the engine's local one underneath); the leaderboard UI is printed.
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -12,7 +12,7 @@ namespace GooglePlayGames
 
 		public static PlayGamesPlatform Activate()
 		{
-			Social.Active = Instance;
+			Social.Active = _Instance = new PlayGamesPlatform();
 			if (DebugLogEnabled) Debug.Log("Play Games: activated");
 			return Instance;
 		}

@@ -1,12 +1,15 @@
 // Stand-in for the engine's phone features: the on-screen keyboard and the activity indicator.
 namespace UnityEngine
 {
-	/// <summary>There is no on-screen keyboard: it closes at once and keeps the text it was opened with.</summary>
+	/// <summary>The on-screen keyboard: it stays open with the text it was opened with until the host types into it and closes it.</summary>
 	public partial class TouchScreenKeyboard
 	{
+		/// <summary>The keyboard open on the screen, or null.</summary>
+		public static TouchScreenKeyboard Shown { get; private set; }
 		public string text;
-		public bool done => true;
-		public static TouchScreenKeyboard Open(string text) => new TouchScreenKeyboard { text = text };
+		public bool done { get; private set; }
+		public static TouchScreenKeyboard Open(string text) => Shown = new TouchScreenKeyboard { text = text };
+		public void Close() { done = true; Shown = null; }
 	}
 
 	public enum AndroidActivityIndicatorStyle { Large = 0 }

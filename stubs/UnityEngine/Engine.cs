@@ -47,6 +47,7 @@ namespace UnityEngine
 			Time.time = 0; Time.frameCount = 0;
 			Input.Button = Input.PreviousButton = false;
 			Physics2D.Reset();
+			global::Everyplay.Reset();
 			PlayerPrefs.Reload();
 		}
 
