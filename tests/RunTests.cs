@@ -8,25 +8,9 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>A played run through Common as the example builds it: launch, steering, distance, the end, the score screen, pause, retry, XP, signs and messages.</summary>
-	public class RunTests : IDisposable
+	public class RunTests : PrefsTests
 	{
-		readonly string _Prefs = Path.GetTempFileName();
-		readonly StringWriter _Log = new StringWriter();
 		Host _Host;
-
-		public RunTests()
-		{
-			File.WriteAllText(_Prefs, "TutorialEnabled\t0\n");
-			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
-			Debug.Out = _Log;
-		}
-
-		public void Dispose()
-		{
-			Debug.Out = Console.Out;
-			Environment.SetEnvironmentVariable("GAME_PREFS", null);
-			File.Delete(_Prefs);
-		}
 
 		Game Game => GlobalGameObject.GGO<Game>.Instance;
 		Transform Leaf => Game.Leaf.transform;
@@ -38,6 +22,7 @@ namespace Tests
 			{
 				_Host = new Host();
 				_Host.Wait(5f);
+				Assert.True(_Host.Click("SocialWindow/Close"));
 				Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
 				_Host.Wait(1f);
 				_Host.Tap();
@@ -59,8 +44,6 @@ namespace Tests
 			Assert.True(_Host.Click("Menus/Scoreboard(Clone)/Retry"));
 			Launch(false);
 		}
-
-		string Log => _Log.ToString();
 
 		[Fact]
 		public void ATapOnTheTitleLaunchesTheLeafAndTheRunSaysGoThenItsFinalDistance()
