@@ -90,7 +90,7 @@ namespace Tests
 			Open();
 			Click("Premium(Clone)/Content/Row(Clone)[1]/Buy");
 			Assert.Equal(1200m, Balance);
-			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Message] Thank you!", _Log.ToString());
+			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Message] Thank you!", Log);
 			Click("CoinPopup(Clone)/Panel/Close");
 			Click("Premium(Clone)/Content/Row(Clone)[1]/Buy");
 			Assert.Equal(1400m, Balance);
@@ -102,6 +102,7 @@ namespace Tests
 		{
 			_Host = new Host();
 			_Host.Wait(61f);
+			Click("SocialWindow/Close");
 			Click("Menus/Title(Clone)/Play");
 			_Host.Wait(0.5f);
 			_Host.Tap();
@@ -111,7 +112,7 @@ namespace Tests
 			_Host.Wait(1.5f);
 			Assert.NotNull(GameObject.Find("SponsoredAd"));
 			Click("SponsoredAd/Upsell");
-			Assert.Contains("Ads: ad for zone rewardedVideoAndroid played to its end", _Log.ToString());
+			Assert.Contains("Ads: ad for zone rewardedVideoAndroid played to its end", Log);
 			Assert.Null(GameObject.Find("SponsoredAd"));
 
 			decimal before = Balance;

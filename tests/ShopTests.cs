@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using Example;
@@ -7,25 +6,10 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Starts with prefs from a temp file and keeps the log; a click waits half a second after it.</summary>
-	public abstract class StoreTest : IDisposable
+	/// <summary>Base of the shop's tests: a click waits half a second after it; Open goes to the store.</summary>
+	public abstract class StoreTest : PrefsTests
 	{
-		protected readonly string _Prefs = Path.GetTempFileName();
-		protected readonly StringWriter _Log = new StringWriter();
 		protected Host _Host;
-
-		protected StoreTest()
-		{
-			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
-			Debug.Out = _Log;
-		}
-
-		public void Dispose()
-		{
-			Debug.Out = Console.Out;
-			Environment.SetEnvironmentVariable("GAME_PREFS", null);
-			File.Delete(_Prefs);
-		}
 
 		protected static decimal Balance => GlobalGameObject.GGO<BankManager>.Instance.Balance;
 
@@ -122,13 +106,13 @@ namespace Tests
 			Click("Costumes(Clone)/Content/Row(Clone)[14]/Buy");
 			Assert.Equal(balance, Balance);
 			Assert.Equal(0, PlayerPrefs.GetInt("DemonSkin"));
-			string log = _Log.ToString();
+			string log = Log;
 			Assert.Contains("[Common/Menus/NotEnoughCoins(Clone)/Needed] " + pack, log);
 			Assert.Contains("[Common/Menus/NotEnoughCoins(Clone)/NeededPrice] " + price, log);
 			Assert.Contains("[Common/Menus/NotEnoughCoins(Clone)/BestPrice] 2.99 USD", log);
 
 			Click("NotEnoughCoins(Clone)/Buy");
-			Assert.Contains("failed: not paid", _Log.ToString());
+			Assert.Contains("failed: not paid", Log);
 			Assert.NotNull(GameObject.Find("PurchaseFailed(Clone)"));
 			Assert.Equal(balance, Balance);
 			Assert.Equal(0, Engine.Errors);
