@@ -177,6 +177,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ALevelRiseUnlocksThePowersWhoseRequiredLevelItReaches()
+		{
+			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nCurrentLevel\t2.99\n");
+			Launch();
+			EndAt(100);
+			Assert.Equal(1, PlayerPrefs.GetInt("GhostPowerUnlocked"));
+			Assert.Equal(0, PlayerPrefs.GetInt("FireBatPowerUnlocked"));
+		}
+
+		[Fact]
 		public void TheNextRunPutsTheFirstSignAtTheBestDistance()
 		{
 			Launch();
