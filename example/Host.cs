@@ -13,7 +13,7 @@ namespace Example
 	public class Host
 	{
 		public const float FrameTime = 1f / 60f;
-		public static readonly string[] Commands = { "wait S", "press", "release", "tap", "click PATH", "screen W H", "dump", "quit" };
+		public static readonly string[] Commands = { "wait S", "press", "release", "tap", "click PATH", "screen W H", "dump", "gift N TEXT", "focus", "quit" };
 
 		/// <summary>A new start of the program: the engine forgets everything, the scenes are registered and the first one loads.</summary>
 		public Host(int width = 640, int height = 1136)
@@ -58,6 +58,22 @@ namespace Example
 				Debug.Log(Engine.Path(go) + " " + go.transform.position);
 		}
 
+		/// <summary>Queues a gift of coins with its message for this player on the game server stand-in.</summary>
+		public void Gift(long coins, string message)
+		{
+			long id = GlobalGameObject.GGO<FTIDManager>.Exists() ? GlobalGameObject.GGO<FTIDManager>.Instance.ID : -1;
+			if (id < 0 || GameServer.Url == null) Debug.Log("No gift: the player has no ID, or the server stand-in is not running");
+			else GameServer.Gift(id, coins, message);
+		}
+
+		/// <summary>The player leaves the game and comes back: what the engine sends every active behaviour then.</summary>
+		public void Focus()
+		{
+			foreach (var (message, state) in new[] { ("OnApplicationFocus", false), ("OnApplicationPause", true), ("OnApplicationPause", false), ("OnApplicationFocus", true) })
+				foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) Engine.SendMessage(go, message, state);
+			Engine.Step(FrameTime);
+		}
+
 		/// <summary>Carries out one input line; false when the line says to stop.</summary>
 		public bool Run(string line)
 		{
@@ -72,6 +88,8 @@ namespace Example
 				case "click": Click(string.Join(" ", w.Skip(1))); break;
 				case "screen": SetScreen(int.Parse(w[1]), int.Parse(w[2])); Engine.Step(FrameTime); break;
 				case "dump": Dump(); break;
+				case "gift": Gift(long.Parse(w[1]), string.Join(" ", w.Skip(2))); break;
+				case "focus": Focus(); break;
 				case "quit": return false;
 				default: Debug.Log("Unknown input '" + line + "'; the inputs are: " + string.Join(", ", Commands)); break;
 			}

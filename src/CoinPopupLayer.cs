@@ -27,6 +27,10 @@ public class CoinPopupLayer : MenuStackManager.Layer
 
         // Records the paused state at the time the popup opens.
         _Prepaused = GlobalGameObject.GGO<Game>.Instance.Paused;
+        if(uiData != null && uiData.Pause)
+        {
+            GlobalGameObject.GGO<Game>.Instance.Pause();
+        }
         // With null or wrong-type data the texts keep their prefab values.
         if(uiData != null)
         {
@@ -46,5 +50,10 @@ public class CoinPopupLayer : MenuStackManager.Layer
 
     void OnDestroy()
     {
+        // Resumes a game that this popup paused.
+        if(_Data != null && _Data.Pause && !_Prepaused && GlobalGameObject.GGO<Game>.Exists())
+        {
+            GlobalGameObject.GGO<Game>.Instance.Resume();
+        }
     }
 }

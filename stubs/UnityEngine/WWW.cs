@@ -6,13 +6,13 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	/// <summary>Starts the request at once; a coroutine that yields it resumes when the answer is in.</summary>
+	/// <summary>Starts the request at once; a coroutine that yields it resumes on the next frame with the answer in.</summary>
 	public partial class WWW : CustomYieldInstruction
 	{
 		static readonly HttpClient Client = new HttpClient { Timeout = System.TimeSpan.FromSeconds(30) };
 		readonly Task<byte[]> _Task;
 
-		public WWW(string url) => _Task = Get(url);
+		public WWW(string url) => _Task = Task.Run(() => Get(url));
 
 		static async Task<byte[]> Get(string url)
 		{
@@ -21,7 +21,8 @@ namespace UnityEngine
 			return await r.Content.ReadAsByteArrayAsync();
 		}
 
-		public override bool keepWaiting => !_Task.IsCompleted;
+		/// <summary>Waits for the answer (or the client's time-out), so that no run depends on the network's pace.</summary>
+		public override bool keepWaiting => !((System.IAsyncResult)_Task).AsyncWaitHandle.WaitOne();
 
 		/// <summary>The answer's body, or empty when the request failed or is not done.</summary>
 		public string text => _Task.IsCompletedSuccessfully ? Encoding.UTF8.GetString(_Task.Result) : "";
