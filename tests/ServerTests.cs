@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using Example;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Jobs 30 and 31: the player ID from the game server stand-in, and the coin gifts it sends.</summary>
+	public class ServerTests : IDisposable
+	{
+		readonly string _Prefs = Path.GetTempFileName();
+
+		public ServerTests()
+		{
+			File.Delete(_Prefs);
+			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("GAME_PREFS", null);
+			Environment.SetEnvironmentVariable("GAME_SERVER", null);
+			File.Delete(_Prefs);
+		}
+
+		static string Log(Action run)
+		{
+			var log = new StringWriter();
+			Debug.Out = log;
+			try { run(); }
+			finally { Debug.Out = Console.Out; }
+			return log.ToString();
+		}
+
+		static FTIDManager Player => GlobalGameObject.GGO<FTIDManager>.Instance;
+
+		[Fact]
+		public void TheFirstStartRegistersAnIdThatIsShownMailedAndKeptByTheNextStart()
+		{
+			var host = new Host();
+			host.Wait(5f);
+			long id = Player.ID;
+			string password = PlayerPrefs.GetString("Password");
+			Assert.True(id > 0);
+			Assert.Equal(id.ToString(), PlayerPrefs.GetString("FTID"));
+			Assert.Equal(Player.LocalID, PlayerPrefs.GetString("LocalID"));
+			Assert.Equal(Player.LocalID + "-" + Base36.Encode(id), Player.FTID);
+
+			// The options layer (issue 15) holds these two.
+			GameObject text = Scenes.Obj("FTIDText");
+			Scenes.Add<TextMeshPro>(text);
+			Scenes.Add<WriteFTID>(text);
+			Scenes.Add<ContactUsButton>(Scenes.Button("ContactUs", null));
+			string shown = Log(() => { host.Wait(0.1f); host.Click("ContactUs"); });
+			Assert.Contains("[FTIDText] FTID: " + Player.FTID, shown);
+			Assert.Contains("OpenURL: mailto:", shown);
+			Assert.Contains("My%20FTID%20is%20" + Player.FTID, shown);
+
+			PlayerPrefs.Save();
+			new Host().Wait(5f);
+			Assert.Equal(id, Player.ID);
+			Assert.Equal(password, PlayerPrefs.GetString("Password"));
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void WithTheServerStoppedTheGameGoesOnWithoutAnId()
+		{
+			string url = GameServer.Start();
+			GameServer.Stop();
+			Environment.SetEnvironmentVariable("GAME_SERVER", url);
+			var host = new Host();
+			host.Wait(5f);
+			host.Focus();
+			Assert.Equal(-1, Player.ID);
+			Assert.False(PlayerPrefs.HasKey("FTID"));
+			Assert.Equal("Forest", Application.loadedLevelName);
+			Assert.Equal(0, Engine.Errors);
+		}
+	}
+}
