@@ -65,6 +65,53 @@ namespace Tests
 			Assert.Equal(0, Engine.Errors);
 		}
 
+		static decimal Balance => Unibiller.GetCurrencyBalance("Orbs");
+
+		[Fact]
+		public void AGiftIsPaidOnceWithItsMessageWhenThePlayerComesBack()
+		{
+			var host = new Host();
+			host.Wait(5f);
+			string shown = Log(() => { host.Run("gift 500 A gift from us"); host.Run("focus"); });
+			Assert.Equal(500, Balance);
+			Assert.Equal(500, GlobalGameObject.GGO<BankManager>.Instance.Balance);
+			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Message] A gift from us", shown);
+			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Coins] 500", shown);
+			Assert.False(GlobalGameObject.GGO<Game>.Instance.Paused);
+			host.Focus();
+			Assert.Equal(500, Balance);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void AGiftWaitingAtStartPausesTheGameUntilItsPopupCloses()
+		{
+			File.WriteAllText(_Prefs, "FTID\t90000\nLocalID\tABCD\nPassword\t0123\n");
+			GameServer.Start();
+			GameServer.Gift(90000, 20, "Welcome back");
+			var host = new Host();
+			host.Wait(5f);
+			Assert.Equal(20, Balance);
+			Assert.True(GlobalGameObject.GGO<Game>.Instance.Paused);
+			host.Click("CoinPopup(Clone)/Panel/Close");
+			host.Wait(1f);
+			Assert.False(GlobalGameObject.GGO<Game>.Instance.Paused);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void AReplyThatIsNoListOfGiftsPaysNothing()
+		{
+			var host = new Host();
+			host.Wait(5f);
+			host.Run("gift 500 A gift from us");
+			UnityEngine.Object.FindObjectOfType<ServerCoinPoll>().CoinURL = GameServer.Url + "reg.php";
+			host.Focus();
+			Assert.Equal(0, Balance);
+			Assert.Null(GameObject.Find("CoinPopup(Clone)"));
+			Assert.Equal(0, Engine.Errors);
+		}
+
 		[Fact]
 		public void WithTheServerStoppedTheGameGoesOnWithoutAnId()
 		{
