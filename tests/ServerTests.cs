@@ -8,33 +8,10 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>Jobs 30 and 31: the player ID from the game server stand-in, and the coin gifts it sends.</summary>
-	public class ServerTests : IDisposable
+	public class ServerTests : PrefsTests
 	{
-		readonly string _Prefs = Path.GetTempFileName();
-
-		public ServerTests()
-		{
-			File.Delete(_Prefs);
-			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("GAME_PREFS", null);
-			Environment.SetEnvironmentVariable("GAME_SERVER", null);
-			File.Delete(_Prefs);
-		}
-
-		static string Log(Action run)
-		{
-			var log = new StringWriter();
-			Debug.Out = log;
-			try { run(); }
-			finally { Debug.Out = Console.Out; }
-			return log.ToString();
-		}
-
 		static FTIDManager Player => GlobalGameObject.GGO<FTIDManager>.Instance;
+		static decimal Balance => Unibiller.GetCurrencyBalance("Orbs");
 
 		[Fact]
 		public void TheFirstStartRegistersAnIdThatIsShownMailedAndKeptByTheNextStart()
@@ -53,30 +30,30 @@ namespace Tests
 			Scenes.Add<TextMeshPro>(text);
 			Scenes.Add<WriteFTID>(text);
 			Scenes.Add<ContactUsButton>(Scenes.Button("ContactUs", null));
-			string shown = Log(() => { host.Wait(0.1f); host.Click("ContactUs"); });
-			Assert.Contains("[FTIDText] FTID: " + Player.FTID, shown);
-			Assert.Contains("OpenURL: mailto:", shown);
-			Assert.Contains("My%20FTID%20is%20" + Player.FTID, shown);
+			host.Wait(0.1f);
+			host.Click("ContactUs");
+			Assert.Contains("[FTIDText] FTID: " + Player.FTID, Log);
+			Assert.Contains("OpenURL: mailto:", Log);
+			Assert.Contains("My%20FTID%20is%20" + Player.FTID, Log);
 
-			PlayerPrefs.Save();
+			host.Quit();
 			new Host().Wait(5f);
 			Assert.Equal(id, Player.ID);
 			Assert.Equal(password, PlayerPrefs.GetString("Password"));
 			Assert.Equal(0, Engine.Errors);
 		}
 
-		static decimal Balance => Unibiller.GetCurrencyBalance("Orbs");
-
 		[Fact]
 		public void AGiftIsPaidOnceWithItsMessageWhenThePlayerComesBack()
 		{
 			var host = new Host();
 			host.Wait(5f);
-			string shown = Log(() => { host.Run("gift 500 A gift from us"); host.Run("focus"); });
+			host.Run("gift 500 A gift from us");
+			host.Run("focus");
 			Assert.Equal(500, Balance);
 			Assert.Equal(500, GlobalGameObject.GGO<BankManager>.Instance.Balance);
-			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Message] A gift from us", shown);
-			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Coins] 500", shown);
+			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Message] A gift from us", Log);
+			Assert.Contains("[Common/Menus/CoinPopup(Clone)/Panel/Coins] 500", Log);
 			Assert.False(GlobalGameObject.GGO<Game>.Instance.Paused);
 			host.Focus();
 			Assert.Equal(500, Balance);
@@ -119,8 +96,12 @@ namespace Tests
 			GameServer.Stop();
 			Environment.SetEnvironmentVariable("GAME_SERVER", url);
 			var host = new Host();
-			host.Wait(5f);
-			host.Focus();
+			try
+			{
+				host.Wait(5f);
+				host.Focus();
+			}
+			finally { Environment.SetEnvironmentVariable("GAME_SERVER", null); }
 			Assert.Equal(-1, Player.ID);
 			Assert.False(PlayerPrefs.HasKey("FTID"));
 			Assert.Equal("Forest", Application.loadedLevelName);
