@@ -47,7 +47,9 @@ namespace UnityEngine
 			Time.time = 0; Time.frameCount = 0;
 			Input.Button = Input.PreviousButton = false;
 			Physics2D.Reset();
+			global::Everyplay.Reset();
 			PlayerPrefs.Reload();
+			Unibiller.Reset(); FuseSDK.Reset();
 		}
 
 		/// <summary>Builds a prefab: an object outside the scenes that gets no messages; Instantiate copies it.</summary>
