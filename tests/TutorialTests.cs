@@ -8,38 +8,25 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>Job 22: the tutorial on the first run, with its steps as Common builds them.</summary>
-	public class TutorialTests : IDisposable
+	public class TutorialTests : PrefsTests
 	{
-		readonly string _Prefs = Path.GetTempFileName();
-		readonly StringWriter _Log = new StringWriter();
 		Host _Host;
 
-		public TutorialTests()
-		{
-			File.Delete(_Prefs);
-			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
-			Debug.Out = _Log;
-		}
+		/// <summary>Fresh prefs: a first launch, with the tutorial on.</summary>
+		public TutorialTests() => File.Delete(_Prefs);
 
-		public void Dispose()
-		{
-			Debug.Out = Console.Out;
-			Environment.SetEnvironmentVariable("GAME_PREFS", null);
-			File.Delete(_Prefs);
-		}
-
-		string Log => _Log.ToString();
 		TutorialController Tutorial => GlobalGameObject.GGO<TutorialController>.Instance;
 		T Step<T>() where T : Tutorial => Tutorial.GetComponentInChildren<T>();
 		Leaf Leaf => GameObject.Find("Leaf").GetComponent<Leaf>();
 
-		/// <summary>A new start, then Play and a tap on the title; the first step shows its panel a second into the run.</summary>
+		/// <summary>A new start (the sign-in window closed where it shows), then Play and a tap on the title; the first step shows its panel a second into the run.</summary>
 		void Launch(bool start = true)
 		{
 			if (start)
 			{
 				_Host = new Host();
 				_Host.Wait(5f);
+				_Host.Click("SocialWindow/Close");
 			}
 			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
 			_Host.Wait(1f);
@@ -115,6 +102,7 @@ namespace Tests
 		{
 			_Host = new Host();
 			_Host.Wait(5f);
+			Assert.True(_Host.Click("SocialWindow/Close"));
 			_Host.Click("Tutorial/Skip");
 			Assert.DoesNotContain("SkipTutorial", Log);
 
