@@ -8,24 +8,9 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>What a run meets, through Common and the Forest as the example builds them: wisps, powers, coins, bonuses and keys.</summary>
-	public class WispTests : IDisposable
+	public class WispTests : PrefsTests
 	{
-		readonly string _Prefs = Path.GetTempFileName();
-		readonly StringWriter _Log = new StringWriter();
 		Host _Host;
-
-		public WispTests()
-		{
-			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
-			Debug.Out = _Log;
-		}
-
-		public void Dispose()
-		{
-			Debug.Out = Console.Out;
-			Environment.SetEnvironmentVariable("GAME_PREFS", null);
-			File.Delete(_Prefs);
-		}
 
 		static Game Game => GlobalGameObject.GGO<Game>.Instance;
 		static Leaf Leaf => Game.Leaf.GetComponent<Leaf>();
@@ -39,6 +24,7 @@ namespace Tests
 			if (prefs != null) File.WriteAllText(_Prefs, "TutorialEnabled\t0\n" + prefs);
 			_Host = new Host();
 			_Host.Wait(5f);
+			if (GameObject.Find("SocialWindow") != null) Assert.True(_Host.Click("SocialWindow/Close"));
 			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
 			_Host.Wait(1f);
 			_Host.Tap();
@@ -173,7 +159,7 @@ namespace Tests
 				coin.transform.position = LeafAt;
 				_Host.Wait(0.05f);
 				Assert.False(coin.activeSelf);
-				Assert.Contains("[Common/Main Camera/CoinCount] " + (before + 5 * (1 + doubler)), _Log.ToString());
+				Assert.Contains("[Common/Main Camera/CoinCount] " + (before + 5 * (1 + doubler)), Log);
 				Leaf.transform.position = new Vector3(Leaf.transform.position.x, -3.5f, 0f);
 				_Host.Wait(0.1f);
 				Assert.Equal(before + 5 * (1 + doubler), Unibiller.GetCurrencyBalance("Orbs"));
@@ -189,7 +175,7 @@ namespace Tests
 			_Host.Wait(0.5f);
 			Assert.Equal(start + 10, Unibiller.GetCurrencyBalance("Orbs"));
 			Assert.True(Find<BonusText>("BonusText(Clone)").gameObject.activeSelf);
-			Assert.Contains("[Common/Main Camera/CoinCount] " + (start + 10), _Log.ToString());
+			Assert.Contains("[Common/Main Camera/CoinCount] " + (start + 10), Log);
 			Hit(Wisp.WispType.Red, Near);
 			_Host.Wait(0.5f);
 			Assert.Equal(start + 10, Unibiller.GetCurrencyBalance("Orbs"));
