@@ -16,8 +16,9 @@ namespace Example
 			// The ghost leaf's layer passes through what lies on the default one: wisps, ruins, coins and keys.
 			Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("GhostLeaf"), 0);
 
-			LeafMoonpower moon = leaf.GetComponent<LeafMoonpower>() ?? Add<LeafMoonpower>(leaf, p => p.GameInstance = _Game);
-			LeafFire fire = leaf.GetComponent<LeafFire>() ?? Add<LeafFire>(leaf, p => p.GameInstance = _Game);
+			// The moon power and fire are on the leaf already: its friction reads them.
+			LeafMoonpower moon = leaf.GetComponent<LeafMoonpower>();
+			LeafFire fire = leaf.GetComponent<LeafFire>();
 			LeafLightning lightning = Add<LeafLightning>(leaf, p => p.GameInstance = _Game);
 			LeafGhost ghost = Add<LeafGhost>(leaf, p => p.GameInstance = _Game);
 			LeafEcho echo = Add<LeafEcho>(leaf, p => p.GameInstance = _Game);
