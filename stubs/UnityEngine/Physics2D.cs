@@ -67,10 +67,12 @@ namespace UnityEngine
 		/// <summary>Finds the overlapping pairs with a trigger among them; new pairs enter, ended pairs exit.</summary>
 		internal static void Step()
 		{
-			Collider2D[] all = Engine.FindObjects(typeof(Collider2D)).Cast<Collider2D>().Where(c => c.enabled).ToArray();
+			// Sorted by the left edge of their boxes, so only colliders whose boxes meet along x are compared.
+			Collider2D[] all = Engine.FindObjects(typeof(Collider2D)).Cast<Collider2D>().Where(c => c.enabled).OrderBy(c => c.Box.xMin).ToArray();
+			float[] right = all.Select(c => c.Box.xMax).ToArray();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Length; i++)
-				for (int j = i + 1; j < all.Length; j++)
+				for (int j = i + 1; j < all.Length && all[j].Box.xMin <= right[i]; j++)
 				{
 					Collider2D a = all[i], b = all[j];
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
