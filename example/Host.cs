@@ -66,7 +66,16 @@ namespace Example
 		public void Dump()
 		{
 			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-				Debug.Log(Engine.Path(go) + " " + go.transform.position + " z " + go.transform.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture));
+				Debug.Log(Engine.Path(go) + " " + go.transform.position + " z " + go.transform.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture)
+					+ (go.transform.localScale != Vector3.one ? " scale " + go.transform.localScale : "") + Colour(go));
+		}
+
+		/// <summary>The colour of the object's sprite, or of its renderer's material where one was set.</summary>
+		static string Colour(GameObject go)
+		{
+			if (go.GetComponent<tk2dBaseSprite>() is tk2dBaseSprite s) return " " + s.color;
+			Renderer r = go.GetComponent<Renderer>();
+			return r != null && r.sharedMaterial.HasProperty("_Color") ? " " + r.sharedMaterial.GetColor("_Color") : "";
 		}
 
 		/// <summary>Carries out one input line; false when the line says to stop.</summary>

@@ -25,6 +25,8 @@ namespace UnityEngine
 
 		public void SetFloat(string property, float value) => _Values[property] = value;
 		public void SetColor(string property, Color value) => _Values[property] = value;
+		public bool HasProperty(string property) => _Values.ContainsKey(property);
+		public Color GetColor(string property) => (Color)_Values[property];
 	}
 
 	public partial class Renderer
