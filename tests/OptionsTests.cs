@@ -1,0 +1,193 @@
+using System;
+using System.IO;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Colour and sound, rate us, options, orientation and the loading screens, through Common as the example builds it.</summary>
+	public class OptionsTests : IDisposable
+	{
+		readonly string _Prefs = Path.GetTempFileName();
+		readonly StringWriter _Log = new StringWriter();
+		Host _Host;
+
+		public OptionsTests()
+		{
+			File.WriteAllText(_Prefs, "TutorialEnabled\t0\n");
+			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
+			Debug.Out = _Log;
+			RateUsLater.Later = 0;
+		}
+
+		public void Dispose()
+		{
+			Debug.Out = Console.Out;
+			Environment.SetEnvironmentVariable("GAME_PREFS", null);
+			File.Delete(_Prefs);
+		}
+
+		Game Game => GlobalGameObject.GGO<Game>.Instance;
+		Transform Leaf => Game.Leaf.transform;
+		string Log => _Log.ToString();
+
+		/// <summary>A new start that waits on the title for the given seconds.</summary>
+		void Start(float seconds = 5f)
+		{
+			_Host = new Host();
+			_Host.Wait(seconds);
+		}
+
+		void Launch()
+		{
+			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
+			_Host.Wait(1f);
+			_Host.Tap();
+			_Host.Wait(3f);
+			for (int i = 0; i < 10 && !Game.RunStarted; i++) _Host.Wait(0.5f);
+			Assert.True(Game.RunStarted);
+		}
+
+		/// <summary>Puts the leaf at the given distance, at its height or below y -3 to end the run.</summary>
+		void FlyTo(int distance, bool end = false)
+		{
+			Leaf.position = new Vector3(Game.StartX + (distance + 0.5f) / 10f, end ? -3.5f : Leaf.position.y, 0f);
+			_Host.Wait(end ? 1.5f : 0.1f);
+		}
+
+		void Retry()
+		{
+			Assert.True(_Host.Click("Menus/Scoreboard(Clone)/Retry"));
+			_Host.Wait(3f);
+			Assert.True(Game.RunStarted);
+		}
+
+		static Color Sky => GameObject.Find("Forest/Sky").GetComponent<tk2dSprite>().color;
+
+		[Fact]
+		public void TheRunsSoundsPlayTheMusicChangesPastItsDistanceAndTheWorldTakesAColour()
+		{
+			Start();
+			Launch();
+			Assert.Contains("[tk2dUIAudioManager] plays Launch", Log);
+			Assert.Equal(Color.white, Sky);
+			FlyTo(600);
+			Assert.Contains("[Common/Music/Loop] plays Loop", Log);
+			Assert.NotEqual(Color.white, Sky);
+			FlyTo(700, true);
+			Assert.Contains("[Common/Music/Loop] stops Loop", Log);
+			Assert.Contains("[Common/Music/Death] plays Death", Log);
+			Assert.Contains("[Common/Music/Forest] plays Forest", Log);
+			Assert.Contains("[tk2dUIAudioManager] plays GameEnd", Log);
+			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
+			Assert.Equal(Color.white, Sky);
+
+			Retry();
+			Assert.Contains("[Common/Music/Death] stops Death", Log);
+			FlyTo(1100);
+			Assert.Contains("[Common/Music/Forest] stops Forest", Log);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void AfterEnoughPlayTheScoreScreenAsksForARatingAndRateOpensTheStorePage()
+		{
+			Start(200f);
+			Launch();
+			FlyTo(50, true);
+			Assert.NotNull(GameObject.Find("Common/Menus/RateUs(Clone)"));
+			Assert.Equal(1, PlayerPrefs.GetInt("Rated"));
+			Assert.True(_Host.Click("Menus/RateUs(Clone)/Rate"));
+			Assert.Contains("OpenURL: market://details?id=", Log);
+			_Host.Wait(0.5f);
+			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
+
+			Retry();
+			FlyTo(50, true);
+			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
+		}
+
+		[Fact]
+		public void LaterPutsTheRatingPromptOffForTheSession()
+		{
+			Start(200f);
+			Launch();
+			FlyTo(50, true);
+			Assert.True(_Host.Click("Menus/RateUs(Clone)/Later"));
+			Assert.Equal(0, PlayerPrefs.GetInt("Rated"));
+
+			Retry();
+			FlyTo(50, true);
+			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
+		}
+
+		[Fact]
+		public void OptionsTurnSoundAndTheAimerOffAndTheTutorialBackOnAndARestartReadsThemBack()
+		{
+			Start();
+			Launch();
+			Assert.True(_Host.Click("HUD/Pause"));
+			Assert.True(_Host.Click("Menus/Pause(Clone)/Options"));
+			Assert.True(_Host.Click("Menus/Options(Clone)/Panel/Sound"));
+			Assert.Equal(0, PlayerPrefs.GetInt("SFX"));
+			Assert.Equal(0f, AudioListener.volume);
+			Assert.True(_Host.Click("Menus/Options(Clone)/Panel/Aimer"));
+			Assert.Equal(0, PlayerPrefs.GetInt("AimerEnabled"));
+			Assert.Null(GameObject.Find("Common/Leaf/Aimer"));
+			Assert.True(_Host.Click("Menus/Options(Clone)/Panel/Tutorial"));
+			Assert.Equal(1, PlayerPrefs.GetInt("TutorialEnabled"));
+			Assert.Equal(1, GameObject.FindWithTag("Tutorial").GetComponent<TutorialController>().Enabled);
+			Assert.True(_Host.Click("Menus/Options(Clone)/Back"));
+			Assert.Contains("[tk2dUIAudioManager] plays Pop (muted)", Log);
+			Assert.Equal(0, Engine.Errors);
+
+			_Host.Quit();
+			_Log.GetStringBuilder().Clear();
+			Start();
+			Assert.Equal(0f, AudioListener.volume);
+			Assert.Null(GameObject.Find("Common/Leaf/Aimer"));
+			Assert.True(_Host.Click("Menus/Title(Clone)/Options"));
+			Assert.Contains("[Common/Menus/Options(Clone)/Panel/Aimer/Label] Aimer off", Log);
+			Assert.Contains("[Common/Menus/Options(Clone)/Panel/Tutorial/Label] Tutorial on", Log);
+		}
+
+		[Fact]
+		public void TurningTheScreenLaysTheCameraAndTheMenusOutForItAndBack()
+		{
+			Start();
+			Assert.True(_Host.Click("Menus/Title(Clone)/Options"));
+			tk2dCamera cam = Camera.main.GetComponent<tk2dCamera>();
+			Transform options = GameObject.Find("Title(Clone)/Options").transform, panel = GameObject.Find("Options(Clone)/Panel").transform;
+			Assert.Equal(0f, panel.localPosition.x);
+
+			_Host.Run("screen 1136 640");
+			_Host.Wait(0.1f);
+			Assert.Equal(tk2dCameraResolutionOverride.AutoScaleMode.FitWidth, cam.CurrentResolutionOverride.autoScaleMode);
+			Assert.Equal(new Vector3(6f, -1.5f, 0f), options.localPosition);
+			Assert.Equal(2f, options.localScale.x);
+			Assert.True(panel.localPosition.x > 4f);
+
+			_Host.Run("screen 640 1136");
+			_Host.Wait(0.1f);
+			Assert.Equal(tk2dCameraResolutionOverride.AutoScaleMode.FitHeight, cam.CurrentResolutionOverride.autoScaleMode);
+			Assert.Equal(new Vector3(2f, -4f, 0f), options.localPosition);
+			Assert.Equal(1f, options.localScale.x);
+			Assert.Equal(0f, panel.localPosition.x);
+		}
+
+		[Fact]
+		public void TheLoadingScreenShowsTheNextTipEachStartAndFadesOut()
+		{
+			Start();
+			Assert.Contains("[Common/LevelManager/Loading/Tip] Hold to climb, let go to dive.", Log);
+			Assert.Equal(1, PlayerPrefs.GetInt("TipIndex"));
+			Assert.Null(GameObject.Find("Common/Main Camera/LoadingOverlay"));
+
+			Start();
+			Assert.Contains("[Common/LevelManager/Loading/Tip] Tap to flap for a quick lift.", Log);
+			Assert.Equal(2, PlayerPrefs.GetInt("TipIndex"));
+			Assert.Equal(0, Engine.Errors);
+		}
+	}
+}
