@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -7,36 +5,24 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>Colour and sound, rate us, options, orientation and the loading screens, through Common as the example builds it.</summary>
-	public class OptionsTests : IDisposable
+	public class OptionsTests : PrefsTests
 	{
-		readonly string _Prefs = Path.GetTempFileName();
-		readonly StringWriter _Log = new StringWriter();
 		Host _Host;
 
 		public OptionsTests()
 		{
-			File.WriteAllText(_Prefs, "TutorialEnabled\t0\n");
-			Environment.SetEnvironmentVariable("GAME_PREFS", _Prefs);
-			Debug.Out = _Log;
 			RateUsLater.Later = 0;
-		}
-
-		public void Dispose()
-		{
-			Debug.Out = Console.Out;
-			Environment.SetEnvironmentVariable("GAME_PREFS", null);
-			File.Delete(_Prefs);
 		}
 
 		Game Game => GlobalGameObject.GGO<Game>.Instance;
 		Transform Leaf => Game.Leaf.transform;
-		string Log => _Log.ToString();
 
 		/// <summary>A new start that waits on the title for the given seconds.</summary>
 		void Start(float seconds = 5f)
 		{
 			_Host = new Host();
 			_Host.Wait(seconds);
+			_Host.Click("SocialWindow/Close");
 		}
 
 		void Launch()
@@ -143,13 +129,13 @@ namespace Tests
 			Assert.Equal(0, Engine.Errors);
 
 			_Host.Quit();
-			_Log.GetStringBuilder().Clear();
+			int restart = Log.Length;
 			Start();
 			Assert.Equal(0f, AudioListener.volume);
 			Assert.Null(GameObject.Find("Common/Leaf/Aimer"));
 			Assert.True(_Host.Click("Menus/Title(Clone)/Options"));
-			Assert.Contains("[Common/Menus/Options(Clone)/Panel/Aimer/Label] Aimer off", Log);
-			Assert.Contains("[Common/Menus/Options(Clone)/Panel/Tutorial/Label] Tutorial on", Log);
+			Assert.Contains("[Common/Menus/Options(Clone)/Panel/Aimer/Label] Aimer off", Log.Substring(restart));
+			Assert.Contains("[Common/Menus/Options(Clone)/Panel/Tutorial/Label] Tutorial on", Log.Substring(restart));
 		}
 
 		[Fact]
