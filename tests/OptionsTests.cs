@@ -76,32 +76,22 @@ namespace Tests
 			Assert.Equal(0, Engine.Errors);
 		}
 
-		[Fact]
-		public void AfterEnoughPlayTheScoreScreenAsksForARatingAndRateOpensTheStorePage()
+		/// <summary>After enough play the score screen asks once: Rate opens the store page and keeps "Rated", Later clears it;
+		/// either way the next score screen of the session does not ask again.</summary>
+		[Theory]
+		[InlineData("Rate", 1)]
+		[InlineData("Later", 0)]
+		public void AfterEnoughPlayTheScoreScreenAsksForARatingOnce(string button, int rated)
 		{
 			Start(200f);
 			Launch();
 			FlyTo(50, true);
 			Assert.NotNull(GameObject.Find("Common/Menus/RateUs(Clone)"));
-			Assert.Equal(1, PlayerPrefs.GetInt("Rated"));
-			Assert.True(_Host.Click("Menus/RateUs(Clone)/Rate"));
-			Assert.Contains("OpenURL: market://details?id=", Log);
+			Assert.True(_Host.Click("Menus/RateUs(Clone)/" + button));
+			Assert.Equal(rated, PlayerPrefs.GetInt("Rated"));
+			Assert.Equal(rated == 1, Log.Contains("OpenURL: market://details?id="));
 			_Host.Wait(0.5f);
 			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
-
-			Retry();
-			FlyTo(50, true);
-			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
-		}
-
-		[Fact]
-		public void LaterPutsTheRatingPromptOffForTheSession()
-		{
-			Start(200f);
-			Launch();
-			FlyTo(50, true);
-			Assert.True(_Host.Click("Menus/RateUs(Clone)/Later"));
-			Assert.Equal(0, PlayerPrefs.GetInt("Rated"));
 
 			Retry();
 			FlyTo(50, true);
