@@ -49,6 +49,7 @@ namespace UnityEngine
 			Physics2D.Reset();
 			global::Everyplay.Reset();
 			PlayerPrefs.Reload();
+			Unibiller.Reset(); FuseSDK.Reset();
 		}
 
 		/// <summary>Builds a prefab: an object outside the scenes that gets no messages; Instantiate copies it.</summary>
