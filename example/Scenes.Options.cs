@@ -53,15 +53,8 @@ namespace Example
 			Add<OnPowerEndSFX>(Sound(Obj("PowerEnd", sfx)).gameObject, s => s.Power = powers);
 			Add<AimerEnabled>(Sprite("Aimer", _Leaf));
 
-			// Orientation: the UI camera, anchors on the main camera that the levels follow, the menus laid out per orientation.
-			GameObject ui = GameObject.FindWithTag("MainUICamera");
-			if (ui == null)
-			{
-				ui = Obj("UI Camera", _Root);
-				ui.tag = "MainUICamera";
-				Add<Camera>(ui);
-				Add<tk2dCamera>(ui);
-			}
+			// Orientation: the UI camera's view for the menus' anchors, anchors on the main camera that the levels follow, the menus laid out per orientation.
+			Add<Camera>(_UI);
 			Add<AnchorTopLeft>(Anchor("TopLeft", _Camera, tk2dBaseSprite.Anchor.UpperLeft));
 			Add<AnchorTopCenter>(Anchor("TopCenter", _Camera, tk2dBaseSprite.Anchor.UpperCenter));
 			Add<AnchorTopRight>(Anchor("TopRight", _Camera, tk2dBaseSprite.Anchor.UpperRight));
