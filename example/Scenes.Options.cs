@@ -99,6 +99,8 @@ namespace Example
 			Add<SFXButton>(sound, s => { s.SoundOn = Obj("On", sound); s.SoundOff = Obj("Off", sound); });
 			Add<ResetAimer>(Toggle("Aimer", panel, "AimerEnabled", "Aimer {0}"));
 			Add<ResetTutorial>(Toggle("Tutorial", panel, "TutorialEnabled", "Tutorial {0}"));
+			Add<WriteFTID>(Tmp("FTID", panel).gameObject);
+			Add<ContactUsButton>(Button("ContactUs", panel));
 			GameObject back = Button("Back", o);
 			Add<tk2dUIPopMenu>(back, p => p.Layer = options);
 			Add<tk2dCameraAnchor>(back, a => a.AnchorPoint = tk2dBaseSprite.Anchor.UpperLeft);

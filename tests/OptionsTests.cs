@@ -126,6 +126,7 @@ namespace Tests
 			Assert.True(_Host.Click("Menus/Title(Clone)/Options"));
 			Assert.Contains("[Common/Menus/Options(Clone)/Panel/Aimer/Label] Aimer off", Log.Substring(restart));
 			Assert.Contains("[Common/Menus/Options(Clone)/Panel/Tutorial/Label] Tutorial on", Log.Substring(restart));
+			Assert.Contains("[Common/Menus/Options(Clone)/Panel/FTID] FTID: ", Log.Substring(restart));
 		}
 
 		[Fact]
