@@ -139,6 +139,11 @@ namespace Example
 			Add<FollowGlobalAnchor>(stars, f => f.GlobalComponent = Marker<AnchorTopCenter>());
 			Add<Stars>(stars, s => s.YOffset = 8f);
 			Add<WorldColorize>(root, w => w.WorldSprites = new[] { sky.GetComponent<tk2dSprite>(), stars.GetComponent<tk2dSprite>() });
+			if (!name.StartsWith("Dune")) return;
+			GameObject sparkle = Engine.Prefab("Sparkle");
+			Add<tk2dSprite>(sparkle);
+			Add<Sparkle>(sparkle);
+			Add<Sparklies>(Obj("Sparklies", root), s => { s.Prefab = sparkle; s.Dune = root.GetComponentInChildren<DuneMesh>(); s.Width = 2f; });
 		}
 
 		/// <summary>The splash's spinner and its loading line.</summary>
