@@ -129,7 +129,7 @@ namespace Example
 				Add<PopPlaySFX>(layer, p => p.SFX = pop);
 		}
 
-		/// <summary>The level's sky and stars, tinted along a run, following the camera's anchors; sparkles over the dunes.</summary>
+		/// <summary>The level's sky and stars, tinted along a run, following the camera's anchors; sparkles over the dune where the level has one.</summary>
 		static partial void LevelColour(string name, GameObject root)
 		{
 			GameObject sky = Sprite("Sky", root);
@@ -139,11 +139,12 @@ namespace Example
 			Add<FollowGlobalAnchor>(stars, f => f.GlobalComponent = Marker<AnchorTopCenter>());
 			Add<Stars>(stars, s => s.YOffset = 8f);
 			Add<WorldColorize>(root, w => w.WorldSprites = new[] { sky.GetComponent<tk2dSprite>(), stars.GetComponent<tk2dSprite>() });
-			if (!name.StartsWith("Dune")) return;
+			DuneMesh dune = root.GetComponentInChildren<DuneMesh>();
+			if (dune == null) return;
 			GameObject sparkle = Engine.Prefab("Sparkle");
 			Add<tk2dSprite>(sparkle);
 			Add<Sparkle>(sparkle);
-			Add<Sparklies>(Obj("Sparklies", root), s => { s.Prefab = sparkle; s.Dune = root.GetComponentInChildren<DuneMesh>(); s.Width = 2f; });
+			Add<Sparklies>(Obj("Sparklies", root), s => { s.Prefab = sparkle; s.Dune = dune; s.Width = 2f; });
 		}
 
 		/// <summary>The splash's spinner and its loading line.</summary>
