@@ -29,6 +29,7 @@ namespace UnityEngine
 		static float _FrameTime, _FixedTime;
 		static readonly List<(Object obj, float when)> _DestroyQueue = new List<(Object, float)>();
 		static string _PendingScene;
+		static float _PendingAt;
 		static AsyncOperation _PendingOperation;
 		static readonly Dictionary<(Type, string), MethodInfo> _Methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -209,9 +210,11 @@ namespace UnityEngine
 			Input.KeysDown.Clear();
 		}
 
-		internal static AsyncOperation LoadScene(string name)
+		/// <summary>Loads the scene at the end of the frame once the given seconds have passed.</summary>
+		internal static AsyncOperation LoadScene(string name, float seconds = 0f)
 		{
 			_PendingScene = name;
+			_PendingAt = Time.time + seconds;
 			return _PendingOperation = new AsyncOperation();
 		}
 
@@ -242,7 +245,7 @@ namespace UnityEngine
 
 		static void ProcessSceneLoad()
 		{
-			if (_PendingScene == null) return;
+			if (_PendingScene == null || Time.time < _PendingAt) return;
 			string name = _PendingScene;
 			AsyncOperation op = _PendingOperation;
 			_PendingScene = null;

@@ -72,7 +72,8 @@ namespace UnityEngine
 			get { string p = Path.Combine(Path.GetTempPath(), "game-cache"); Directory.CreateDirectory(p); return p; }
 		}
 		public static void LoadLevel(string name) => Engine.LoadScene(name);
-		public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadScene(name);
+		/// <summary>A load in the background takes half a second, as reading a scene from storage does.</summary>
+		public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadScene(name, 0.5f);
 		public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 		public static void CaptureScreenshot(string file, int superSize = 0) => Debug.Log("CaptureScreenshot: " + file);
 	}
