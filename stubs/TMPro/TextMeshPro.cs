@@ -1,4 +1,4 @@
-// Stand-in for TextMeshPro's text component: keeps its text, colour and size, prints the text when it changes and measures it roughly.
+// Stand-in for TextMeshPro's text component: keeps its text, colour and size, prints the text when it changes or comes on screen and measures it roughly.
 using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -18,6 +18,8 @@ namespace TMPro
 			get => _Text;
 			set => _Text = Engine.ShowText(this, _Text, value);
 		}
+
+		void OnEnable() => Engine.ShowText(this, null, _Text);
 
 		/// <summary>Writes value into each "{0}" of format; "{0:2}" gives two decimals.</summary>
 		public void SetText(string format, float value) =>
