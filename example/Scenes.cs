@@ -103,6 +103,7 @@ namespace Example
 				m.Loading = Text("Loading", root, "Loading...");
 				m.LoadingSpinner = Obj("Spinner", root, false);
 				m.Tutorial = Obj("Tutorial", root, false);
+				Add<LoadingTutorial>(m.Tutorial, l => l.Frames = new[] { Obj("Frame1", m.Tutorial), Obj("Frame2", m.Tutorial, false) });
 			});
 			SplashParts(root);
 		}
@@ -112,6 +113,7 @@ namespace Example
 		{
 			GameObject root = Obj("Common");
 			Add<Common>(root);
+			Add<FastUpdate>(Obj("FastUpdate", root));
 			GameObject cam = MainCamera(root);
 			AudioListener listener = Add<AudioListener>(cam);
 

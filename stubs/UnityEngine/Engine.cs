@@ -29,6 +29,7 @@ namespace UnityEngine
 		static float _FrameTime, _FixedTime;
 		static readonly List<(Object obj, float when)> _DestroyQueue = new List<(Object, float)>();
 		static string _PendingScene;
+		static float _PendingAt;
 		static AsyncOperation _PendingOperation;
 		static readonly Dictionary<(Type, string), MethodInfo> _Methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -47,7 +48,9 @@ namespace UnityEngine
 			Time.time = 0; Time.frameCount = 0;
 			Input.Button = Input.PreviousButton = false;
 			Physics2D.Reset();
+			global::Everyplay.Reset();
 			PlayerPrefs.Reload();
+			Unibiller.Reset(); FuseSDK.Reset();
 		}
 
 		/// <summary>Builds a prefab: an object outside the scenes that gets no messages; Instantiate copies it.</summary>
@@ -62,11 +65,11 @@ namespace UnityEngine
 		public static string Path(GameObject go) =>
 			go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 
-		/// <summary>Text is the screen: a text that changes is printed with its object's path. Returns the text to keep.</summary>
+		/// <summary>Text is the screen: a text that changes, or comes on screen (old is null), is printed with its object's path. Returns the text to keep.</summary>
 		public static string ShowText(Component c, string old, string value)
 		{
 			value ??= "";
-			if (value != old && !c.gameObject.IsAsset && (_Loading == 0 || c.gameObject.activeInHierarchy))
+			if (value != old && (old != null || value.Length > 0) && !c.gameObject.IsAsset && (_Loading == 0 || c.gameObject.activeInHierarchy))
 				Debug.Log("[" + Path(c.gameObject) + "] " + value);
 			return value;
 		}
@@ -108,6 +111,8 @@ namespace UnityEngine
 			{
 				mb._Awoken = true;
 				Send(mb, "Awake");
+				// An Awake that deactivates its own object leaves it without OnEnable, Start or Update.
+				active = go.activeInHierarchy;
 			}
 			bool enable = active && mb.enabled;
 			if (enable && !mb._OnEnabled)
@@ -161,7 +166,8 @@ namespace UnityEngine
 				if (mb._OnEnabled && !mb._Destroyed && (mb._Started || !onlyStarted)) Send(mb, message);
 		}
 
-		static void RunStarts()
+		/// <summary>Starts the behaviours that were enabled since the last frame, as the engine does before input reaches them.</summary>
+		public static void RunStarts()
 		{
 			foreach (MonoBehaviour mb in Behaviours.ToArray())
 				if (mb._OnEnabled && !mb._Started && !mb._Destroyed)
@@ -206,9 +212,11 @@ namespace UnityEngine
 			Input.KeysDown.Clear();
 		}
 
-		internal static AsyncOperation LoadScene(string name)
+		/// <summary>Loads the scene at the end of the frame once the given seconds have passed.</summary>
+		internal static AsyncOperation LoadScene(string name, float seconds = 0f)
 		{
 			_PendingScene = name;
+			_PendingAt = Time.time + seconds;
 			return _PendingOperation = new AsyncOperation();
 		}
 
@@ -239,7 +247,7 @@ namespace UnityEngine
 
 		static void ProcessSceneLoad()
 		{
-			if (_PendingScene == null) return;
+			if (_PendingScene == null || Time.time < _PendingAt) return;
 			string name = _PendingScene;
 			AsyncOperation op = _PendingOperation;
 			_PendingScene = null;

@@ -58,17 +58,22 @@ namespace UnityEngine
 		}
 	}
 
+	public enum RuntimePlatform { Android, IPhonePlayer }
+
 	public static partial class Application
 	{
 		public static int targetFrameRate { get; set; } = -1;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static bool isEditor => false;
+		/// <summary>The phone that the host stands in for.</summary>
+		public static RuntimePlatform platform { get; } = RuntimePlatform.Android;
 		public static string temporaryCachePath
 		{
 			get { string p = Path.Combine(Path.GetTempPath(), "game-cache"); Directory.CreateDirectory(p); return p; }
 		}
 		public static void LoadLevel(string name) => Engine.LoadScene(name);
-		public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadScene(name);
+		/// <summary>A load in the background takes half a second, as reading a scene from storage does.</summary>
+		public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadScene(name, 0.5f);
 		public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 		public static void CaptureScreenshot(string file, int superSize = 0) => Debug.Log("CaptureScreenshot: " + file);
 	}
