@@ -1,0 +1,164 @@
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Example;
+using TMPro;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Tests
+{
+	/// <summary>Jobs 18, 19 and 21: the levels' ground and hazards, flown from the title with the tutorial done.</summary>
+	public class LevelTests : PrefsTests
+	{
+		Host _Host;
+
+		Game Game => GlobalGameObject.GGO<Game>.Instance;
+		Transform Leaf => Game.Leaf.transform;
+
+		/// <summary>A start in the level, then the title's Play and a tap: the run starts.</summary>
+		void Launch(string level)
+		{
+			File.AppendAllText(_Prefs, "LastLoadedLevel\t" + level + "\n");
+			_Host = new Host();
+			_Host.Wait(5f);
+			Assert.True(_Host.Click("SocialWindow/Close"));
+			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
+			_Host.Wait(1f);
+			_Host.Tap();
+			_Host.Wait(3f);
+			Assert.True(Game.RunStarted);
+		}
+
+		/// <summary>Flies the leaf level at height y for the seconds, or until the run ends.</summary>
+		void Fly(float y, float seconds)
+		{
+			for (float t = 0; t < seconds && Game.RunStarted; t += 0.1f)
+			{
+				Leaf.position = new Vector3(Leaf.position.x, y, 0f);
+				Leaf.rotation = Quaternion.identity;
+				_Host.Wait(0.1f);
+			}
+		}
+
+		/// <summary>Puts the leaf at the point: the run ends there.</summary>
+		void EndsRunAt(Vector3 point)
+		{
+			Leaf.position = point;
+			_Host.Wait(0.1f);
+			Assert.False(Game.RunStarted);
+		}
+
+		static T[] Live<T>() where T : Object => Object.FindObjectsOfType<T>();
+
+		[Fact]
+		public void ForestRuinsArePlacedAheadOfTheLeafAndFlyingIntoOneEndsTheRun()
+		{
+			Launch("Forest");
+			Fly(7f, 0.5f);
+			RuinPrefabNode node = Assert.Single(Live<RuinPrefabNode>());
+			Assert.True(node.transform.position.x > Leaf.position.x + 15f);
+			EndsRunAt(node.transform.position);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void EachPassedBatchPlacesOneAffordableRuinBeyondTheLastWithTwoOut()
+		{
+			Launch("Forest");
+			RuinsLayout layout = Live<RuinsLayout>().Single();
+			Transform end = layout.RuinsEnd.transform;
+			float last = 0f;
+			for (int level = 0; level < 15; level++)
+			{
+				Leaf.position = new Vector3(level == 0 ? layout.RuinsStart.transform.position.x : end.position.x, 7f, 0f);
+				_Host.Wait(0.05f);
+				RuinPrefabNode[] out_ = Live<RuinPrefabNode>();
+				RuinPrefabNode placed = out_.OrderBy(n => n.transform.position.x).Last();
+				Assert.True(out_.Length <= 2);
+				Assert.True(placed.transform.position.x >= last + layout.breakTime);
+				Assert.True(placed.Score <= Mathf.Max(1, (int)layout.ScoreDistribution.Evaluate(level / (float)layout.RuinsNodeCount)));
+				Assert.Equal(layout.HeightDistribution.Evaluate(level / (float)layout.RuinsNodeCount), placed.transform.position.y, 3);
+				last = placed.transform.position.x;
+			}
+			Assert.True(Game.RunStarted);
+		}
+
+		[Fact]
+		public void HoopsCountDownFromTenAHoopAddsTimeTheArrowPointsAtItAndTheRunEndsAtZero()
+		{
+			Launch("ForestHoops");
+			TextMeshPro timer = GameObject.Find("Common/Main Camera/Timer").GetComponent<TextMeshPro>();
+			float Seconds() => float.Parse(timer.text, CultureInfo.InvariantCulture);
+			Assert.InRange(Seconds(), 9.5f, 10f);
+			Fly(10f, 0.5f);
+			Hoop hoop = Assert.Single(Live<Hoop>());
+			float y = hoop.transform.position.y;
+			Assert.InRange(GameObject.Find("NextHoop").transform.position.y, y - 0.5f, y + 0.5f);
+
+			float before = Seconds();
+			Leaf.position = hoop.transform.position;
+			_Host.Wait(0.1f);
+			Assert.InRange(Seconds(), before + 2.5f, before + 3f);
+			Fly(12f, 14f);
+			Assert.False(Game.RunStarted);
+			Assert.Equal("0", timer.text);
+			Assert.False(timer.gameObject.activeSelf);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void InTheForestTheTimerStaysHidden()
+		{
+			Launch("Forest");
+			Assert.Null(GameObject.Find("Common/Main Camera/Timer"));
+			Assert.Null(GameObject.Find("NextHoop"));
+		}
+
+		[Fact]
+		public void TheDuneFollowsTheLeafABlobWalksItWindPushesAndFlyingIntoItEndsTheRun()
+		{
+			Launch("Dune");
+			DuneMesh dune = Live<DuneMesh>().Single();
+			Leaf leaf = Game.Leaf.GetComponent<Leaf>();
+			bool pushed = false;
+			for (int i = 0; i < 80 && !pushed; i++)
+			{
+				Fly(8f, 0.1f);
+				pushed = leaf.Wind.x > 0f;
+			}
+			Assert.True(pushed);
+			Fly(8f, 2f);
+			Transform contact = dune.Collider.transform;
+			Assert.Equal(Leaf.position.x, contact.position.x, 1);
+			Assert.Equal(dune.SamplePosition(contact.position.x) - 2f, contact.position.y, 1);
+			Transform blob = Live<Blob>().OrderBy(b => b.transform.position.x).Last().transform;
+			float x = blob.position.x;
+			_Host.Wait(0.2f);
+			Assert.True(blob.position.x < x);
+			Assert.Equal(dune.SamplePosition(blob.position.x) - 0.1f, blob.position.y, 2);
+			Assert.Contains(Live<Currency>(), c => Mathf.Abs(dune.SamplePosition(c.transform.position.x) + 1.5f - c.transform.position.y) < 0.01f);
+
+			EndsRunAt(new Vector3(Leaf.position.x, dune.SamplePosition(Leaf.position.x) - 0.5f, 0f));
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void TheWormEndsTheRunAndTheNextRunHasNewDunes()
+		{
+			Launch("Dune");
+			DuneMesh dune = Live<DuneMesh>().Single();
+			float height = dune.SamplePosition(300f);
+			Transform worm = Live<DuneWormCollide>().Single().transform;
+			for (int i = 0; i < 50 && worm.position.y < 0f; i++) Fly(8f, 0.1f);
+			EndsRunAt(worm.position);
+
+			_Host.Wait(1.5f);
+			Assert.True(_Host.Click("Menus/Scoreboard(Clone)/Retry"));
+			_Host.Wait(3f);
+			Assert.True(Game.RunStarted);
+			Assert.NotEqual(height, dune.SamplePosition(300f));
+		}
+	}
+}
