@@ -113,6 +113,7 @@ namespace Tests
 		{
 			Launch("Forest");
 			Assert.Null(GameObject.Find("Common/Main Camera/Timer"));
+			Assert.DoesNotContain("[Common/Main Camera/Timer]", Log);
 			Assert.Null(GameObject.Find("NextHoop"));
 		}
 

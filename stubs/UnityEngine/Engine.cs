@@ -65,11 +65,11 @@ namespace UnityEngine
 		public static string Path(GameObject go) =>
 			go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 
-		/// <summary>Text is the screen: a text that changes, or comes on screen (old is null), is printed with its object's path. Returns the text to keep.</summary>
+		/// <summary>Text is the screen: a shown text that changes, or a text that comes on screen (old is null), is printed with its object's path. Returns the text to keep.</summary>
 		public static string ShowText(Component c, string old, string value)
 		{
 			value ??= "";
-			if (value != old && (old != null || value.Length > 0) && !c.gameObject.IsAsset && (_Loading == 0 || c.gameObject.activeInHierarchy))
+			if (value != old && (old != null || value.Length > 0) && !c.gameObject.IsAsset && c.gameObject.activeInHierarchy)
 				Debug.Log("[" + Path(c.gameObject) + "] " + value);
 			return value;
 		}
