@@ -210,8 +210,10 @@ namespace Example
 			Add<DunePowerupSpawner>(spawners, s =>
 			{
 				s.Dune = dune;
+				// Green, so the worm eats them; they hover where they are placed above the dune.
 				s.Prefab = WispPrefab();
 				s.Prefab.tag = "Green";
+				s.Prefab.GetComponent<WispPatterns>().MaxSpeed = 0f;
 				s.Anchor = root;
 				s.WispType = Wisp.WispType.Green;
 				s.Variance = Linear();
