@@ -107,8 +107,8 @@ namespace Example
 				}),
 				Ruin("BlackRuin", 2, 6f, hoops, r =>
 				{
-					GameObject area = At("WarningArea", r, -12f, 6f);
-					TriggerBox(area, 20f, 30f);
+					GameObject area = At("WarningArea", r, -10f, 6f);
+					TriggerBox(area, 16f, 30f);
 					Add<BlackWispSpawner>(At("BlackWisps", r, 0f, 10f), b =>
 					{
 						b.WispObject = black;

@@ -50,6 +50,13 @@ namespace Tests
 			Assert.False(Game.RunStarted);
 		}
 
+		/// <summary>Passes the ruins' start trigger at level 0, then the end of the last batch, at a height between the walls and the black columns.</summary>
+		void PassBatch(RuinsLayout layout, int level)
+		{
+			Leaf.position = new Vector3((level == 0 ? layout.RuinsStart : layout.RuinsEnd).transform.position.x, 7f, 0f);
+			_Host.Wait(0.05f);
+		}
+
 		static T[] Live<T>() where T : Object => Object.FindObjectsOfType<T>();
 
 		[Fact]
@@ -68,12 +75,10 @@ namespace Tests
 		{
 			Launch("Forest");
 			RuinsLayout layout = Live<RuinsLayout>().Single();
-			Transform end = layout.RuinsEnd.transform;
 			float last = 0f;
 			for (int level = 0; level < 15; level++)
 			{
-				Leaf.position = new Vector3(level == 0 ? layout.RuinsStart.transform.position.x : end.position.x, 7f, 0f);
-				_Host.Wait(0.05f);
+				PassBatch(layout, level);
 				RuinPrefabNode[] out_ = Live<RuinPrefabNode>();
 				RuinPrefabNode placed = out_.OrderBy(n => n.transform.position.x).Last();
 				Assert.True(out_.Length <= 2);
@@ -83,6 +88,28 @@ namespace Tests
 				last = placed.transform.position.x;
 			}
 			Assert.True(Game.RunStarted);
+		}
+
+		[Fact]
+		public void ABlackColumnShowsItsWarningsAsTheLeafNearsItAndEndsTheRunOnTouch()
+		{
+			Launch("Forest");
+			RuinsLayout layout = Live<RuinsLayout>().Single();
+			BlackWispSpawner column = null;
+			for (int level = 0; level < 60 && column == null; level++)
+			{
+				PassBatch(layout, level);
+				column = Live<BlackWispSpawner>().FirstOrDefault(b => b.transform.position.x > Leaf.position.x);
+			}
+			WarningArea area = column.WarningAreaInstance;
+			Assert.All(area.Sign, s => Assert.False(s.activeSelf));
+			Leaf.position = new Vector3(area.transform.position.x, 7f, 0f);
+			_Host.Wait(0.1f);
+			Assert.All(area.Sign, s => Assert.True(s.activeSelf));
+			Wisp wisp = column.GetComponentsInChildren<Wisp>()[3];
+			Assert.Equal(Wisp.WispType.Black, wisp.Type);
+			EndsRunAt(wisp.transform.position);
+			Assert.Equal(0, Engine.Errors);
 		}
 
 		[Fact]
