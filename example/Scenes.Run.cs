@@ -69,6 +69,8 @@ namespace Example
 			Add<BarrelRollDetector>(_Leaf);
 			Add<LeafMoonpower>(_Leaf, p => p.GameInstance = _Game);
 			Add<LeafFire>(_Leaf, p => p.GameInstance = _Game);
+			// Before LeafDeadLayer: a ghost power ended by the run's end puts the layers back before the dead layer is set.
+			Add<LeafGhost>(_Leaf, p => p.GameInstance = _Game);
 			Add<LeafFrictionController>(_Leaf);
 			Add<Pausable>(_Leaf, p => p.DisableComponent = new MonoBehaviour[0]);
 			Add<LeafDeadLayer>(_Leaf, d => { d.GameInstance = _Game; d.PhysicGameObjects = new[] { collider }; });

@@ -20,7 +20,7 @@ namespace Example
 			LeafMoonpower moon = leaf.GetComponent<LeafMoonpower>();
 			LeafFire fire = leaf.GetComponent<LeafFire>();
 			LeafLightning lightning = Add<LeafLightning>(leaf, p => p.GameInstance = _Game);
-			LeafGhost ghost = Add<LeafGhost>(leaf, p => p.GameInstance = _Game);
+			LeafGhost ghost = leaf.GetComponent<LeafGhost>();
 			LeafEcho echo = Add<LeafEcho>(leaf, p => p.GameInstance = _Game);
 			LeafPower[] powers = { moon, fire, lightning, ghost, echo };
 
