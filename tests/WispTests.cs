@@ -133,6 +133,7 @@ namespace Tests
 					Assert.True(passed.gameObject.activeSelf);
 					Assert.True(Game.RunStarted);
 					// A run ended while the ghost is on leaves the leaf on the dead layer.
+					Assert.True(on);
 					Leaf.transform.position = new Vector3(Leaf.transform.position.x, -3.5f, 0f);
 					_Host.Wait(0.1f);
 					Assert.Equal(LayerMask.NameToLayer("LeafDead"), Leaf.GetComponentInChildren<CircleCollider2D>().gameObject.layer);
