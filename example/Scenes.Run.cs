@@ -28,7 +28,10 @@ namespace Example
 			{
 				l.GameInstance = _Game;
 				l.LauncherIntro = flower;
-				l.InitialSpeed = 8f;
+				// The flight: launched at 45 degrees the leaf climbs for over 3 s, tips over at the top and dives past speed
+				// 5, which is what the flying teacher waits for between the tutorial's dive, wave and surface.
+				l.InitialSpeed = 20f;
+				l.Gravity = -5f;
 				l.HoopEffect = Add<ParticleSystem>(Obj("HoopEffect", _Leaf));
 			});
 			_Leaf.transform.rotation = Quaternion.Euler(0f, 0f, 45f);
@@ -54,7 +57,8 @@ namespace Example
 				c.GameInstance = _Game;
 				c.TutorialControllerInstance = _Tutorial;
 				c.Orientation = orientation;
-				c.RotatingSpeed = Linear();
+				// The preview's fake leaf turns RotatingSpeed(1) degrees a fixed step: the wave's 2.85 s then turn 71 degrees.
+				c.RotatingSpeed = AnimationCurve.Linear(0f, 0f, 1f, 0.5f);
 				c.ControllerBlend = Linear();
 			});
 			Add<FlapController>(_Leaf, f =>

@@ -45,20 +45,22 @@ namespace Tests
 			Assert.True(done());
 		}
 
-		/// <summary>A steady hand through a direction step: after the preview it holds the leaf on the fake leaf's heading.</summary>
-		void Follow(TutorialDirection step)
+		/// <summary>
+		/// A player following a direction step's preview: a press once the dots are laid, then the finger keeps the leaf
+		/// aimed lead degrees ahead of the fake leaf until the step has run (the steering aims at atan of the finger's
+		/// height over 0.4 inch, from the heading at the press), and a release.
+		/// </summary>
+		void Follow(TutorialDirection step, float lead)
 		{
 			Until(() => step.Busy);
 			_Host.Wait(0.55f);
-			Until(() => step.Ran, () => Leaf.transform.rotation = step.FakeLeafInstance.transform.rotation);
+			float y = Input.mousePosition.y, from = Tan(Leaf.transform, 0f);
+			_Host.Press();
+			Until(() => step.Ran, () => _Host.Move(320f, y + 0.4f * Screen.dpi * (Tan(step.FakeLeafInstance.transform, lead) - from)));
+			_Host.Release();
 		}
 
-		/// <summary>The leaf dives fast, which makes the flying teacher ask to surface.</summary>
-		void DiveFast()
-		{
-			Leaf.transform.rotation = Quaternion.Euler(0f, 0f, -45f);
-			Leaf.Speed = 6f;
-		}
+		static float Tan(Transform t, float lead) => MathF.Tan(MathF.Atan2(t.right.y, t.right.x) + lead * Mathf.Deg2Rad);
 
 		[Fact]
 		public void AFirstRunWalksThroughEveryStepSavesTheTutorialDoneAndTheNextStartHasNone()
@@ -80,11 +82,9 @@ namespace Tests
 			Vector3[] dots = dive.Dots.Where(d => d.activeSelf).Select(d => d.transform.position).ToArray();
 			Assert.True(dots.Length >= 5);
 			for (int i = 1; i < dots.Length; i++) Assert.True(dots[i].x - dots[i - 1].x > 0.05f);
-			Follow(dive);
-			DiveFast();
-			Follow(Step<TutorialWave>());
-			DiveFast();
-			Follow(Step<TutorialSurface>());
+			Follow(dive, -5f);
+			Follow(Step<TutorialWave>(), 5f);
+			Follow(Step<TutorialSurface>(), 5f);
 
 			Assert.True(Tutorial.Done);
 			Assert.Contains("GA event: OnTutorialDone", Log);
