@@ -67,10 +67,12 @@ namespace UnityEngine
 		/// <summary>Finds the overlapping pairs with a trigger among them; new pairs enter, ended pairs exit.</summary>
 		internal static void Step()
 		{
-			Collider2D[] all = Engine.FindObjects(typeof(Collider2D)).Cast<Collider2D>().Where(c => c.enabled).ToArray();
+			// Sorted by the left edge of their boxes, so only colliders whose boxes meet along x are compared.
+			Collider2D[] all = Engine.FindObjects(typeof(Collider2D)).Cast<Collider2D>().Where(c => c.enabled).OrderBy(c => c.Box.xMin).ToArray();
+			float[] right = all.Select(c => c.Box.xMax).ToArray();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Length; i++)
-				for (int j = i + 1; j < all.Length; j++)
+				for (int j = i + 1; j < all.Length && all[j].Box.xMin <= right[i]; j++)
 				{
 					Collider2D a = all[i], b = all[j];
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
@@ -93,8 +95,17 @@ namespace UnityEngine
 
 		static void Send(Collider2D a, Collider2D b, string message)
 		{
-			Engine.SendMessage(a.gameObject, message, b);
-			if (b != null && a != null) Engine.SendMessage(b.gameObject, message, a);
+			To(a, b, message);
+			if (b != null && a != null) To(b, a, message);
+		}
+
+		/// <summary>Trigger messages reach disabled behaviours too, on the collider's object and on the one that holds its Rigidbody2D.</summary>
+		static void To(Collider2D c, Collider2D other, string message)
+		{
+			GameObject body = c.GetComponentInParent<Rigidbody2D>()?.gameObject;
+			foreach (GameObject go in body == null || body == c.gameObject ? new[] { c.gameObject } : new[] { c.gameObject, body })
+				foreach (Component m in go.Live.ToArray())
+					if (m is MonoBehaviour mb && mb._Awoken && !mb._Destroyed && go.activeInHierarchy) Engine.Call(mb, message, other);
 		}
 	}
 }
