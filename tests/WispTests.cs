@@ -154,9 +154,10 @@ namespace Tests
 				_Host.Wait(2f);
 				Assert.Contains(UnityEngine.Object.FindObjectsOfType<SinCurrency>(), c => c.transform.position.x > LeafAt.x);
 				Leaf.enabled = false;
+				_Host.Wait(Host.FrameTime);
 				decimal before = GlobalGameObject.GGO<BankManager>.Instance.Balance;
 				GameObject coin = GlobalGameObject.GGO<CurrencyManager>.Instance.GetCoin(1);
-				coin.transform.position = LeafAt;
+				coin.GetComponent<SinCurrency>().Spawn(LeafAt);
 				_Host.Wait(0.05f);
 				Assert.False(coin.activeSelf);
 				Assert.Contains("[Common/Main Camera/CoinCount] " + (before + 5 * (1 + doubler)), Log);
