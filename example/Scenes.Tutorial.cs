@@ -46,7 +46,7 @@ namespace Example
 			Add<LeafMoonpower>(fake, p => { p.Fake = true; p.GameInstance = _Game; });
 			Add<LeafFire>(fake, p => { p.Fake = true; p.GameInstance = _Game; });
 			Add<LeafFrictionController>(fake);
-			FakeLeaf fakeLeaf = Add<FakeLeaf>(fake);
+			FakeLeaf fakeLeaf = Add<FakeLeaf>(fake, f => f.Gravity = leaf.Gravity);
 			FakeLeafController fakeControl = Add<FakeLeafController>(fake, f => f.LeafControllerInstance = control);
 			GameObject teacherObj = Obj("Teacher", dir);
 			FlyingTeacher teacher = Add<FlyingTeacher>(teacherObj, f => { f.LeafInstance = leaf; f.GameInstance = _Game; });
