@@ -117,7 +117,7 @@ namespace Example
 					});
 				}),
 			};
-			GameObject start = At("RuinsStart", layout, 8f, 0f), end = At("RuinsEnd", layout, -100f, 0f);
+			GameObject start = At("RuinsStart", layout, 22f, 0f), end = At("RuinsEnd", layout, -100f, 0f);
 			foreach (GameObject trigger in new[] { start, end })
 			{
 				TriggerBox(trigger, 1f, 60f);
@@ -148,8 +148,9 @@ namespace Example
 		{
 			GameObject ruin = Engine.Prefab(name);
 			Add<RuinPrefabNode>(ruin, n => { n.Score = score; n.Width = width; });
-			GameObject wall = Obj("Wall", ruin);
-			TriggerBox(wall, width * 0.6f, 8f);
+			// The wall stands on the node as high as its mesh, above the fall line at y -3.
+			GameObject wall = At("Wall", ruin, 0f, 2f);
+			TriggerBox(wall, width * 0.6f, 4f);
 			Add<RuinsCollide>(wall);
 			GameObject mesh = Obj("Mesh", ruin);
 			Add<MeshFilter>(mesh);

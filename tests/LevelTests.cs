@@ -63,9 +63,9 @@ namespace Tests
 		public void ForestRuinsArePlacedAheadOfTheLeafAndFlyingIntoOneEndsTheRun()
 		{
 			Launch("Forest");
-			Fly(7f, 0.5f);
+			PassBatch(Live<RuinsLayout>().Single(), 0);
 			RuinPrefabNode node = Assert.Single(Live<RuinPrefabNode>());
-			Assert.True(node.transform.position.x > Leaf.position.x + 15f);
+			Assert.True(node.transform.position.x > Leaf.position.x + node.Width / 2);
 			EndsRunAt(node.transform.position);
 			Assert.Equal(0, Engine.Errors);
 		}
@@ -119,7 +119,8 @@ namespace Tests
 			TextMeshPro timer = GameObject.Find("Common/Main Camera/Timer").GetComponent<TextMeshPro>();
 			float Seconds() => float.Parse(timer.text, CultureInfo.InvariantCulture);
 			Assert.InRange(Seconds(), 9.5f, 10f);
-			Fly(10f, 0.5f);
+			PassBatch(Live<RuinsLayout>().Single(), 0);
+			Fly(10f, 0.2f);
 			Hoop hoop = Assert.Single(Live<Hoop>());
 			float y = hoop.transform.position.y;
 			Assert.InRange(GameObject.Find("NextHoop").transform.position.y, y - 0.5f, y + 0.5f);
