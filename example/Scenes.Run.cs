@@ -64,7 +64,7 @@ namespace Example
 			Add<FlapController>(_Leaf, f =>
 			{
 				f.LeafObject = graphic;
-				f.BlendCurve = Linear();
+				f.BlendCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f), new Keyframe(1f, 0f));
 				f.Flap = new[] { Sound(Obj("Flap", _Leaf)) };
 			});
 			Add<LeafMaxHeight>(_Leaf);
