@@ -112,28 +112,47 @@ namespace Tests
 			Assert.Equal(0, Engine.Errors);
 		}
 
+		TextMeshPro Timer => GameObject.Find("Common/Main Camera/Timer").GetComponent<TextMeshPro>();
+		float Seconds => float.Parse(Timer.text, CultureInfo.InvariantCulture);
+
 		[Fact]
-		public void HoopsCountDownFromTenAHoopAddsTimeTheArrowPointsAtItAndTheRunEndsAtZero()
+		public void HoopsCountDownFromTenTheArrowPointsAtTheNextHoopAndFlyingThroughItAddsTime()
 		{
 			Launch("ForestHoops");
-			TextMeshPro timer = GameObject.Find("Common/Main Camera/Timer").GetComponent<TextMeshPro>();
-			float Seconds() => float.Parse(timer.text, CultureInfo.InvariantCulture);
-			Assert.InRange(Seconds(), 9.5f, 10f);
+			Assert.InRange(Seconds, 9.5f, 10f);
 			PassBatch(Live<RuinsLayout>().Single(), 0);
 			Fly(10f, 0.2f);
 			Hoop hoop = Assert.Single(Live<Hoop>());
 			float y = hoop.transform.position.y;
 			Assert.InRange(GameObject.Find("NextHoop").transform.position.y, y - 0.5f, y + 0.5f);
 
-			float before = Seconds();
+			float before = Seconds;
 			Leaf.position = hoop.transform.position;
 			_Host.Wait(0.1f);
-			Assert.InRange(Seconds(), before + 2.5f, before + 3f);
-			Fly(12f, 14f);
+			Assert.InRange(Seconds, before + 2.5f, before + 3f);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void TheHoopsRunEndsWhenTheTimerReachesZero()
+		{
+			Launch("ForestHoops");
+			TextMeshPro timer = Timer;
+			// Above the hoops, and early enough in the run that no black column is placed.
+			Fly(16f, 11f);
 			Assert.False(Game.RunStarted);
 			Assert.Equal("0", timer.text);
 			Assert.False(timer.gameObject.activeSelf);
 			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void OnTheDuneHoopsSitAboveTheGround()
+		{
+			Launch("DuneHoops");
+			Fly(12f, 2f);
+			Transform hoop = Live<Hoop>().First().transform;
+			Assert.InRange(hoop.position.y - Live<DuneMesh>().Single().SamplePosition(hoop.position.x), 2.5f, 3.5f);
 		}
 
 		[Fact]
