@@ -66,7 +66,7 @@ namespace Tests
 			PassBatch(Live<RuinsLayout>().Single(), 0);
 			RuinPrefabNode node = Assert.Single(Live<RuinPrefabNode>());
 			Assert.True(node.transform.position.x > Leaf.position.x + node.Width / 2);
-			EndsRunAt(node.transform.position);
+			EndsRunAt(node.GetComponentInChildren<RuinsCollide>().transform.position);
 			Assert.Equal(0, Engine.Errors);
 		}
 
