@@ -12,23 +12,13 @@ namespace Tests
 	/// <summary>Jobs 18, 19 and 21: the levels' ground and hazards, flown from the title with the tutorial done.</summary>
 	public class LevelTests : PrefsTests
 	{
-		Host _Host;
-
-		Game Game => GlobalGameObject.GGO<Game>.Instance;
 		Transform Leaf => Game.Leaf.transform;
 
 		/// <summary>A start in the level, then the title's Play and a tap: the run starts.</summary>
 		void Launch(string level)
 		{
 			File.AppendAllText(_Prefs, "LastLoadedLevel\t" + level + "\n");
-			_Host = new Host();
-			_Host.Wait(5f);
-			Assert.True(_Host.Click("SocialWindow/Close"));
-			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
-			_Host.Wait(1f);
-			_Host.Tap();
-			_Host.Wait(3f);
-			Assert.True(Game.RunStarted);
+			Launch();
 		}
 
 		/// <summary>Flies the leaf level at height y for the seconds, or until the run ends.</summary>

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using Example;
 using UnityEngine;
+using Xunit;
 
 namespace Tests
 {
@@ -25,5 +27,21 @@ namespace Tests
 		}
 
 		protected string Log => _Log.ToString();
+
+		protected Host _Host;
+		protected static Game Game => GlobalGameObject.GGO<Game>.Instance;
+
+		/// <summary>A new start (the sign-in window closed where it shows), then the title's Play and a tap: the run starts.</summary>
+		protected void Launch()
+		{
+			_Host = new Host();
+			_Host.Wait(5f);
+			if (GameObject.Find("SocialWindow") != null) Assert.True(_Host.Click("SocialWindow/Close"));
+			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
+			_Host.Wait(1f);
+			_Host.Tap();
+			_Host.Wait(3f);
+			Assert.True(Game.RunStarted);
+		}
 	}
 }

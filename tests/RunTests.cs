@@ -10,26 +10,7 @@ namespace Tests
 	/// <summary>A played run through Common as the example builds it: launch, steering, distance, the end, the score screen, pause, retry, XP, signs and messages.</summary>
 	public class RunTests : PrefsTests
 	{
-		Host _Host;
-
-		Game Game => GlobalGameObject.GGO<Game>.Instance;
 		Transform Leaf => Game.Leaf.transform;
-
-		/// <summary>A new start, then the title's Play and a tap: the flower fires and the run starts.</summary>
-		void Launch(bool start = true)
-		{
-			if (start)
-			{
-				_Host = new Host();
-				_Host.Wait(5f);
-				Assert.True(_Host.Click("SocialWindow/Close"));
-				Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
-				_Host.Wait(1f);
-				_Host.Tap();
-			}
-			_Host.Wait(3f);
-			Assert.True(Game.RunStarted);
-		}
 
 		/// <summary>Puts the leaf at the given distance and below y -3 in one frame, then waits for the score screen.</summary>
 		void EndAt(int distance)
@@ -42,7 +23,8 @@ namespace Tests
 		void Retry()
 		{
 			Assert.True(_Host.Click("Menus/Scoreboard(Clone)/Retry"));
-			Launch(false);
+			_Host.Wait(3f);
+			Assert.True(Game.RunStarted);
 		}
 
 		[Fact]

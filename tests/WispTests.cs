@@ -10,9 +10,7 @@ namespace Tests
 	/// <summary>What a run meets, through Common and the Forest as the example builds them: wisps, powers, coins, bonuses and keys.</summary>
 	public class WispTests : PrefsTests
 	{
-		Host _Host;
 
-		static Game Game => GlobalGameObject.GGO<Game>.Instance;
 		static Leaf Leaf => Game.Leaf.GetComponent<Leaf>();
 		static Vector3 LeafAt => Leaf.GetComponentInChildren<CircleCollider2D>().transform.position;
 		static Vector3 Near => LeafAt + new Vector3(0.8f, 0f, 0f);
@@ -22,14 +20,7 @@ namespace Tests
 		void Launch(string prefs = "")
 		{
 			if (prefs != null) File.WriteAllText(_Prefs, "TutorialEnabled\t0\n" + prefs);
-			_Host = new Host();
-			_Host.Wait(5f);
-			if (GameObject.Find("SocialWindow") != null) Assert.True(_Host.Click("SocialWindow/Close"));
-			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
-			_Host.Wait(1f);
-			_Host.Tap();
-			_Host.Wait(3f);
-			Assert.True(Game.RunStarted);
+			base.Launch();
 			Leaf.enabled = false;
 		}
 
