@@ -28,6 +28,8 @@ namespace UnityEngine
 		static int _Loading;
 		static float _FrameTime, _FixedTime;
 		static readonly List<(Object obj, float when)> _DestroyQueue = new List<(Object, float)>();
+		static readonly List<(Component c, string text, bool shown)> _Texts = new List<(Component, string, bool)>();
+		static readonly Dictionary<Component, string> _Printed = new Dictionary<Component, string>();
 		static string _PendingScene;
 		static float _PendingAt;
 		static AsyncOperation _PendingOperation;
@@ -43,6 +45,7 @@ namespace UnityEngine
 				go._Destroyed = true;
 				foreach (Component c in go._Components) c._Destroyed = true;
 			}
+			_Texts.Clear(); _Printed.Clear();
 			Objects.Clear(); Behaviours.Clear(); Coroutines.Clear(); _DestroyQueue.Clear(); Assets.Clear();
 			_PendingScene = null; _PendingOperation = null; _Loading = 0; _FrameTime = _FixedTime = 0; Errors = 0;
 			Time.time = 0; Time.frameCount = 0;
@@ -65,13 +68,30 @@ namespace UnityEngine
 		public static string Path(GameObject go) =>
 			go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 
-		/// <summary>Text is the screen: a shown text that changes, or a text that comes on screen (old is null), is printed with its object's path. Returns the text to keep.</summary>
+		/// <summary>
+		/// Text is the screen: a text that changes, or comes on screen (old is null), is printed with its object's
+		/// path at the end of the frame, as it is drawn then, if its object is on screen. Returns the text to keep.
+		/// </summary>
 		public static string ShowText(Component c, string old, string value)
 		{
 			value ??= "";
-			if (value != old && (old != null || value.Length > 0) && !c.gameObject.IsAsset && c.gameObject.activeInHierarchy)
-				Debug.Log("[" + Path(c.gameObject) + "] " + value);
+			int i = _Texts.FindIndex(t => t.c == c);
+			if (i < 0) _Texts.Add((c, value, old == null));
+			else _Texts[i] = (c, value, _Texts[i].shown || old == null);
 			return value;
+		}
+
+		static void PrintTexts()
+		{
+			foreach (var (c, text, shown) in _Texts)
+			{
+				if (c._Destroyed || c.gameObject.IsAsset || !c.gameObject.activeInHierarchy) continue;
+				_Printed.TryGetValue(c, out string last);
+				if (shown ? text.Length > 0 : text != (last ?? ""))
+					Debug.Log("[" + Path(c.gameObject) + "] " + text);
+				_Printed[c] = text;
+			}
+			_Texts.Clear();
 		}
 
 		internal static void Register(GameObject go) => Objects.Add(go);
@@ -208,6 +228,7 @@ namespace UnityEngine
 			ResumeCoroutines(Coroutine.Phase.EndOfFrame);
 			ProcessDestroyQueue();
 			ProcessSceneLoad();
+			PrintTexts();
 			Input.PreviousButton = Input.Button;
 			Input.KeysDown.Clear();
 		}
