@@ -38,6 +38,7 @@ namespace Example
 			{
 				m.Loop = Sound(Obj("Loop", music));
 				m.Forest = Sound(Obj("Forest", music));
+				m.Forest.playOnAwake = true;
 				m.Death = Sound(Obj("Death", music));
 				m.PowerReveal = Sound(Obj("PowerReveal", music));
 				m.GameInstance = _Game;

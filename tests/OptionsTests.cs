@@ -55,6 +55,7 @@ namespace Tests
 		public void TheRunsSoundsPlayTheMusicChangesPastItsDistanceAndTheWorldTakesAColour()
 		{
 			Start();
+			Assert.Contains("[Common/Music/Forest] plays Forest", Log);
 			Launch();
 			Assert.Contains("[tk2dUIAudioManager] plays Launch", Log);
 			Assert.Equal(Color.white, Sky);
@@ -64,7 +65,6 @@ namespace Tests
 			FlyTo(700, true);
 			Assert.Contains("[Common/Music/Loop] stops Loop", Log);
 			Assert.Contains("[Common/Music/Death] plays Death", Log);
-			Assert.Contains("[Common/Music/Forest] plays Forest", Log);
 			Assert.Contains("[tk2dUIAudioManager] plays GameEnd", Log);
 			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
 			Assert.Equal(Color.white, Sky);

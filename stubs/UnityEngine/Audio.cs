@@ -7,6 +7,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
+		/// <summary>Starts the clip when the source first becomes active, as the engine does.</summary>
+		public bool playOnAwake;
+		internal bool _Awoken;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; Say("plays"); }
 		public void Stop() { if (isPlaying) Say("stops"); isPlaying = false; }
