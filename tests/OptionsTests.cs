@@ -7,46 +7,18 @@ namespace Tests
 	/// <summary>Colour and sound, rate us, options, orientation and the loading screens, through Common as the example builds it.</summary>
 	public class OptionsTests : PrefsTests
 	{
-		Host _Host;
-
 		public OptionsTests()
 		{
 			RateUsLater.Later = 0;
 		}
 
-		Game Game => GlobalGameObject.GGO<Game>.Instance;
 		Transform Leaf => Game.Leaf.transform;
 
-		/// <summary>A new start that waits on the title for the given seconds.</summary>
-		void Start(float seconds = 5f)
+		/// <summary>Puts the leaf at the given distance, at its height.</summary>
+		void FlyTo(int distance)
 		{
-			_Host = new Host();
-			_Host.Wait(seconds);
-			_Host.Click("SocialWindow/Close");
-		}
-
-		void Launch()
-		{
-			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
-			_Host.Wait(1f);
-			_Host.Tap();
-			_Host.Wait(3f);
-			for (int i = 0; i < 10 && !Game.RunStarted; i++) _Host.Wait(0.5f);
-			Assert.True(Game.RunStarted);
-		}
-
-		/// <summary>Puts the leaf at the given distance, at its height or below y -3 to end the run.</summary>
-		void FlyTo(int distance, bool end = false)
-		{
-			Leaf.position = new Vector3(Game.StartX + (distance + 0.5f) / 10f, end ? -3.5f : Leaf.position.y, 0f);
-			_Host.Wait(end ? 1.5f : 0.1f);
-		}
-
-		void Retry()
-		{
-			Assert.True(_Host.Click("Menus/Scoreboard(Clone)/Retry"));
-			_Host.Wait(3f);
-			Assert.True(Game.RunStarted);
+			Leaf.position = new Vector3(Game.StartX + (distance + 0.5f) / 10f, Leaf.position.y, 0f);
+			_Host.Wait(0.1f);
 		}
 
 		static Color Sky => GameObject.Find("Forest/Sky").GetComponent<tk2dSprite>().color;
@@ -56,13 +28,13 @@ namespace Tests
 		{
 			Start();
 			Assert.Contains("[Common/Music/Forest] plays Forest", Log);
-			Launch();
+			Play(5f);
 			Assert.Contains("[tk2dUIAudioManager] plays Launch", Log);
 			Assert.Equal(Color.white, Sky);
 			FlyTo(600);
 			Assert.Contains("[Common/Music/Loop] plays Loop", Log);
 			Assert.NotEqual(Color.white, Sky);
-			FlyTo(700, true);
+			EndAt(700);
 			Assert.Contains("[Common/Music/Loop] stops Loop", Log);
 			Assert.Contains("[Common/Music/Death] plays Death", Log);
 			Assert.Contains("[tk2dUIAudioManager] plays GameEnd", Log);
@@ -84,8 +56,8 @@ namespace Tests
 		public void AfterEnoughPlayTheScoreScreenAsksForARatingOnce(string button, int rated)
 		{
 			Start(200f);
-			Launch();
-			FlyTo(50, true);
+			Play(5f);
+			EndAt(50);
 			Assert.NotNull(GameObject.Find("Common/Menus/RateUs(Clone)"));
 			Assert.True(_Host.Click("Menus/RateUs(Clone)/" + button));
 			Assert.Equal(rated, PlayerPrefs.GetInt("Rated"));
@@ -94,7 +66,7 @@ namespace Tests
 			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
 
 			Retry();
-			FlyTo(50, true);
+			EndAt(50);
 			Assert.Null(GameObject.Find("Common/Menus/RateUs(Clone)"));
 		}
 
@@ -102,7 +74,7 @@ namespace Tests
 		public void OptionsTurnSoundAndTheAimerOffAndTheTutorialBackOnAndARestartReadsThemBack()
 		{
 			Start();
-			Launch();
+			Play(5f);
 			Assert.True(_Host.Click("HUD/Pause"));
 			Assert.True(_Host.Click("Menus/Pause(Clone)/Options"));
 			Assert.True(_Host.Click("Menus/Options(Clone)/Panel/Sound"));

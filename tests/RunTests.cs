@@ -12,21 +12,6 @@ namespace Tests
 	{
 		Transform Leaf => Game.Leaf.transform;
 
-		/// <summary>Puts the leaf at the given distance and below y -3 in one frame, then waits for the score screen.</summary>
-		void EndAt(int distance)
-		{
-			Leaf.position = new Vector3(Game.StartX + (distance + 0.5f) / 10f, -3.5f, 0f);
-			_Host.Wait(1.5f);
-			Assert.False(Game.RunStarted);
-		}
-
-		void Retry()
-		{
-			Assert.True(_Host.Click("Menus/Scoreboard(Clone)/Retry"));
-			_Host.Wait(3f);
-			Assert.True(Game.RunStarted);
-		}
-
 		[Fact]
 		public void ATapOnTheTitleLaunchesTheLeafAndTheRunSaysGoThenItsFinalDistance()
 		{

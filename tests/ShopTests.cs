@@ -9,8 +9,6 @@ namespace Tests
 	/// <summary>Base of the shop's tests: a click waits half a second after it; Open goes to the store.</summary>
 	public abstract class StoreTest : PrefsTests
 	{
-		protected Host _Host;
-
 		protected static decimal Balance => GlobalGameObject.GGO<BankManager>.Instance.Balance;
 
 		protected void Click(string path)

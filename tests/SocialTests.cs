@@ -9,8 +9,6 @@ namespace Tests
 	/// <summary>Jobs 27-29: sign-in, the leaderboard and score reports, the score picture shared, the run's video shared.</summary>
 	public class SocialTests : PrefsTests
 	{
-		Host _Host;
-
 		static GameObject Window => UnityEngine.Object.FindObjectOfType<IntroController>().SocialWindow;
 
 		/// <summary>A new start: the first-launch window is answered, then a run ends at the distance and the score screen shows.</summary>
@@ -19,13 +17,8 @@ namespace Tests
 			_Host = new Host();
 			_Host.Wait(5f);
 			Assert.True(answer == null || _Host.Click("SocialWindow/" + answer));
-			Assert.True(_Host.Click("Menus/Title(Clone)/Play"));
-			_Host.Wait(1f);
-			_Host.Tap();
-			_Host.Wait(3f);
-			Game game = GlobalGameObject.GGO<Game>.Instance;
-			Assert.True(game.RunStarted);
-			game.Leaf.transform.position = new Vector3(game.StartX + (distance + 0.5f) / 10f, -3.5f, 0f);
+			Play();
+			Game.Leaf.transform.position = new Vector3(Game.StartX + (distance + 0.5f) / 10f, -3.5f, 0f);
 			_Host.Wait(2f);
 		}
 

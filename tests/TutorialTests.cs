@@ -10,8 +10,6 @@ namespace Tests
 	/// <summary>Job 22: the tutorial on the first run, with its steps as Common builds them.</summary>
 	public class TutorialTests : PrefsTests
 	{
-		Host _Host;
-
 		/// <summary>Fresh prefs: a first launch, with the tutorial on.</summary>
 		public TutorialTests() => File.Delete(_Prefs);
 
