@@ -18,9 +18,6 @@ namespace Example
 		static BoxCollider2D TriggerBox(GameObject go, float w, float h) =>
 			Add<BoxCollider2D>(go, b => { b.isTrigger = true; b.size = new Vector2(w, h); });
 
-		static AnimationCurve Curve(params float[] tv) =>
-			new AnimationCurve(Enumerable.Range(0, tv.Length / 2).Select(i => new Keyframe(tv[2 * i], tv[2 * i + 1])).ToArray());
-
 		/// <summary>Common's part for hoops mode: the countdown text, hidden outside hoops mode.</summary>
 		static partial void HoopParts()
 		{

@@ -64,7 +64,7 @@ namespace Example
 			Add<FlapController>(_Leaf, f =>
 			{
 				f.LeafObject = graphic;
-				f.BlendCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f), new Keyframe(1f, 0f));
+				f.BlendCurve = Curve(0f, 0f, 0.5f, 1f, 1f, 0f);
 				f.Flap = new[] { Sound(Obj("Flap", _Leaf)) };
 			});
 			Add<LeafMaxHeight>(_Leaf);
@@ -81,9 +81,7 @@ namespace Example
 			for (int layer = 0; layer < 32; layer++)
 				Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("LeafDead"), layer);
 
-			GameObject death = Obj("LeafDeath", _Root);
-			Add<SkeletonAnimation>(death);
-			Add<MeshRenderer>(death, r => r.enabled = false);
+			GameObject death = Skeleton("LeafDeath", _Root, false);
 			Add<LeafDeath>(death, d => d.LeafInstance = flying);
 			GameObject explosion = Obj("DeathExplosion", _Root);
 			Add<MeshRenderer>(explosion, r => r.enabled = false);
@@ -186,7 +184,7 @@ namespace Example
 			Add<RunMessage>(messages, r => { r.GameInstance = _Game; r.MessagePumpInstance = pump; });
 
 			GameObject xp = Obj("XPBar", _Camera);
-			XPCalc calc = Add<XPCalc>(xp, x => { x.GameInstance = _Game; x.XPCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(200f, 1f), new Keyframe(55000f, 15f)); });
+			XPCalc calc = Add<XPCalc>(xp, x => { x.GameInstance = _Game; x.XPCurve = Curve(0f, 0f, 200f, 1f, 55000f, 15f); });
 			Add<XPBar>(xp, b => { b.XPCalculator = calc; b.SlicedSprite = Add<tk2dSlicedSprite>(Obj("Fill", xp)); });
 			Add<XPBarIntroOutro>(xp, b => b.BlendCurve = Linear());
 			Add<XPBarLevel>(xp, b => { b.XPCalculator = calc; b.Text = Text("Level", xp); b.Explosion = Add<ParticleSystem>(Obj("Explosion", xp)); });

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using MenuStackManager;
 using UnityEngine;
 
@@ -61,6 +62,10 @@ namespace Example
 		}
 
 		public static AnimationCurve Linear() => AnimationCurve.Linear(0f, 0f, 1f, 1f);
+
+		/// <summary>A curve through the (time, value) pairs given in turn.</summary>
+		public static AnimationCurve Curve(params float[] tv) =>
+			new AnimationCurve(Enumerable.Range(0, tv.Length / 2).Select(i => new Keyframe(tv[2 * i], tv[2 * i + 1])).ToArray());
 
 		public static AudioSource Sound(GameObject go) => Add<AudioSource>(go, a => a.clip = new AudioClip { name = go.name });
 
