@@ -44,10 +44,16 @@ namespace Example
 		/// <summary>Moves the finger to pixel (x, y); while pressed, a drag.</summary>
 		public void Move(float x, float y) { Input.mousePosition = new Vector3(x, y, 0f); Engine.Step(FrameTime); }
 
+		/// <summary>Sends what the engine sends every active script when the application's state changes.</summary>
+		static void SendAll(string message, params object[] args)
+		{
+			foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()) Engine.Call(mb, message, args);
+		}
+
 		/// <summary>The end of the program, as on a phone: OnApplicationQuit to every script, then the saved values are written.</summary>
 		public void Quit()
 		{
-			foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()) Engine.Call(mb, "OnApplicationQuit");
+			SendAll("OnApplicationQuit");
 			PlayerPrefs.Save();
 		}
 
@@ -115,7 +121,7 @@ namespace Example
 		public void Focus()
 		{
 			foreach (var (message, state) in new[] { ("OnApplicationFocus", false), ("OnApplicationPause", true), ("OnApplicationPause", false), ("OnApplicationFocus", true) })
-				foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()) Engine.Call(mb, message, state);
+				SendAll(message, state);
 			Engine.Step(FrameTime);
 		}
 
