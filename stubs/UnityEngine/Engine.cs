@@ -124,12 +124,13 @@ namespace UnityEngine
 
 		internal static void Refresh(Behaviour b)
 		{
-			if (b is AudioSource a && !a._Awoken && a.isActiveAndEnabled && _Loading == 0 && !a.gameObject.IsAsset)
+			if (_Loading > 0 || b._Destroyed) return;
+			if (b is AudioSource a && !a._Awoken && a.isActiveAndEnabled && !a.gameObject.IsAsset)
 			{
 				a._Awoken = true;
 				if (a.playOnAwake) a.Play();
 			}
-			if (_Loading > 0 || b._Destroyed || !(b is MonoBehaviour mb)) return;
+			if (!(b is MonoBehaviour mb)) return;
 			GameObject go = mb.gameObject;
 			bool active = go.activeInHierarchy && !go.IsAsset;
 			if (active && !mb._Awoken)

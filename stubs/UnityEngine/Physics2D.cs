@@ -68,13 +68,13 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			// Sorted by the left edge of their boxes, so only colliders whose boxes meet along x are compared.
-			Collider2D[] all = Engine.FindObjects(typeof(Collider2D)).Cast<Collider2D>().Where(c => c.enabled).OrderBy(c => c.Box.xMin).ToArray();
-			float[] right = all.Select(c => c.Box.xMax).ToArray();
+			var all = Engine.FindObjects(typeof(Collider2D)).Cast<Collider2D>().Where(c => c.enabled)
+				.Select(c => (c, box: c.Box)).OrderBy(p => p.box.xMin).ToArray();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Length; i++)
-				for (int j = i + 1; j < all.Length && all[j].Box.xMin <= right[i]; j++)
+				for (int j = i + 1; j < all.Length && all[j].box.xMin <= all[i].box.xMax; j++)
 				{
-					Collider2D a = all[i], b = all[j];
+					Collider2D a = all[i].c, b = all[j].c;
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
 					if (_Ignored.Contains((a.gameObject.layer, b.gameObject.layer)) || !a.Overlaps(b)) continue;
 					now.Add((a, b));
