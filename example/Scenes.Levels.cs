@@ -81,8 +81,9 @@ namespace Example
 			{
 				Ruin("Arch", 1, 8f, hoops, r =>
 				{
-					GameObject zone = Obj("ShieldZone", r);
-					TriggerBox(zone, 12f, 14f);
+					// The arch's own span and height, below its coin row.
+					GameObject zone = At("ShieldZone", r, 0f, 2f);
+					TriggerBox(zone, 8f, 4f);
 					Add<ShieldRuinCollider>(zone);
 				}),
 				Ruin("FireRuin", 2, 10f, hoops, r => Add<FireRuins>(At("Fire", r, 0f, 3f), f =>
@@ -117,7 +118,8 @@ namespace Example
 			GameObject start = At("RuinsStart", layout, 22f, 0f), end = At("RuinsEnd", layout, -100f, 0f);
 			foreach (GameObject trigger in new[] { start, end })
 			{
-				TriggerBox(trigger, 1f, 60f);
+				// Wider than two frames of a fast leaf, which one fixed step can see at once.
+				TriggerBox(trigger, 4f, 60f);
 				Add<RuinsSpawnCollider>(trigger);
 			}
 			Add<RuinsLayout>(layout, r =>

@@ -86,16 +86,18 @@ namespace Example
 			Layer options = Menu<Layer>("Options");
 			GameObject o = options.gameObject;
 			GameObject panel = Obj("Panel", o);
+			// Its own listener, as the shop's lists have: one made after a turn still hears the orientation.
+			OrientationListener own = Add<OrientationListener>(o);
 			Add<OrientationPositioner>(panel, p =>
 			{
-				p.Orientation = orientation;
+				p.Orientation = own;
 				p.Anchor = tk2dBaseSprite.Anchor.MiddleCenter;
 				p.PortraitScale = Vector3.zero;
 				p.LandscapeScale = new Vector3(0.5f, 1f, 1f);
 			});
 			tk2dSlicedSprite background = Add<tk2dSlicedSprite>(Obj("Background", panel));
 			FullScreenUIResize resize = Add<FullScreenUIResize>(background.gameObject, r => { r.Sprites = new[] { background }; r.TiledSprites = new tk2dTiledSprite[0]; });
-			Add<OrientationUIResize>(background.gameObject, r => { r.Orientation = orientation; r.Resize = resize; });
+			Add<OrientationUIResize>(background.gameObject, r => { r.Orientation = own; r.Resize = resize; });
 			GameObject sound = Button("Sound", panel);
 			Add<SFXButton>(sound, s => { s.SoundOn = Obj("On", sound); s.SoundOff = Obj("Off", sound); });
 			Add<ResetAimer>(Toggle("Aimer", panel, "AimerEnabled", "Aimer {0}"));

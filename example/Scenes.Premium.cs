@@ -26,7 +26,8 @@ namespace Example
 			{
 				u.GameInstance = _Game; u.SkipShow = false; u.AdShowTime = 60f; u.AndroidID = "rewardedVideoAndroid"; u.iosID = "rewardedVideoIos";
 				u.SponsoredAd = sponsored; u.SponseredAdText = Text("Text", sponsored, "Watch a video?");
-				u.UpsellAd = Button("Upsell", sponsored).GetComponent<tk2dUIItem>(); u.CloseButton = Obj("Close", ads, false);
+				u.UpsellAd = Button("Upsell", sponsored).GetComponent<tk2dUIItem>(); u.CloseButton = Button("Close", sponsored);
+				Add<SocialWindowClose>(u.CloseButton, c => c.SocialWindow = sponsored);
 			});
 
 			// Purchases: billing's answers credit the bank or show the restored or failed popup.
@@ -53,8 +54,8 @@ namespace Example
 			Add<RemoveAdsButton>(remove, r => { r.Loader = Obj("Loader", remove, false); r.BlendCurve = Linear(); });
 			Add<WritePrice>(Text("Price", remove).gameObject);
 
-			// The watch-ad prompt on the score screen: it slides in on every fifth.
-			GameObject prompt = Obj("WatchAd", _Scoreboard);
+			// The watch-ad prompt on the score screen: it rests above, where its outro ends, and slides in on every fifth.
+			GameObject prompt = At("WatchAd", _Scoreboard, 0f, 1.5f);
 			WatchAdPopup popup = Add<WatchAdPopup>(prompt, w => { w.Orientation = Add<OrientationListener>(prompt); w.Curve = Linear(); });
 			Add<WatchAdsButton>(Button("Watch", prompt));
 			Add<WatchAdsClose>(Button("Close", prompt), c => c.Popup = popup);

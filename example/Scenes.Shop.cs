@@ -190,6 +190,8 @@ namespace Example
 				Row<PowerUIItem, PowersUIHandler, Power>(nameof(GhostPowerUnlocked), 5000), failed), powers);
 			GameObject levelList = List<LevelsMenuItems, Level>("Levels", levels, Row<LevelUIItem, LevelsUIHandler, Level>("ForestHoops", 5000), failed);
 			Tab<NewTagLevels, Level>(store, levelList, levels);
+			// The score screen's level button opens the same list.
+			Add<tk2dUIPushMenuLayer>(_Scoreboard.GetComponentInChildren<EndRunLevelButton>().gameObject, p => { p.Layer = _Scoreboard.GetComponent<Layer>(); p.Menu = levelList; });
 			GameObject forest = Button("Forest", levelList);
 			Add<LoadLevel>(forest, l => { l.Level = LevelManager.Level.Forest; l.Layer = levelList.GetComponent<Layer>(); });
 			Add<TMPLevelSwitch>(forest);

@@ -134,22 +134,23 @@ namespace Example
 			Bonus<LightningOne>(bonuses, 25, "BONUS_LIGHTNING", b => { b.LeafInstance = leafc; b.Power = lightning; b.TriggerValue = 3; });
 			Bonus<EchoOne>(bonuses, 25, "BONUS_ECHO", b => { b.LeafInstance = leafc; b.Power = echo; b.Echo = echoes; b.TriggerValue = 3; });
 
-			// Keys: shown 20 units ahead once the run passes their distance, each with its own way of moving.
+			// Keys: shown 20 units ahead once the run passes their distance, each with its own way of moving; at y 7.5, over
+			// the ruins' walls (up to y 6), zones and lightning, and under the black columns (from y 9.5).
 			GameObject keys = Obj("Keys", root);
 			Sound(keys);
 			Key[] all =
 			{
-				KeyObj("KeyForest", keys, 300, 1f, k => { }),
-				KeyObj("KeyGhost", keys, 600, 1.5f, k => Add<KeyGhost>(k, g =>
+				KeyObj("KeyForest", keys, 300, 7.5f, k => { }),
+				KeyObj("KeyGhost", keys, 600, 7.5f, k => Add<KeyGhost>(k, g =>
 				{
 					g.Skeleton = k.GetComponent<SkeletonAnimation>();
 					g.ColliderInstance = k.GetComponentInChildren<Collider2D>();
 					g.Particles = Add<ParticleSystem>(Obj("Particles", k));
 				})),
-				KeyObj("KeyRunner", keys, 900, 1f, k => { Add<KeyHorizontalMovement>(k); Add<KeySinusoidalSpeed>(k); }),
-				KeyObj("KeyBobbing", keys, 1200, 1.5f, k => Add<KeySinusoidalVertical>(k)),
-				KeyObj("KeyTeleporter", keys, 1500, 3f, k => Add<KeyTeleporter>(k, t => { t.LightningInstance = Bolt("Lightning", k); t.TopY = 3f; t.BottomY = 0f; })),
-				KeyObj("KeySparking", keys, 1800, 1f, k => Add<KeyTeleporterRandom>(k, t => t.LightningInstance = Bolt("Lightning", k))),
+				KeyObj("KeyRunner", keys, 900, 7.5f, k => { Add<KeyHorizontalMovement>(k); Add<KeySinusoidalSpeed>(k); }),
+				KeyObj("KeyBobbing", keys, 1200, 7.5f, k => Add<KeySinusoidalVertical>(k)),
+				KeyObj("KeyTeleporter", keys, 1500, 8f, k => Add<KeyTeleporter>(k, t => { t.LightningInstance = Bolt("Lightning", k); t.TopY = 8f; t.BottomY = 7f; })),
+				KeyObj("KeySparking", keys, 1800, 7.5f, k => Add<KeyTeleporterRandom>(k, t => t.LightningInstance = Bolt("Lightning", k))),
 			};
 			Add<KeyCollector>(keys, c =>
 			{

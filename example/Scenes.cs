@@ -122,7 +122,11 @@ namespace Example
 			GameObject cam = MainCamera(root);
 			AudioListener listener = Add<AudioListener>(cam);
 
+			// The leaf and its flower stand one launch (FlyingTimer's 1 s) short of x 0, so flight begins at x 0,
+			// where the signs and the spawners count from.
+			var launch = new Vector3(-11.5f, 0f, 0f);
 			GameObject leaf = Obj("Leaf", root);
+			leaf.transform.position = launch;
 			LeafFlying flying = Add<LeafFlying>(leaf);
 			Game game = Add<Game>(Obj("Game", root), g => g.Leaf = leaf);
 			game.gameObject.tag = "Game";
@@ -133,7 +137,6 @@ namespace Example
 			GameObject title = titleLayer.gameObject;
 			Text("Caption", title, "Tap to fly");
 			Add<tk2dUIPopMenu>(Button("Play", title), p => p.Layer = titleLayer);
-			Add<FirstLoad>(menus, f => f.FirstMenu = title);
 
 			IntroController intro = Add<IntroController>(Obj("Intro", root), i =>
 			{
@@ -143,6 +146,7 @@ namespace Example
 				i.Menus = menus;
 			});
 			GameObject flower = Obj("Flower", root);
+			flower.transform.position = launch;
 			Add<OnGameStartAnimate>(flower, a =>
 			{
 				a.GameInstance = game;
@@ -170,6 +174,8 @@ namespace Example
 			_Root = root; _Leaf = leaf; _Menus = menus; _Camera = cam; _Game = game; _Title = titleLayer;
 			RunParts();
 			WispParts();
+			// After the leaf's powers, as the project's script order has it: their Start reads the saved power before the title shows it.
+			Add<FirstLoad>(menus, f => f.FirstMenu = title);
 			ShopParts();
 			PremiumParts();
 			TutorialParts();

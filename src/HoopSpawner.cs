@@ -40,6 +40,9 @@ public class HoopSpawner : MonoBehaviour
 
     void OnRespawn()
     {
+        // A hoop the manager took back at the start of a run is no longer this spawner's.
+        if (_Hoop != null && _Hoop.transform.parent != transform)
+            OnHoopCollected(_Hoop.GetComponent<Hoop>(), false);
         if (_Manager != null && _Hoop == null)
         {
             _Hoop = _Manager.GetHoop();

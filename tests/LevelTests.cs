@@ -102,6 +102,69 @@ namespace Tests
 			Assert.Equal(0, Engine.Errors);
 		}
 
+		[Fact]
+		public void AtTheKeysHeightAndUnderTheCoinRowsTheLeafPassesEveryRuinAtFullSpeed()
+		{
+			Start();
+			float[] keys = Live<Key>().Select(k => k.transform.position.y).Distinct().ToArray();
+			Play();
+			RuinsLayout layout = Live<RuinsLayout>().Single();
+			LeafFrictionController friction = Game.Leaf.GetComponent<LeafFrictionController>();
+			float full = friction.Friction;
+			for (int level = 0; level < 30; level++)
+			{
+				PassBatch(layout, level);
+				// The older of the two ruins out: the end trigger lies past the newer one.
+				RuinPrefabNode ruin = Live<RuinPrefabNode>().OrderBy(n => n.transform.position.x).First();
+				foreach (float y in keys.Append(ruin.transform.position.y + 5.4f))
+				{
+					Leaf.position = new Vector3(ruin.transform.position.x, y, 0f);
+					_Host.Wait(0.05f);
+					Assert.True(Game.RunStarted, ruin.name + " at y " + y);
+					Assert.Equal(full, friction.Friction);
+				}
+			}
+		}
+
+		[Fact]
+		public void ALeafFasterThanTheFixedStepStillPassesTheRuinsTriggers()
+		{
+			Launch("Forest");
+			RuinsLayout layout = Live<RuinsLayout>().Single();
+			PassBatch(layout, 0);
+			Game.Leaf.GetComponent<Leaf>().enabled = false;
+			for (int level = 1; level < 9; level++)
+			{
+				float end = layout.RuinsEnd.transform.position.x;
+				// 120 units a second, one frame at a time, across the end trigger, each crossing a quarter unit further on.
+				for (float x = end - 4f + level * 0.25f; x < end + 4f; x += 2f)
+				{
+					Leaf.position = new Vector3(x, 7f, 0f);
+					_Host.Wait(1f / 60f);
+				}
+				Assert.True(layout.RuinsEnd.transform.position.x > end, "batch " + level);
+			}
+		}
+
+		[Fact]
+		public void EachRuinPlacedOnTheNextHoopsRunGetsAHoop()
+		{
+			Launch("ForestHoops");
+			RuinsLayout layout = Live<RuinsLayout>().Single();
+			PassBatch(layout, 0);
+			PassBatch(layout, 1);
+			EndAt(300);
+			Retry();
+			for (int level = 0; level < 3; level++)
+			{
+				PassBatch(layout, level);
+				// The one just placed ends where the end trigger now stands.
+				float end = layout.RuinsEnd.transform.position.x;
+				RuinPrefabNode placed = Live<RuinPrefabNode>().Single(n => Mathf.Abs(n.transform.position.x + n.Width / 2 - end) < 0.01f);
+				Assert.NotNull(placed.GetComponentInChildren<Hoop>());
+			}
+		}
+
 		TextMeshPro Timer => GameObject.Find("Common/Main Camera/Timer").GetComponent<TextMeshPro>();
 		float Seconds => float.Parse(Timer.text, CultureInfo.InvariantCulture);
 
@@ -160,6 +223,11 @@ namespace Tests
 			Launch("Dune");
 			DuneMesh dune = Live<DuneMesh>().Single();
 			Leaf leaf = Game.Leaf.GetComponent<Leaf>();
+			// The coins come one a spawn step from the start of flight, none stacked.
+			Fly(8f, 1f);
+			float[] coins = Live<Currency>().Select(c => c.transform.position.x).Where(x => x > 0f).OrderBy(x => x).ToArray();
+			Assert.NotEmpty(coins);
+			Assert.All(coins.Zip(coins.Skip(1)), p => Assert.True(p.Second - p.First > 1.5f));
 			bool pushed = false;
 			for (int i = 0; i < 80 && !pushed; i++)
 			{

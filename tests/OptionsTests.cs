@@ -123,13 +123,22 @@ namespace Tests
 			Assert.Equal(new Vector3(2f, -4f, 0f), options.localPosition);
 			Assert.Equal(1f, options.localScale.x);
 			Assert.Equal(0f, panel.localPosition.x);
+
+			// Opened after a turn, the panel takes its landscape place too.
+			Assert.True(_Host.Click("Menus/Options(Clone)/Back"));
+			_Host.Wait(1f);
+			_Host.Run("screen 1136 640");
+			_Host.Wait(0.1f);
+			Assert.True(_Host.Click("Menus/Title(Clone)/Options"));
+			_Host.Wait(0.1f);
+			Assert.True(GameObject.Find("Options(Clone)/Panel").transform.localPosition.x > 4f);
 		}
 
 		[Fact]
 		public void TheLoadingScreenShowsTheNextTipEachStartAndFadesOut()
 		{
 			Start();
-			Assert.Contains("[Common/LevelManager/Loading/Tip] Hold to climb, let go to dive.", Log);
+			Assert.Contains("[Common/LevelManager/Loading/Tip] Drag up to climb, drag down to dive; hold still to keep your heading.", Log);
 			Assert.Equal(1, PlayerPrefs.GetInt("TipIndex"));
 			Assert.Null(GameObject.Find("Common/Main Camera/LoadingOverlay"));
 

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -98,8 +99,10 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AfterARunPastTheAdTimeATapOnTheSponsoredPanelPlaysAnAdAndTheScoreScreensButtonPays200()
+		public void AfterARunPastTheAdTimeTheSponsoredPanelCanBeClosedOrTappedToPlayAnAdAndTheScoreScreensButtonPays200()
 		{
+			// A launch counts the score screens afresh, as a new process does.
+			typeof(WatchAdPopup).GetField("Counter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 			_Host = new Host();
 			_Host.Wait(61f);
 			Click("SocialWindow/Close");
@@ -107,10 +110,13 @@ namespace Tests
 			_Host.Wait(0.5f);
 			_Host.Tap();
 			_Host.Wait(3f);
-			Game game = GlobalGameObject.GGO<Game>.Instance;
-			game.Leaf.transform.position = new Vector3(game.StartX, -3.5f, 0f);
-			_Host.Wait(1.5f);
-			Assert.NotNull(GameObject.Find("SponsoredAd"));
+			EndAt(0);
+			// The watch-ad prompt rests above the score screen until its every-fifth slide-in.
+			Assert.Equal(1.5f, GameObject.Find("Scoreboard(Clone)/WatchAd").transform.localPosition.y);
+			Click("SponsoredAd/Close");
+			Assert.Null(GameObject.Find("SponsoredAd"));
+			Retry();
+			EndAt(0);
 			Click("SponsoredAd/Upsell");
 			Assert.Contains("Ads: ad for zone rewardedVideoAndroid played to its end", Log);
 			Assert.Null(GameObject.Find("SponsoredAd"));

@@ -154,13 +154,20 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheNextRunPutsTheFirstSignAtTheBestDistance()
+		public void TheNextRunAndTheNextStartPutTheFirstSignWhereTheBestRunEnded()
 		{
 			Launch();
 			EndAt(200);
 			Retry();
+			TheFirstSignIsAt(Game.StartX + 20f);
+			Launch();
+			TheFirstSignIsAt(Game.StartX + 20f);
+		}
+
+		static void TheFirstSignIsAt(float x)
+		{
 			tk2dTextMesh sign = UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>().First(t => t.text == "1st");
-			Assert.Equal(Game.StartX + 20f, sign.transform.position.x, 1);
+			Assert.Equal(x, sign.transform.position.x, 1);
 		}
 	}
 }

@@ -94,6 +94,19 @@ namespace Tests
 			Assert.Equal(0, Engine.Errors);
 		}
 
+		[Fact]
+		public void TheScoreScreensLevelButtonOpensTheLevelListWhereALevelChosenLoads()
+		{
+			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nUnibill.Orbs\t30000\n");
+			Launch();
+			EndAt(50);
+			Click("Menus/Scoreboard(Clone)/Level");
+			Click("Levels(Clone)/Content/Row(Clone)[2]/Buy");
+			_Host.Wait(2f);
+			Assert.Equal("Dune", Application.loadedLevelName);
+			Assert.Equal(0, Engine.Errors);
+		}
+
 		/// <summary>The dearest costume costs 30,000: the shortfall picks the pack, and its buy goes to billing, unpaid.</summary>
 		[Theory]
 		[InlineData(10000, "20,000", "0.99 USD")]

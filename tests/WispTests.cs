@@ -78,7 +78,10 @@ namespace Tests
 		[InlineData("LeafEcho")]
 		public void FiveGreensInARowStartTheEquippedPowerAndItActsOnTheWisps(string power)
 		{
-			Launch("ActivePower\t" + power + "\n");
+			// Every power unlocked: the title's picker then keeps the saved one rather than the first.
+			Launch("ActivePower\t" + power + "\n" + string.Concat(Enum.GetValues<SetPower.PowerType>()
+				.Select(t => PowerUnlocked.TypeUnlocked(t).Name + "\t1\n")));
+			Assert.Equal(power, PlayerPrefs.GetString("ActivePower"));
 			var lp = (LeafPower)Leaf.GetComponent(Type.GetType(power + ", Game"));
 			Transform bug = GameObject.Find("Bugs").transform.GetChild(0);
 			Assert.Equal(Vector3.zero, bug.position);
