@@ -78,7 +78,7 @@ public class CloseCallBonus : Bonus
 
 	private void OnWispHit(Wisp wisp, bool hit)
 	{
-		if (wisp.Type == Wisp.WispType.Red || wisp.Type == Wisp.WispType.Black)
+		if (hit && (wisp.Type == Wisp.WispType.Red || wisp.Type == Wisp.WispType.Black))
 		{
 			// A red or black hit cancels a pending countdown and clears the recorded times.
 			_CountDown = -1f;

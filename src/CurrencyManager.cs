@@ -40,8 +40,9 @@ public class CurrencyManager : MonoBehaviour {
 			_Index = _FastUpdate.Subscribe( FastUpdate );
 		}
 		
-	 	// Throws if no FastUpdate exists, since _Index stays null.
-	 	_Index.Enabled = enabled;
+		if (_Index!=null) {
+			_Index.Enabled = enabled;
+		}
 
 		for (int i=0; i<CoinPrefab.Count; ++i) {
 			_CachedCoins.Add( new List<GameObject>() );
@@ -123,12 +124,16 @@ public class CurrencyManager : MonoBehaviour {
 	void OnEnable()
 	{
 		// Syncs the callback to the component's enabled state.
-		_Index.Enabled = enabled;
+		if (_Index!=null) {
+			_Index.Enabled = enabled;
+		}
 	}
 
 	void OnDisable()
 	{
-		_Index.Enabled = false;
+		if (_Index!=null) {
+			_Index.Enabled = false;
+		}
 	}
 
 	void FastUpdate()

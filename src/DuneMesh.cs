@@ -125,7 +125,7 @@ public class DuneMesh : MonoBehaviour {
             _Camera.GetComponent<CameraFollowLeaf>().OnUpdatePosition -= OnUpdatePosition;
         }
 
-        if(GlobalGameObject.GGO<Game>.Exists())
+        if(_GameInstance != null)
         {
             _GameInstance.StartRun -= StartRun;
         }

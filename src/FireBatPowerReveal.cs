@@ -46,17 +46,16 @@ public class FireBatPowerReveal : PowerReveal
 		toPos = fromPos;
 		toPos.x = Left.x;
 
-		// Reuses the variable with a new delegate; the black wisp's removal captured its own copy.
-		recycle = delegate(GameObject obj) {
+		System.Action<GameObject> greenRecycle = delegate(GameObject obj) {
 			GreenWisps[0].SetActive(false);
 		};
-		GreenWisps [0].GetComponent<Wisp>().OnRecycle += recycle;
+		GreenWisps [0].GetComponent<Wisp>().OnRecycle += greenRecycle;
 		InterpolationHelper.StartInterpolation (this, 2.5f, delegate(float t) {
 			float ct = BlendCurve.Evaluate (t);
 			Vector3 v = Vector3.Lerp (fromPos, toPos, ct);
 			GreenWisps [0].transform.localPosition = v;
 		}, delegate {
-			GreenWisps [0].GetComponent<Wisp>().OnRecycle -= recycle;
+			GreenWisps [0].GetComponent<Wisp>().OnRecycle -= greenRecycle;
 		});
 		GreenWisps [0].transform.localPosition = fromPos;
 

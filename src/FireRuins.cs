@@ -44,6 +44,7 @@ public class FireRuins : MonoBehaviour {
     void OnBecameVisible()
     {
         // Becoming visible again cuts off any fade that is in progress.
+        _KillAudio = -1.0f;
         FireSound.volume = 1.0f;
 
         if(!FireSound.isPlaying)
@@ -59,12 +60,17 @@ public class FireRuins : MonoBehaviour {
 
     void OnEnable()
     {
-        // With no FastUpdate, _Index is null and this throws.
-        _Index.Enabled = true;
+        if(_Index != null)
+        {
+            _Index.Enabled = true;
+        }
     }
 
     void OnDisable()
     {
-        _Index.Enabled = false;
+        if(_Index != null)
+        {
+            _Index.Enabled = false;
+        }
     }
 }

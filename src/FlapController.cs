@@ -47,8 +47,8 @@ public class FlapController : MonoBehaviour
 
 	private void Update()
 	{
-		// Recharges at one unit per second and is capped at MaximumFlap.
-		_CurrentFlapTimer += Time.deltaTime;
+		// Recharges at RechargeRate units per second and is capped at MaximumFlap.
+		_CurrentFlapTimer += Time.deltaTime * RechargeRate;
 		_CurrentFlapTimer = Mathf.Clamp(_CurrentFlapTimer, 0f, MaximumFlap);
 	}
 

@@ -57,7 +57,8 @@ public class Hoop : MonoBehaviour
             _Index = _FastUpdate.Subscribe(this.FastUpdate);
         }
 
-        _Index.Enabled = enabled;
+        if (_Index != null)
+            _Index.Enabled = enabled;
         _Transform = GetComponent<Transform>();
     }
 
@@ -113,7 +114,8 @@ public class Hoop : MonoBehaviour
     void OnEnable()
     {
         FailStars.SetActive(false);
-        _Index.Enabled = enabled;
+        if (_Index != null)
+            _Index.Enabled = enabled;
         transform.localScale = Vector3.one;
         HoopRenderer.material.SetColor("_Color", Color.white);
 
@@ -121,7 +123,8 @@ public class Hoop : MonoBehaviour
 
     void OnDisable()
     {
-        _Index.Enabled = false;
+        if (_Index != null)
+            _Index.Enabled = false;
     }
 
     void FastUpdate()

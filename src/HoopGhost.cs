@@ -62,7 +62,7 @@ public class HoopGhost : MonoBehaviour
 
             transform.right = forward;
 
-            transform.position += forward * _Speed;
+            transform.position += forward * _Speed * Time.deltaTime;
 
         }
 	}
@@ -85,7 +85,7 @@ public class HoopGhost : MonoBehaviour
         Vector3 forward = leafZero - posZero;
         forward.Normalize();
 
-        transform.forward = forward;
+        transform.right = forward;
         transform.position = new Vector3(Position.x, Position.y, transform.position.z);
         yield return new WaitForSeconds(0.25f);
         _Spawned = true;

@@ -49,7 +49,7 @@ public class HoopSpawnerLeaf : MonoBehaviour
           
             Vector3 pos = transform.position;
             Vector3 posRand = new Vector3(pos.x, _Leaf.transform.position.y + (0.5f - Random.value) * Mathf.Lerp(_MinOffset, _MaxOffset, _Score) * RandScale, 0f);
-            _Hoop.transform.localPosition = Vector3.zero + posRand;
+            _Hoop.transform.position = posRand;
             _Hoop.GetComponent<Hoop>().OnHoopCollected += OnHoopCollected;
             _Hoop.GetComponent<Hoop>().BasePos = posRand;
 

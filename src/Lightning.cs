@@ -139,7 +139,7 @@ public class Lightning : MonoBehaviour {
 		int _Resolution = (int)(_dist/Resolution);
 		
 		int _UVLength = _Resolution*2;
-		int _IndicesLengthS = (_Resolution-1)*2;
+		int _IndicesLengthS = Mathf.Max(_Resolution-1,0)*2;
 		int _IndicesLength = _IndicesLengthS*3;
 		
 		if (_UV==null || _UV.Length<_UVLength)

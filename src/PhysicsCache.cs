@@ -21,6 +21,7 @@ public class PhysicsCache : MonoBehaviour {
     IEnumerator Start()
     {
         int counter = 0;
+        List<GameObject> warmUp = new List<GameObject>();
         // Pre-initialize all the coins
         for (int i = 0; i < PrecacheCount; i++)
         {
@@ -29,6 +30,7 @@ public class PhysicsCache : MonoBehaviour {
             GameObject gObj = CreateCollider();
 
             _ActiveCoins.Add(gObj);
+            warmUp.Add(gObj);
         }
 
         // Two frames pass before the warm-up objects are returned to the pool.
@@ -36,9 +38,9 @@ public class PhysicsCache : MonoBehaviour {
         yield return null;
 
         // I know we create them and kill them, this step is vital is optimizing and is otherwise non-important
-        for (int i = _ActiveCoins.Count - 1; i >= 0; i--)
+        for (int i = warmUp.Count - 1; i >= 0; i--)
         {
-            GameObject gObj = _ActiveCoins[i];
+            GameObject gObj = warmUp[i];
 
             Recycle(gObj);
         }

@@ -55,7 +55,7 @@ public class PowerRevealExplode : MonoBehaviour {
         yield return new WaitForSeconds(0.75f);
 
         // Not yielded; the fade-in runs alongside the crack sound and animation.
-        InterpolationHelper.StartInterpolation(this, 0.75f, delegate(float t) {
+        var fadeIn = InterpolationHelper.StartInterpolation(this, 0.75f, delegate(float t) {
 
             var delta = this.BlendCurve.Evaluate(t);
             var c = Color.Lerp(fromColor, toColor, delta);
@@ -89,7 +89,9 @@ public class PowerRevealExplode : MonoBehaviour {
             Pieces[i].GetComponent<Rigidbody>().AddForceAtPosition(dir * 2500f, Pieces[i].transform.position + new Vector3(0, 0, 1f));
         }
 
-        // Settles from full alpha to BaseColor's own alpha over 0.15 seconds.
+        // Once the fade-in has reached full alpha, settles to BaseColor's own alpha over 0.15
+        // seconds.
+        yield return fadeIn;
         fromColor = toColor;
         toColor = new Color(this.BaseColor.r, this.BaseColor.g, this.BaseColor.b, this.BaseColor.a);
 

@@ -33,13 +33,16 @@ public class SinCurrency : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		// Throws if no FastUpdate existed in Awake.
-		_Index.Enabled = enabled;
+		if (_Index!=null) {
+			_Index.Enabled = enabled;
+		}
 	}
 	
 	void OnDisable()
 	{
-		_Index.Enabled = false;
+		if (_Index!=null) {
+			_Index.Enabled = false;
+		}
 	}
 
 	void FastUpdate()

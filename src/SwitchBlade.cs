@@ -76,9 +76,7 @@ public class SwitchBlade : MonoBehaviour
 
 
 
-		// TimeScale is applied here a second time, so the curve is sampled at the timer times
-		// TimeScale.
-		float y = SwitchBladeAnimation.Evaluate(_Timer * TimeScale);
+		float y = SwitchBladeAnimation.Evaluate(_Timer);
 
 		if(_Timer > _FireTime && !_Fired)
 		{

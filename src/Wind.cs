@@ -38,7 +38,7 @@ public class Wind : MonoBehaviour {
 
 	private WindRotate[] _WindRotate;
 
-	private void Start() {
+	private void Awake() {
 		_WindRotate = GetComponentsInChildren<WindRotate>();
 		_Origin = transform.localPosition;
 		// All trails share one material, so a single alpha value fades them together.
@@ -137,7 +137,9 @@ public class Wind : MonoBehaviour {
 		}
 		_Stop = false;
 		enabled = true;
-			_Index.Enabled = true;
+			if (_Index != null) {
+				_Index.Enabled = true;
+			}
 			_FadeTimer = 0;
 			_KillTimer = 0;
 	}

@@ -29,5 +29,27 @@ namespace Tests
 			Assert.Equal(2, a);
 			Assert.Equal(1, b);
 		}
+
+		[Fact]
+		public void AHoopAndACoinMadeWhereThePoolIsAbsentWakeAndToggleWithoutIt()
+		{
+			Engine.Reset();
+			GameObject hoop = null, coin = null;
+			Engine.Build(() =>
+			{
+				hoop = Scenes.Obj("Hoop");
+				Scenes.Add<Hoop>(hoop, h => { h.HoopModel = Scenes.Obj("Model", hoop); h.FailStars = Scenes.Obj("FailStars", hoop); h.HoopRenderer = Scenes.Add<MeshRenderer>(h.HoopModel); });
+				coin = Scenes.Obj("Coin");
+				Scenes.Add<SinCurrency>(coin);
+			});
+			Engine.Step(Host.FrameTime);
+			hoop.SetActive(false);
+			coin.SetActive(false);
+			hoop.SetActive(true);
+			coin.SetActive(true);
+			Engine.Step(Host.FrameTime);
+			Assert.False(GlobalGameObject.GGO<FastUpdate>.Exists());
+			Assert.Equal(0, Engine.Errors);
+		}
 	}
 }

@@ -49,6 +49,19 @@ namespace Tests
 
 		static T[] Live<T>() where T : Object => Object.FindObjectsOfType<T>();
 
+		/// <summary>Passes the ruins' batches until a T stands ahead of the leaf, and returns it.</summary>
+		T Ahead<T>() where T : Component
+		{
+			RuinsLayout layout = Live<RuinsLayout>().Single();
+			T found = null;
+			for (int level = 0; level < 60 && found == null; level++)
+			{
+				PassBatch(layout, level);
+				found = Live<T>().FirstOrDefault(c => c.transform.position.x > Leaf.position.x);
+			}
+			return found;
+		}
+
 		[Fact]
 		public void ForestRuinsArePlacedAheadOfTheLeafAndFlyingIntoOneEndsTheRun()
 		{
@@ -84,13 +97,7 @@ namespace Tests
 		public void ABlackColumnShowsItsWarningsAsTheLeafNearsItAndEndsTheRunOnTouch()
 		{
 			Launch("Forest");
-			RuinsLayout layout = Live<RuinsLayout>().Single();
-			BlackWispSpawner column = null;
-			for (int level = 0; level < 60 && column == null; level++)
-			{
-				PassBatch(layout, level);
-				column = Live<BlackWispSpawner>().FirstOrDefault(b => b.transform.position.x > Leaf.position.x);
-			}
+			BlackWispSpawner column = Ahead<BlackWispSpawner>();
 			WarningArea area = column.WarningAreaInstance;
 			Assert.All(area.Sign, s => Assert.False(s.activeSelf));
 			Leaf.position = new Vector3(area.transform.position.x, 7f, 0f);
@@ -100,6 +107,23 @@ namespace Tests
 			Assert.Equal(Wisp.WispType.Black, wisp.Type);
 			EndsRunAt(wisp.transform.position);
 			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void AFireRuinSeenAgainWhileItsSoundFadesKeepsItsSoundAtFullVolume()
+		{
+			Launch("Forest");
+			FireRuins fire = Ahead<FireRuins>();
+			Vector3 at = fire.transform.position;
+			foreach (float up in new[] { 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 100f, 100f, 100f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f })
+			{
+				Leaf.position = new Vector3(at.x, 7f, 0f);
+				fire.transform.position = at + new Vector3(0f, up, 0f);
+				_Host.Wait(0.1f);
+			}
+			Assert.True(fire.FireSound.isPlaying);
+			Assert.Equal(1f, fire.FireSound.volume);
+			Assert.True(Game.RunStarted);
 		}
 
 		[Fact]

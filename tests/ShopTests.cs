@@ -73,7 +73,17 @@ namespace Tests
 			_Host.Wait(4f);
 			Assert.Null(GameObject.Find("RevealLeaf"));
 			Click("Store(Clone)/Back");
-			_Host.Wait(5f);
+			// The background fades in with no jump and is at full alpha when it settles.
+			tk2dSprite bg = UnityEngine.Object.FindObjectsOfType<SetPower>().Single(p => p.Type == SetPower.PowerType.Fire).RevealExplode.BG;
+			float alpha = bg.color.a, step = 0f;
+			for (int i = 0; i < 300; i++)
+			{
+				_Host.Wait(Host.FrameTime);
+				step = Mathf.Max(step, bg.color.a - alpha);
+				alpha = bg.color.a;
+			}
+			Assert.True(step < 0.1f, "alpha step " + step);
+			Assert.Equal(1f, alpha);
 			Assert.NotNull(GameObject.Find("RevealLeaf"));
 			_Host.Wait(9f);
 			Assert.Null(GameObject.Find("RevealLeaf"));

@@ -183,6 +183,14 @@ namespace Tests
 			Greens(5);
 			Hit(Wisp.WispType.Red);
 			Assert.Equal(start + 35, Unibiller.GetCurrencyBalance("Orbs"));
+
+			// Under the shield a red wisp touched is not hit, so its close call just before still pays.
+			Launch("ActivePower\tLeafMoonpower\n");
+			start = Unibiller.GetCurrencyBalance("Orbs");
+			Greens(5);
+			Hit(Wisp.WispType.Red, Near).transform.position = LeafAt;
+			_Host.Wait(0.5f);
+			Assert.Equal(start + 35, Unibiller.GetCurrencyBalance("Orbs"));
 		}
 
 		[Fact]
@@ -207,16 +215,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void APhysicsCacheHandsOutEveryColliderItWarmedUpBeforeMakingNewOnes()
+		public void APhysicsCacheHandsOutEveryColliderItWarmedUpBeforeMakingNewOnesAndKeepsOneHandedOutMeanwhile()
 		{
 			_Host = new Host();
 			GameObject prefab = Engine.Prefab("Pooled");
 			prefab.AddComponent<SphereCollider>();
 			PhysicsCache cache = null;
 			Engine.Build(() => cache = Scenes.Add<PhysicsCache>(new GameObject("Cache"), c => { c.ColliderPrefab = prefab; c.PrecacheCount = 6; }));
+			GameObject held = cache.GetCollider();
 			_Host.Wait(0.1f);
-			for (int i = 0; i < 6; i++) cache.GetCollider();
-			Assert.Equal(6, UnityEngine.Object.FindObjectsOfType<SphereCollider>().Count(c => c.name == "Pooled(Clone)"));
+			for (int i = 0; i < 6; i++) Assert.NotSame(held, cache.GetCollider());
+			Assert.Equal(7, UnityEngine.Object.FindObjectsOfType<SphereCollider>().Count(c => c.name == "Pooled(Clone)"));
 		}
 	}
 }
