@@ -25,7 +25,7 @@ public class ServerCoinPoll : MonoBehaviour
 
 	private IEnumerator _UpdateCoins (bool pause)
 	{
-		string furl = string.Format("{0}?localID={1}&ID={2}&Password={3}",CoinURL,FTID.LocalID,FTID.ID,FTID.Password);
+		string furl = string.Format("{0}?localID={1}&ID={2}&Password={3}",CoinURL,System.Uri.EscapeDataString(FTID.LocalID),FTID.ID,System.Uri.EscapeDataString(FTID.Password));
 		WWW coins = new WWW(furl);
 
 		yield return coins;

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Example;
 using TMPro;
 using UnityEngine;
@@ -86,6 +89,31 @@ namespace Tests
 			host.Focus();
 			Assert.Equal(0, Balance);
 			Assert.Null(GameObject.Find("CoinPopup(Clone)"));
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void APasswordWithReservedCharactersReachesTheServerIntact()
+		{
+			File.WriteAllText(_Prefs, "FTID\t90001\nLocalID\tABCD\nPassword\tp+a&s s/%\n");
+			var host = new Host();
+			host.Wait(5f);
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+			probe.Stop();
+			using var server = new HttpListener();
+			server.Prefixes.Add(url);
+			server.Start();
+			server.GetContextAsync().ContinueWith(t =>
+			{
+				bool intact = t.Result.Request.QueryString["Password"] == "p+a&s s/%";
+				t.Result.Response.OutputStream.Write(Encoding.UTF8.GetBytes(intact ? "[{\"coin\":300,\"message\":\"Hi\"}]" : "[]"));
+				t.Result.Response.Close();
+			});
+			UnityEngine.Object.FindObjectOfType<ServerCoinPoll>().CoinURL = url + "coins.php";
+			host.Focus();
+			Assert.Equal(300, Balance);
 			Assert.Equal(0, Engine.Errors);
 		}
 
