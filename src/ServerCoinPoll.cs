@@ -50,8 +50,9 @@ public class ServerCoinPoll : MonoBehaviour
 				Manager.PushMenu(MenuPrefab,null,null,popupData);
 			}
 		}
-		catch
+		catch (System.Exception e)
 		{
+			Debug.LogError(e);
 		}
 
 		_Updating=false;
