@@ -54,6 +54,7 @@ public class ServerCoinPoll : MonoBehaviour
 		{
 			Debug.LogError(e);
 		}
+		coins.Dispose();
 
 		_Updating=false;
 

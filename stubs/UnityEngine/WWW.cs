@@ -1,4 +1,4 @@
-// Stand-in for the engine's WWW and WWWForm: a real HTTP GET through HttpClient that a coroutine can wait on.
+// Stand-in for the engine's WWW and WWWForm: a real HTTP GET through HttpClient that a coroutine can wait on, then dispose.
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
 	/// <summary>Starts the request at once; a coroutine that yields it resumes on the next frame with the answer in.</summary>
-	public partial class WWW : CustomYieldInstruction
+	public partial class WWW : CustomYieldInstruction, System.IDisposable
 	{
 		static readonly HttpClient Client = new HttpClient { Timeout = System.TimeSpan.FromSeconds(30) };
 		readonly Task<byte[]> _Task;
@@ -26,6 +26,9 @@ namespace UnityEngine
 
 		/// <summary>The answer's body, or empty when the request failed or is not done.</summary>
 		public string text => _Task.IsCompletedSuccessfully ? Encoding.UTF8.GetString(_Task.Result) : "";
+
+		/// <summary>Frees the finished request; one still running is left to finish.</summary>
+		public void Dispose() { if (_Task.IsCompleted) _Task.Dispose(); }
 	}
 
 	/// <summary>Form fields for a post; a services stand-in that sends one reads them.</summary>
