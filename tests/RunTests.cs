@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
+using StringLeakTest;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -107,6 +109,16 @@ namespace Tests
 			Retry();
 			EndAt(600);
 			Assert.Equal(700, PlayerPrefs.GetInt("Unibill.Orbs"));
+		}
+
+		[Fact]
+		public void TheDistanceTextsDecimalFormKeepsTheMinusOfASmallValueAndCarriesAFractionThatRoundsUp()
+		{
+			static string Text(float value, uint decimals) => new StringBuilder().Concat(value, decimals).ToString();
+			Assert.Equal("-0.5", Text(-0.5f, 1));
+			Assert.Equal("2.00", Text(1.996f, 2));
+			Assert.Equal("-2.00", Text(-1.996f, 2));
+			Assert.Equal("1.25", Text(1.25f, 2));
 		}
 
 		[Fact]

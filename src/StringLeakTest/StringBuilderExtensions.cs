@@ -93,10 +93,8 @@ namespace StringLeakTest
 				}
 				string_builder.Concat(int_val, pad_amount, pad_char, 10);
 			} else {
-				// Truncates toward zero, so -0.5 gives integer part 0 and the minus sign is lost.
+				// Truncates toward zero, so -0.5 gives integer part 0; its minus sign is added below.
 				int i_part = (int)float_val;
-				string_builder.Concat(i_part, pad_amount, pad_char, 10);
-				string_builder.Append('.');
 				uint frac_digits = decimal_places;
 				// shift first digit
 				float remainder = Math.Abs(float_val - i_part);
@@ -107,9 +105,15 @@ namespace StringLeakTest
 					decimal_places -= 1;
 				} while (decimal_places > 0);
 				remainder += 0.5f;
-				// Pads the fraction to frac_digits with leading zeros: 0.05 with 2 decimals prints
-				// "05". Rounding up to 10^decimals prints an extra digit.
-				string_builder.Concat((uint)remainder, frac_digits, '0', 10);
+				// Rounding up to 10^decimals carries into the integer part: 1.996 with 2 decimals
+				// prints "2.00".
+				bool carry = remainder >= Math.Pow(10, frac_digits);
+				if (carry) i_part += float_val < 0 ? -1 : 1;
+				if (float_val < 0 && i_part == 0) string_builder.Append('-');
+				string_builder.Concat(i_part, pad_amount, pad_char, 10);
+				string_builder.Append('.');
+				// Pads the fraction to frac_digits with leading zeros: 0.05 with 2 decimals prints "05".
+				string_builder.Concat(carry ? 0 : (uint)remainder, frac_digits, '0', 10);
 			}
 			return string_builder;
 		}
