@@ -60,8 +60,8 @@ public class XPCalc : MonoBehaviour
       for (int index1 = 0; index1 < this._LevelToDistance.Count - 1; ++index1)
       {
         // Level is the span index plus its fraction: a total of 250 in the span at index 1, from
-        // 100 to 300, gives 1.25.
-        if (num5 > this._LevelToDistance[index1] && num5 <= this._LevelToDistance[index1 + 1])
+        // 100 to 300, gives 1.25. The first span also holds its lower bound, so a total of 0 is 0.
+        if ((num5 > this._LevelToDistance[index1] || index1 == 0) && num5 <= this._LevelToDistance[index1 + 1])
         {
           int num6 = this._LevelToDistance[index1 + 1] - this._LevelToDistance[index1];
           int num7 = num5 - this._LevelToDistance[index1];

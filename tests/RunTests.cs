@@ -156,6 +156,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AFirstRunOf0MetresLeavesTheLevelAt0()
+		{
+			Launch();
+			Game.RunData ended = default;
+			Game.EndRun += d => ended = d;
+			EndAt(0);
+			Assert.Equal(0, ended.Distance);
+			Assert.Equal(0f, PlayerPrefs.GetFloat("CurrentLevel"));
+		}
+
+		[Fact]
 		public void ALevelRiseUnlocksThePowersWhoseRequiredLevelItReaches()
 		{
 			File.WriteAllText(_Prefs, "TutorialEnabled\t0\nCurrentLevel\t2.99\n");
