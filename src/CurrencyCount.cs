@@ -21,6 +21,12 @@ public class CurrencyCount : MonoBehaviour {
 		OnBankChanged(balance);
 	}
 
+	void OnDestroy () {
+		GameInstance.StartRun -= StartRun;
+		GameInstance.EndRun -= EndRun;
+		Bank.OnBankChanged -= OnBankChanged;
+	}
+
 	private void EndRun(Game.RunData data)
 	{
 		for (int i=0; i<Renderers.Length; ++i) {
