@@ -53,7 +53,7 @@ public class SpineTutorial : Tutorial
 
         while (!Kill)
         {
-            yield return new WaitForFixedUpdate();
+            yield return null;
             if (Kill)
                 break;
 

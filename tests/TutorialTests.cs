@@ -58,10 +58,8 @@ namespace Tests
 			_Host.Release();
 		}
 
-		static float Tan(Transform t, float lead) => MathF.Tan(MathF.Atan2(t.right.y, t.right.x) + lead * Mathf.Deg2Rad);
-
-		[Fact]
-		public void AFirstRunWalksThroughEveryStepSavesTheTutorialDoneAndTheNextStartHasNone()
+		/// <summary>A launch, the controls step closed by its two taps, then the spine step's panel up past its half second.</summary>
+		SpineTutorial ToTheSpineStep()
 		{
 			Launch();
 			Assert.Contains("GA event: OnChildTutorialStart", Log);
@@ -72,6 +70,15 @@ namespace Tests
 			SpineTutorial spine = Step<SpineTutorial>();
 			Until(() => spine.Busy);
 			_Host.Wait(0.6f);
+			return spine;
+		}
+
+		static float Tan(Transform t, float lead) => MathF.Tan(MathF.Atan2(t.right.y, t.right.x) + lead * Mathf.Deg2Rad);
+
+		[Fact]
+		public void AFirstRunWalksThroughEveryStepSavesTheTutorialDoneAndTheNextStartHasNone()
+		{
+			SpineTutorial spine = ToTheSpineStep();
 			Until(() => spine.Ran, _Host.Tap);
 
 			// The preview lays the dots along the dive, each further on than the one before.
@@ -93,6 +100,21 @@ namespace Tests
 			Launch();
 			Assert.DoesNotContain("OnChildTutorialStart", Log.Substring(before));
 			Assert.True(Leaf.enabled);
+		}
+
+		[Fact]
+		public void ATapInAFrameWithoutAFixedStepClosesTheSpineStep()
+		{
+			SpineTutorial spine = ToTheSpineStep();
+			float stepAt = 0f;
+			Action step = () => stepAt = Time.time;
+			Engine.OnFixedStep += step;
+			// The next frame (60 a second) holds no fixed step (50 a second).
+			Until(() => stepAt > 0f && stepAt + Time.fixedDeltaTime > Time.time + Host.FrameTime + 1e-5f);
+			Engine.OnFixedStep -= step;
+			_Host.Tap();
+			Assert.True(spine.Ran);
+			Assert.Equal(0, Engine.Errors);
 		}
 
 		[Fact]
