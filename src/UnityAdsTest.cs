@@ -33,7 +33,7 @@ public class UnityAdsTest : MonoBehaviour
 		GameInstance.EndRun    += EndRun;
 		GameInstance.Reset     += Reset;
         // Holds the earliest time an ad may show, not the last run's time. With AdShowTime 240, no
-        // ad appears before 240 seconds after Awake.
+        // ad appears before 240 seconds after Awake, nor within 240 seconds of an offered one.
         _LastRunTime    = Time.time + AdShowTime;
         ZoneID          = Application.platform == RuntimePlatform.IPhonePlayer ? iosID : AndroidID;
     }
@@ -100,6 +100,7 @@ public class UnityAdsTest : MonoBehaviour
 	            Debug.Log( "UnityAdsShow" );
 				if( FuseSDK.IsAdAvailableForZoneID( ZoneID ) )
 				{
+					_LastRunTime = time + AdShowTime;
 					SponsoredAd.SetActive( true );
 					StartCoroutine( _ShowAd() );
 				}

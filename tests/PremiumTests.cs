@@ -99,7 +99,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AfterARunPastTheAdTimeTheSponsoredPanelCanBeClosedOrTappedToPlayAnAdAndTheScoreScreensButtonPays200()
+		public void AfterARunPastTheAdTimeTheSponsoredPanelCanBeClosedComesBackOnlyPastTheAdTimeAgainAndIsTappedToPlayAnAdAndTheScoreScreensButtonPays200()
 		{
 			// A launch counts the score screens afresh, as a new process does.
 			typeof(WatchAdPopup).GetField("Counter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
@@ -115,6 +115,10 @@ namespace Tests
 			Assert.Equal(1.5f, GameObject.Find("Scoreboard(Clone)/WatchAd").transform.localPosition.y);
 			Click("SponsoredAd/Close");
 			Assert.Null(GameObject.Find("SponsoredAd"));
+			Retry();
+			EndAt(0);
+			Assert.Null(GameObject.Find("SponsoredAd"));
+			_Host.Wait(60f);
 			Retry();
 			EndAt(0);
 			Click("SponsoredAd/Upsell");
