@@ -42,6 +42,7 @@ public class UnityAdsTest : MonoBehaviour
 	{
 		GameInstance.EndRun -= EndRun;
 		GameInstance.Reset -= Reset;
+		FuseSDK.RewardedAdCompletedWithObject -= FuseSDK_RewardedAdCompletedWithObject;
 	}
 
     void OnApplicationPause( bool paused )
@@ -74,6 +75,7 @@ public class UnityAdsTest : MonoBehaviour
         UpsellAd.OnClick -= onClick;
         // While set, resuming leaves the gate alone.
         _ShowingAd = true;
+        FuseSDK.RewardedAdCompletedWithObject -= FuseSDK_RewardedAdCompletedWithObject;
         FuseSDK.RewardedAdCompletedWithObject += FuseSDK_RewardedAdCompletedWithObject;
         FuseSDK.ShowAdForZoneID( ZoneID );
         SponsoredAd.SetActive( false );
