@@ -32,9 +32,11 @@ public class PremiumUIHandler : MonoBehaviour
         }
         else if (pd.PremiumTypeUnlocked == Premium.PremiumPurchases.WatchAds)
         {
-            // Handlers are added per click and removed when the ad closes, so each ad show has
-            // exactly one pair attached.
+            // Handlers are removed before they are added per click, and removed when the ad closes,
+            // so each ad show has exactly one pair attached.
+            FuseSDK.RewardedAdCompletedWithObject -= FuseSDK_RewardedAdCompletedWithObject;
             FuseSDK.RewardedAdCompletedWithObject += FuseSDK_RewardedAdCompletedWithObject;
+            FuseSDK.AdWillClose -= FuseSDK_AdWillClose;
             FuseSDK.AdWillClose += FuseSDK_AdWillClose;
             FuseSDK.ShowAdForZoneID(UnityAdsTest.ZoneID);
         }

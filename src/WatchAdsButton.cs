@@ -16,7 +16,9 @@ public class WatchAdsButton : MonoBehaviour
     {
         FuseSDK.ShowAdForZoneID(UnityAdsTest.ZoneID);
 
+        FuseSDK.AdWillClose -= FuseSDK_AdWillClose;
         FuseSDK.AdWillClose += FuseSDK_AdWillClose;
+        FuseSDK.RewardedAdCompletedWithObject -= FuseSDK_RewardedAdCompletedWithObject;
         FuseSDK.RewardedAdCompletedWithObject += FuseSDK_RewardedAdCompletedWithObject;
         
     }

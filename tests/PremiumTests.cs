@@ -99,6 +99,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TwoTapsOnTheScoreScreensWatchButtonInOneFramePay200OnceWithOneThankYou()
+		{
+			Launch();
+			EndAt(0);
+			decimal before = Balance;
+			tk2dUIItem watch = UnityEngine.Object.FindObjectOfType<WatchAdsButton>().GetComponent<tk2dUIItem>();
+			watch.SimulateClick();
+			watch.SimulateClick();
+			_Host.Wait(0.5f);
+			Assert.Equal(before + 200, Balance);
+			Assert.Equal(1, Log.Split("Thank you!").Length - 1);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
 		public void AfterARunPastTheAdTimeTheSponsoredPanelCanBeClosedComesBackOnlyPastTheAdTimeAgainAndIsTappedToPlayAnAdAndTheScoreScreensButtonPays200()
 		{
 			// A launch counts the score screens afresh, as a new process does.
