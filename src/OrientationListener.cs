@@ -57,8 +57,7 @@ public class OrientationListener : MonoBehaviour {
 
                 oldSize = tk2dCamera.Instance.ScreenExtents;
 
-                // With no subscriber the size is still recorded but Orientation is not updated, so
-                // a later subscriber can miss the first state.
+                this.Orientation = width > height;
                 if(OnOrientationChanged != null) {
 
                     if(width > height) {
