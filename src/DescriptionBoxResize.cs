@@ -20,6 +20,11 @@ public class DescriptionBoxResize : MonoBehaviour {
         this.OnOrientationChanged(this.Orientation.Orientation);
     }
 
+    void OnDestroy() {
+
+        Orientation.OnOrientationChanged -= OnOrientationChanged;
+    }
+
     void OnOrientationChanged(bool val) {
 
         // Uses world x positions, so moving either object changes the width.
