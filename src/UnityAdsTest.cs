@@ -33,7 +33,7 @@ public class UnityAdsTest : MonoBehaviour
 		GameInstance.EndRun    += EndRun;
 		GameInstance.Reset     += Reset;
         // Holds the earliest time an ad may show, not the last run's time. With AdShowTime 240, no
-        // ad appears before 240 seconds after Awake.
+        // ad appears before 240 seconds after Awake, nor within 240 seconds of an offered one.
         _LastRunTime    = Time.time + AdShowTime;
         ZoneID          = Application.platform == RuntimePlatform.IPhonePlayer ? iosID : AndroidID;
     }
@@ -42,6 +42,7 @@ public class UnityAdsTest : MonoBehaviour
 	{
 		GameInstance.EndRun -= EndRun;
 		GameInstance.Reset -= Reset;
+		FuseSDK.RewardedAdCompletedWithObject -= FuseSDK_RewardedAdCompletedWithObject;
 	}
 
     void OnApplicationPause( bool paused )
@@ -74,6 +75,7 @@ public class UnityAdsTest : MonoBehaviour
         UpsellAd.OnClick -= onClick;
         // While set, resuming leaves the gate alone.
         _ShowingAd = true;
+        FuseSDK.RewardedAdCompletedWithObject -= FuseSDK_RewardedAdCompletedWithObject;
         FuseSDK.RewardedAdCompletedWithObject += FuseSDK_RewardedAdCompletedWithObject;
         FuseSDK.ShowAdForZoneID( ZoneID );
         SponsoredAd.SetActive( false );
@@ -100,6 +102,7 @@ public class UnityAdsTest : MonoBehaviour
 	            Debug.Log( "UnityAdsShow" );
 				if( FuseSDK.IsAdAvailableForZoneID( ZoneID ) )
 				{
+					_LastRunTime = time + AdShowTime;
 					SponsoredAd.SetActive( true );
 					StartCoroutine( _ShowAd() );
 				}

@@ -99,7 +99,22 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AfterARunPastTheAdTimeTheSponsoredPanelCanBeClosedOrTappedToPlayAnAdAndTheScoreScreensButtonPays200()
+		public void TwoTapsOnTheScoreScreensWatchButtonInOneFramePay200OnceWithOneThankYou()
+		{
+			Launch();
+			EndAt(0);
+			decimal before = Balance;
+			tk2dUIItem watch = UnityEngine.Object.FindObjectOfType<WatchAdsButton>().GetComponent<tk2dUIItem>();
+			watch.SimulateClick();
+			watch.SimulateClick();
+			_Host.Wait(0.5f);
+			Assert.Equal(before + 200, Balance);
+			Assert.Equal(1, Log.Split("Thank you!").Length - 1);
+			Assert.Equal(0, Engine.Errors);
+		}
+
+		[Fact]
+		public void AfterARunPastTheAdTimeTheSponsoredPanelCanBeClosedComesBackOnlyPastTheAdTimeAgainAndIsTappedToPlayAnAdAndTheScoreScreensButtonPays200()
 		{
 			// A launch counts the score screens afresh, as a new process does.
 			typeof(WatchAdPopup).GetField("Counter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
@@ -115,6 +130,10 @@ namespace Tests
 			Assert.Equal(1.5f, GameObject.Find("Scoreboard(Clone)/WatchAd").transform.localPosition.y);
 			Click("SponsoredAd/Close");
 			Assert.Null(GameObject.Find("SponsoredAd"));
+			Retry();
+			EndAt(0);
+			Assert.Null(GameObject.Find("SponsoredAd"));
+			_Host.Wait(60f);
 			Retry();
 			EndAt(0);
 			Click("SponsoredAd/Upsell");

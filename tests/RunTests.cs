@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
+using StringLeakTest;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -110,6 +112,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheDistanceTextsDecimalFormKeepsTheMinusOfASmallValueAndCarriesAFractionThatRoundsUp()
+		{
+			static string Text(float value, uint decimals) => new StringBuilder().Concat(value, decimals).ToString();
+			Assert.Equal("-0.5", Text(-0.5f, 1));
+			Assert.Equal("2.00", Text(1.996f, 2));
+			Assert.Equal("-2.00", Text(-1.996f, 2));
+			Assert.Equal("1.25", Text(1.25f, 2));
+		}
+
+		[Fact]
 		public void PauseStopsTheLeafUntilResumeAndRetryStartsANewRun()
 		{
 			Launch();
@@ -141,6 +153,17 @@ namespace Tests
 			_Host.Quit();
 			new Host().Wait(5f);
 			Assert.True(GlobalGameObject.GGO<XPCalc>.Instance.CurrentLevel > 1f);
+		}
+
+		[Fact]
+		public void AFirstRunOf0MetresLeavesTheLevelAt0()
+		{
+			Launch();
+			Game.RunData ended = default;
+			Game.EndRun += d => ended = d;
+			EndAt(0);
+			Assert.Equal(0, ended.Distance);
+			Assert.Equal(0f, PlayerPrefs.GetFloat("CurrentLevel"));
 		}
 
 		[Fact]
