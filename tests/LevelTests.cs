@@ -115,12 +115,19 @@ namespace Tests
 			Launch("Forest");
 			FireRuins fire = Ahead<FireRuins>();
 			Vector3 at = fire.transform.position;
-			foreach (float up in new[] { 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 100f, 100f, 100f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f })
+			// The fire held above the leaf, raised out of view for the given tenths of a second.
+			void Hold(float up, int tenths)
 			{
-				Leaf.position = new Vector3(at.x, 7f, 0f);
-				fire.transform.position = at + new Vector3(0f, up, 0f);
-				_Host.Wait(0.1f);
+				for (int i = 0; i < tenths; i++)
+				{
+					Leaf.position = new Vector3(at.x, 7f, 0f);
+					fire.transform.position = at + new Vector3(0f, up, 0f);
+					_Host.Wait(0.1f);
+				}
 			}
+			Hold(0f, 8);
+			Hold(100f, 3);
+			Hold(0f, 12);
 			Assert.True(fire.FireSound.isPlaying);
 			Assert.Equal(1f, fire.FireSound.volume);
 			Assert.True(Game.RunStarted);
