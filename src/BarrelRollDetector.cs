@@ -48,11 +48,11 @@ public class BarrelRollDetector : MonoBehaviour
 			}
 			_Deltas[0] = 0;
 			
-			var dr = transform.rotation;
+			var rotation = transform.rotation;
 			
 			
 			// Wraps the change into -180..180; for example 10 minus 350 gives 20, not -340.
-			var dz = dr.eulerAngles.z - _LastSample.eulerAngles.z + 360;
+			var dz = rotation.eulerAngles.z - _LastSample.eulerAngles.z + 360;
 			while(dz >= 360)
 			{
 				dz-= 360;

@@ -55,17 +55,16 @@ public class BonusText : MonoBehaviour
 	/// </summary>
 	void OnUpdate(float t) 
 	{
-		float tg1Iv = IntroAlpha.Evaluate(t);
-		float tg2Iv = IntroPos.Evaluate(t*2);
-		var pos = Vector3.Lerp(_Source, _Target, tg2Iv);
+		float alpha = IntroAlpha.Evaluate(t);
+		float posBlend = IntroPos.Evaluate(t*2);
+		var pos = Vector3.Lerp(_Source, _Target, posBlend);
 		
 		transform.localPosition = pos;
-		var color = tg1Iv;
 		// Alpha is clamped to 0..1 before converting, so a curve overshoot cannot wrap the byte.
-		byte b = (byte)(Mathf.Clamp01(color) * 255);
-		Text.color = new Color32(255, 255, 255, b);
-		Sprite.color = new Color(1,1,1,color);
-		Plus.color = new Color32(255, 255, 255, b);
+		byte alphaByte = (byte)(Mathf.Clamp01(alpha) * 255);
+		Text.color = new Color32(255, 255, 255, alphaByte);
+		Sprite.color = new Color(1,1,1,alpha);
+		Plus.color = new Color32(255, 255, 255, alphaByte);
 	}
 	
 	void OnDone()

@@ -57,19 +57,19 @@ public class CloseCallBonus : Bonus
 		// _Times is a ring buffer of the last WispsNeeded close-call times; the slots start at 0,
 		// so early close calls rarely count as recent.
 		_Times[_CountIndex % WispsNeeded] = Time.time;
-		bool flag = true;
+		bool allRecent = true;
 		for (int i = 0; i < _Times.Count; i++)
 		{
 			// With WispsNeeded 2 and TriggerTime 0.25, close calls at 10.0 and 10.2 both pass this
 			// test and start the countdown.
-			float num = Time.time - _Times[i % WispsNeeded];
-			if (num >= TriggerTime)
+			float age = Time.time - _Times[i % WispsNeeded];
+			if (age >= TriggerTime)
 			{
-				flag = false;
+				allRecent = false;
 				break;
 			}
 		}
-		if (flag)
+		if (allRecent)
 		{
 			_CountDown = TriggerTime;
 		}

@@ -9,14 +9,14 @@ public static class ColorExtensions
   /// </summary>
   public static bool Similar(this Color myColor, Color other)
   {
-    bool flag = true;
-    for (int index = 0; index < 4; ++index)
+    bool similar = true;
+    for (int channel = 0; channel < 4; ++channel)
     {
-      float num = myColor[index] - other[index];
-      if ((double) num < 0.0)
-        num *= -1f;
-      flag = flag && num < Epsilon;
+      float difference = myColor[channel] - other[channel];
+      if (difference < 0.0)
+        difference *= -1f;
+      similar = similar && difference < Epsilon;
     }
-    return flag;
+    return similar;
   }
 }

@@ -55,11 +55,11 @@ public class CrystalEcho : MonoBehaviour
 			_Time -= ScaleTime;
 		}
 		float t = _Time / ScaleTime;
-		float num = BlendCurve.Evaluate(t);
-		base.transform.localScale = Vector3.Lerp(new Vector3(FromScale, FromScale, FromScale), new Vector3(ToScale, ToScale, ToScale), num);
-		float a = Mathf.Lerp(1f, 0f, num);
+		float blend = BlendCurve.Evaluate(t);
+		base.transform.localScale = Vector3.Lerp(new Vector3(FromScale, FromScale, FromScale), new Vector3(ToScale, ToScale, ToScale), blend);
+		float alpha = Mathf.Lerp(1f, 0f, blend);
 		Color color = Sprite.color;
-		color.a = a;
+		color.a = alpha;
 		Sprite.color = color;
 	}
 

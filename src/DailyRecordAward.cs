@@ -14,10 +14,10 @@ public class DailyRecordAward : Award
 		System.DateTime epochStart = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
 		System.DateTime now = System.DateTime.Now;
 		System.TimeSpan ts = now.Subtract(epochStart);
-		int dist = PlayerPrefs.GetInt("RecordDay", 0);
+		int recordDay = PlayerPrefs.GetInt("RecordDay", 0);
 
 		int record = PlayerPrefs.GetInt("DailyDistanceRecord", 0);
-		if(dist != ts.Days)
+		if(recordDay != ts.Days)
 		{
 			PlayerPrefs.SetInt("RecordDay", ts.Days);
 			PlayerPrefs.SetInt("DailyDistanceRecord", runData.Distance);

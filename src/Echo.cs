@@ -37,9 +37,9 @@ public class Echo : MonoBehaviour
 		_Timer += Time.deltaTime;
 		float t = _Timer / ScaleTimer;
 		float value = Mathf.Clamp01(_Timer / AlphaTimer);
-		float num = AlphaCurve.Evaluate(value);
+		float alpha = AlphaCurve.Evaluate(value);
 		Color color = _Sprite.color;
-		color.a = num;
+		color.a = alpha;
 		_Sprite.color = color;
 		base.transform.localScale = Vector3.Lerp(Vector3.zero, Vector3.one, t);
 		if (_Timer > LifeTime)

@@ -15,7 +15,7 @@ public class EchoController : MonoBehaviour
 
 	private float _Timer;
 
-	private int EchoInstance;
+	private int _NextEcho;
 
 	private Leaf _Leaf;
 
@@ -87,9 +87,9 @@ public class EchoController : MonoBehaviour
 
 	public void Fire()
 	{
-		EchoInstances[EchoInstance].Fire(LeafInstance.transform.position, LeafInstance.transform.right, _Leaf.Speed);
+		EchoInstances[_NextEcho].Fire(LeafInstance.transform.position, LeafInstance.transform.right, _Leaf.Speed);
 		// Round robin, so the oldest echo is restarted when all are in use; at least one instance
 		// is needed.
-		EchoInstance = (EchoInstance + 1) % EchoInstances.Length;
+		_NextEcho = (_NextEcho + 1) % EchoInstances.Length;
 	}
 }

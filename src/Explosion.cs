@@ -35,14 +35,14 @@ public class Explosion : MonoBehaviour
 
 	private void OnExplodeUpdate(float t)
 	{
-		float time = BlendCurve.Evaluate(t);
-		float time2 = AlphaBlendCurve.Evaluate(t);
-		float a = Mathf.Lerp(1f, 0.25f, time2);
-		float num = Mathf.Lerp(1f, 2.5f, time);
-		ExplodeOne.transform.localScale = new Vector3(num, num, num);
-		ExplodeTwo.transform.localScale = new Vector3(num, num, num);
-		ExplodeOne.color = new Color(ExplodeOne.color.r, ExplodeOne.color.g, ExplodeOne.color.b, a);
-		ExplodeTwo.color = new Color(ExplodeTwo.color.r, ExplodeTwo.color.g, ExplodeTwo.color.b, a);
+		float scaleBlend = BlendCurve.Evaluate(t);
+		float alphaBlend = AlphaBlendCurve.Evaluate(t);
+		float alpha = Mathf.Lerp(1f, 0.25f, alphaBlend);
+		float scale = Mathf.Lerp(1f, 2.5f, scaleBlend);
+		ExplodeOne.transform.localScale = new Vector3(scale, scale, scale);
+		ExplodeTwo.transform.localScale = new Vector3(scale, scale, scale);
+		ExplodeOne.color = new Color(ExplodeOne.color.r, ExplodeOne.color.g, ExplodeOne.color.b, alpha);
+		ExplodeTwo.color = new Color(ExplodeTwo.color.r, ExplodeTwo.color.g, ExplodeTwo.color.b, alpha);
 	}
 
 	private void OnExplodeDone()

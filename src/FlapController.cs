@@ -55,8 +55,7 @@ public class FlapController : MonoBehaviour
 	private void OnBumpUpdate(float t)
 	{
 		float time = BlendCurve.Evaluate(t);
-		Vector3 vector3 = Vector3.Lerp(_BaseBumpScale, _BaseBumpScale + _BaseBumpScale * ScaleAmount * _CurrentFlapTimer / MaximumFlap, time);
-		LeafObject.transform.localScale = vector3;
+		LeafObject.transform.localScale = Vector3.Lerp(_BaseBumpScale, _BaseBumpScale + _BaseBumpScale * ScaleAmount * _CurrentFlapTimer / MaximumFlap, time);
 	}
 
 	private void OnBumpDone()
@@ -70,17 +69,17 @@ public class FlapController : MonoBehaviour
 		{
 			// With MaximumFlap 1, timer 0.8 and MaximumFlapAmount 1, the boost is 0.8; within 0.25
 			// s of a wisp hit it doubles to 1.6.
-			float num = _CurrentFlapTimer / MaximumFlap * MaximumFlapAmount;
+			float boost = _CurrentFlapTimer / MaximumFlap * MaximumFlapAmount;
 			if (Time.time - _WispTime.LastHit < 0.25f)
 			{
 				if (BoostBump != null)
 				{
 					// BoostBump gets the boost before it is doubled.
-					BoostBump(num);
+					BoostBump(boost);
 				}
-				num *= 2f;
+				boost *= 2f;
 			}
-			_Leaf.Speed += num;
+			_Leaf.Speed += boost;
 			// Cut before the bump starts; OnBumpUpdate reads the timer live, so the bump scales
 			// with the remaining charge.
 			_CurrentFlapTimer *= CutAmount;
