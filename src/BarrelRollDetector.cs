@@ -23,7 +23,7 @@ public class BarrelRollDetector : MonoBehaviour
 		_Leaf = GetComponent<Leaf>();
 		
 		// Ten slots over 2 seconds gives one sample every 0.2 s.
-		_TimePerSample = (1f / (float)_Deltas.Length) * _SampleTime;
+		_TimePerSample = (1f / _Deltas.Length) * _SampleTime;
 		print(_TimePerSample);
 		for (int i = 0; i < _Deltas.Length; i++)
 		{

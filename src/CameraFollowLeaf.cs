@@ -43,8 +43,7 @@ public class CameraFollowLeaf : MonoBehaviour {
 	/// </summary>
 	private void SetOrientation()
 	{
-		Rect d = _Cam.ScreenExtents;
-		float width = d.width;
+		float width = _Cam.ScreenExtents.width;
 		float height = _Cam.ScreenExtents.height;
 
 		if (width > height) {

@@ -75,19 +75,16 @@ public class CurrencySpawner : MonoBehaviour {
 
     float NormalPosition(float offset)
     {
-        float result = offset;
-        return result;
+        return offset;
     }
 
     float NegativeSinPosition(float x, float offset)
     {
-        float result = Mathf.Sin(-x * SinScale) * SinHeight + offset;
-        return result;
+        return Mathf.Sin(-x * SinScale) * SinHeight + offset;
     }
 
     float SinPosition(float x, float offset)
     {
-        float result = Mathf.Sin(x * SinScale) * SinHeight + offset;
-        return result;
+        return Mathf.Sin(x * SinScale) * SinHeight + offset;
     }
 }

@@ -23,7 +23,7 @@ public class DuneColorize : MonoBehaviour
   private void Awake()
   {
     this._WorldColorize = this.GetComponent<WorldColorize>();
-    this._WorldColorize.OnWorldColorize += new Action<Color>(this.SetColor);
+    this._WorldColorize.OnWorldColorize += this.SetColor;
   }
 
   private void OnDestroy()

@@ -14,8 +14,7 @@ public class DuneCurrencySpawner:Spawner
 
 	public  override GameObject GetWisp()
 	{
-		GameObject coin = _Manager.GetCoin(0);
-		return coin;
+		return _Manager.GetCoin(0);
 	}
 
 	protected override GameObject CreatePowerup()

@@ -39,17 +39,17 @@ public class FastUpdate : MonoBehaviour
     this._CachedInterpolations.Add(interpolation);
   }
 
-  public void Unsubscribe(FastUpdate.Interpolation index)
+  public void Unsubscribe(FastUpdate.Interpolation interpolation)
   {
-    this._Interpolations.Remove(index);
-    this._CachedInterpolations.Add(index);
+    this._Interpolations.Remove(interpolation);
+    this._CachedInterpolations.Add(interpolation);
   }
 
   public void Update()
   {
     // Count is read once, so callbacks subscribed during this pass first run on the next frame.
-    int num = this._Interpolations.Count;
-    for (int index = 0; index < num; ++index)
+    int count = this._Interpolations.Count;
+    for (int index = 0; index < count; ++index)
     {
       FastUpdate.Interpolation interpolation = this._Interpolations[index];
       if (interpolation.Enabled)
@@ -71,7 +71,7 @@ public class FastUpdate : MonoBehaviour
   /// </summary>
   public class Interpolation
   {
-    public Action Update = (Action) null;
+    public Action Update = null;
 
     public Interpolation()
     {

@@ -14,8 +14,7 @@ public class FireTwo : PowerBonus
 		base.OnWispHit(wisp, hit); 
 		if (_Powered && wisp.Type == Wisp.WispType.Black)
 		{
-			var score = ConsecutiveBlack;
-			if (score == TriggerValue)
+			if (ConsecutiveBlack == TriggerValue)
 			{
 				if (OnBonusTriggered != null)
 					OnBonusTriggered(this);

@@ -19,25 +19,25 @@ public class FollowGlobalAnchor : MonoBehaviour
     // runtime type. Instance is then read as a static property.
     Type type = typeof (GlobalGameObject.GGO<>).MakeGenericType(this.GlobalComponent.GetType());
     PropertyInfo instance = type.GetProperty("Instance");
-    this._Follow = ((MonoBehaviour) instance.GetValue((object) null, (object[]) null)).transform;
-    if ((UnityEngine.Object) Camera.main != (UnityEngine.Object) null)
+    this._Follow = ((MonoBehaviour) instance.GetValue(null, null)).transform;
+    if (Camera.main != null)
       this._Camera = Camera.main.gameObject;
     // Without a main camera nothing is subscribed, and this object never moves.
-    if (!((UnityEngine.Object) this._Camera != (UnityEngine.Object) null))
+    if (this._Camera == null)
       return;
-    this._Camera.GetComponent<CameraFollowLeaf>().OnUpdatePosition += new Action(this.OnUpdatePosition);
+    this._Camera.GetComponent<CameraFollowLeaf>().OnUpdatePosition += this.OnUpdatePosition;
   }
 
   private void OnDestroy()
   {
-    if (!((UnityEngine.Object) this._Camera != (UnityEngine.Object) null))
+    if (this._Camera == null)
       return;
-    this._Camera.GetComponent<CameraFollowLeaf>().OnUpdatePosition -= new Action(this.OnUpdatePosition);
+    this._Camera.GetComponent<CameraFollowLeaf>().OnUpdatePosition -= this.OnUpdatePosition;
   }
 
   private void OnUpdatePosition()
   {
-    if (!((UnityEngine.Object) this._Follow != (UnityEngine.Object) null))
+    if (this._Follow == null)
       return;
     this.transform.position = this._Follow.position;
   }

@@ -57,11 +57,11 @@ public class Game : MonoBehaviour
   private void Awake()
   {
     this._StartX = this.Leaf.transform.position.x;
-    this.Leaf.GetComponent<LeafFlying>().StartFlying += new Action(this.StartFlying);
-    this.Leaf.GetComponent<LeafFlying>().EndFlying += new Action(this.EndFlying);
+    this.Leaf.GetComponent<LeafFlying>().StartFlying += this.StartFlying;
+    this.Leaf.GetComponent<LeafFlying>().EndFlying += this.EndFlying;
     // Per-frame work runs through the shared FastUpdate pool. The handle is kept so it can be
     // toggled in OnEnable and OnDisable and released in OnDestroy.
-    this._Index = GlobalGameObject.GGO<FastUpdate>.Instance.Subscribe(new Action(this.FastUpdate));
+    this._Index = GlobalGameObject.GGO<FastUpdate>.Instance.Subscribe(this.FastUpdate);
   }
 
   private void OnDestroy()
@@ -78,15 +78,15 @@ public class Game : MonoBehaviour
     if (!this._RunStarted)
       return;
     // RunData is a struct, so the field is edited in place through a ref and not on a copy.
-    ref Game.RunData local = ref this._CurrentRun;
-    local.TimeLength = local.TimeLength + Time.deltaTime;
+    ref Game.RunData currentRun = ref this._CurrentRun;
+    currentRun.TimeLength = currentRun.TimeLength + Time.deltaTime;
     // Distance is in tenths of a world unit past the launch point, truncated: 3.47 units ahead
     // gives 34.
-    int num = (int) (((double) this.Leaf.transform.position.x - (double) this._StartX) * 10.0);
+    int distance = (int) (((double) this.Leaf.transform.position.x - (double) this._StartX) * 10.0);
     // Time adds up every frame, but subscribers hear only when the whole-number distance changes.
-    if (num == this._CurrentRun.Distance)
+    if (distance == this._CurrentRun.Distance)
       return;
-    this._CurrentRun.Distance = num;
+    this._CurrentRun.Distance = distance;
     if (this._CurrentRun.Distance < 0)
       this._CurrentRun.Distance = 0;
     if (this.OnRunUpdate == null)
@@ -117,7 +117,7 @@ public class Game : MonoBehaviour
     this.RunDataHistory.Add(this._CurrentRun);
     if (this.EndRun != null)
       this.EndRun(this._CurrentRun);
-    GA.API.Design.NewEvent("FlyingScore", new float?((float) this._CurrentRun.Distance));
+    GA.API.Design.NewEvent("FlyingScore", new float?(this._CurrentRun.Distance));
     this._CurrentRun = new Game.RunData(0, 0.0f);
     GA.API.Design.NewEvent("EndFlying", new float?(Time.time - this._FlyingTimeStart));
     GA_Queue.ForceSubmit();

@@ -23,28 +23,28 @@ public class GameMessage : MonoBehaviour
     this.AnimatorInstance.SetTrigger("Intro");
     // Update(0) applies the trigger at once, so the state read after the wait sees the new state.
     this.AnimatorInstance.Update(0.0f);
-    yield return (object) new WaitForFixedUpdate();
+    yield return new WaitForFixedUpdate();
     // normalizedTime counts loops, so a rise of 1 from here means one full play of the state.
     float start = this.AnimatorInstance.GetCurrentAnimatorStateInfo(0).normalizedTime;
     float diff = this.AnimatorInstance.GetCurrentAnimatorStateInfo(0).normalizedTime - start;
-    while ((double) diff < 1.0)
+    while (diff < 1.0)
     {
       diff = this.AnimatorInstance.GetCurrentAnimatorStateInfo(0).normalizedTime - start;
-      yield return (object) new WaitForFixedUpdate();
+      yield return new WaitForFixedUpdate();
     }
     // Without a wait condition, Outro is never played and the end event fires right after Intro.
     if (waitCondition != null)
     {
-      yield return (object) this.StartCoroutine(waitCondition);
+      yield return this.StartCoroutine(waitCondition);
       this.AnimatorInstance.SetTrigger("Outro");
       this.AnimatorInstance.Update(0.0f);
-      yield return (object) new WaitForFixedUpdate();
+      yield return new WaitForFixedUpdate();
       start = this.AnimatorInstance.GetCurrentAnimatorStateInfo(0).normalizedTime;
       diff = this.AnimatorInstance.GetCurrentAnimatorStateInfo(0).normalizedTime - start;
-      while ((double) diff < 1.0)
+      while (diff < 1.0)
       {
         diff = this.AnimatorInstance.GetCurrentAnimatorStateInfo(0).normalizedTime - start;
-        yield return (object) new WaitForFixedUpdate();
+        yield return new WaitForFixedUpdate();
       }
     }
     if (this.OnMessageEnd != null)

@@ -13,8 +13,7 @@ public class HoopDuneSpawner : Spawner
 
     public override GameObject GetWisp()
     {
-        GameObject go = Manager.GetHoop();
-        return go;
+        return Manager.GetHoop();
     }
 
     protected override GameObject CreatePowerup()
