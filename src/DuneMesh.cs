@@ -167,14 +167,13 @@ public class DuneMesh : MonoBehaviour {
     public float DYDX(float x)
     {
         // Central difference over ±0.01, so the step width is 0.02.
-        float x2 = x - 0.01f;
-        float x3 = x + 0.01f;
+        float x1 = x - 0.01f;
+        float x2 = x + 0.01f;
 
-        float y1 = SamplePosition(x2);
-        float y2 = SamplePosition(x3);
+        float y1 = SamplePosition(x1);
+        float y2 = SamplePosition(x2);
 
-        float result = (y2 - y1) / (x3 - x2);
-        return result;
+        return (y2 - y1) / (x2 - x1);
     }
 
     void OnUpdatePosition()
@@ -198,10 +197,10 @@ public class DuneMesh : MonoBehaviour {
         Vector3 start = Camera.main.ViewportToWorldPoint(new Vector3(0, 0));
         Vector3 end = Camera.main.ViewportToWorldPoint(new Vector3(1, 0));
 
-        Vector3 _Start = new Vector3(start.x, start.y, start.z);
-        Vector3 _End = new Vector3(end.x, start.y, start.z); 
+        Vector3 left = new Vector3(start.x, start.y, start.z);
+        Vector3 right = new Vector3(end.x, start.y, start.z); 
 
-        float totalWidth = _End.x - _Start.x;
+        float totalWidth = right.x - left.x;
         // The column count is truncated. A 20-unit view at 0.1 resolution gives 200 columns, 400
         // vertices and 199 quads.
         int count = (int)(totalWidth / Resolution);
@@ -232,11 +231,11 @@ public class DuneMesh : MonoBehaviour {
             _Quads = new int[numTriangles * numQuadTriangleIndexes];
         }
 
-        float maxLenSection = _End.x - _Start.x;
+        float maxLenSection = right.x - left.x;
         for(int i = 0; i < count; i ++)
         {
             float offsetRatio = i / (float)(count - 1);
-            Vector3 newStart = new Vector3(_Start.x + maxLenSection * offsetRatio, _Start.y, _Start.z);
+            Vector3 newStart = new Vector3(left.x + maxLenSection * offsetRatio, left.y, left.z);
             newStart.z = 0;
 
 			float positionY = SamplePosition(newStart.x);

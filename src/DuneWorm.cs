@@ -70,9 +70,8 @@ public class DuneWorm : MonoBehaviour
 			if (GameInstance!=null && GameInstance.Leaf!=null)
 			{
 				_TargetY = Mathf.Max(15.0f,GameInstance.Leaf.transform.position.y*(1.5f+Random.value));
-				float VXd = VX;
-				float VXo = GameInstance.Leaf.GetComponent<Leaf>().Speed*1.1f;
-				_Speed = Mathf.Clamp(Mathf.Max(VXd,VXo),VX,VX*1.5f);
+				float chaseSpeed = GameInstance.Leaf.GetComponent<Leaf>().Speed*1.1f;
+				_Speed = Mathf.Clamp(Mathf.Max(VX,chaseSpeed),VX,VX*1.5f);
 			}
 
 			if (_RunDistance>FirstX-25)
