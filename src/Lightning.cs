@@ -80,9 +80,9 @@ public class Lightning : MonoBehaviour {
 	}
 	
 	[ContextMenu("Fire")]
-	public void Fire (Vector3 end, Transform t)
+	public void Fire (Vector3 end, Transform follow)
 	{
-		_FollowTransform=t;
+		_FollowTransform=follow;
 		_EndPos = end;
 		_EndTransform.position = end;
 		_StartParticles.Play(false);
@@ -94,9 +94,9 @@ public class Lightning : MonoBehaviour {
 			InterpolationHelper.StartInterpolationFast(this,0.45f,LightningUpdate);
 	}
 	
-	public void FireStatic(Vector3 end,Transform t)
+	public void FireStatic(Vector3 end,Transform follow)
 	{
-		_FollowTransform=t;
+		_FollowTransform=follow;
 		_EndPos = end;
 		_EndTransform.position = end;
 		UpdateVertices();
@@ -127,62 +127,62 @@ public class Lightning : MonoBehaviour {
 			_EndTransform.position=_EndPos;
 		}
 
-		Vector3 _v0 = _StartTransform.localPosition;
-		Vector3 _v1 = _EndTransform.localPosition;
+		Vector3 start = _StartTransform.localPosition;
+		Vector3 end = _EndTransform.localPosition;
 		
-		Vector3 _vl = _v1-_v0;	
+		Vector3 direction = end-start;	
 		
-		float _dist = _vl.magnitude;
+		float length = direction.magnitude;
 		
-		_vl.Normalize();
+		direction.Normalize();
 		
-		int _Resolution = (int)(_dist/Resolution);
+		int pointCount = (int)(length/Resolution);
 		
-		int _UVLength = _Resolution*2;
-		int _IndicesLengthS = Mathf.Max(_Resolution-1,0)*2;
-		int _IndicesLength = _IndicesLengthS*3;
+		int vertexCount = pointCount*2;
+		int triangleCount = Mathf.Max(pointCount-1,0)*2;
+		int indexCount = triangleCount*3;
 		
-		if (_UV==null || _UV.Length<_UVLength)
-			_UV=new Vector2[_UVLength];
-		if (_Indices==null || _Indices.Length < _IndicesLength)
-			_Indices = new int[_IndicesLength];
-		if (_Vertices==null || _Vertices.Length<_UVLength)
-			_Vertices = new Vector3[_UVLength];
+		if (_UV==null || _UV.Length<vertexCount)
+			_UV=new Vector2[vertexCount];
+		if (_Indices==null || _Indices.Length < indexCount)
+			_Indices = new int[indexCount];
+		if (_Vertices==null || _Vertices.Length<vertexCount)
+			_Vertices = new Vector3[vertexCount];
 		
-		Vector3 _fw = Vector3.Cross(_vl,_CameraTransform.forward);
+		Vector3 side = Vector3.Cross(direction,_CameraTransform.forward);
 		
-		_fw.Normalize();
+		side.Normalize();
 		
 		float curroll = 0.0f;
 		
-		for (int i=0;i<_Resolution;i++)
+		for (int i=0;i<pointCount;i++)
 		{
-			float ir = (float)i/(float)_Resolution;
-			float blend = BlendCurve.Evaluate(ir);
+			float fraction = (float)i/pointCount;
+			float blend = BlendCurve.Evaluate(fraction);
 			if (UnityEngine.Random.value<0.5f)
 			{
-				curroll-=RollMagnitude*(1.0f-ir);
+				curroll-=RollMagnitude*(1.0f-fraction);
 			}
 			else
 			{
-				curroll+=RollMagnitude*(1.0f-ir);
+				curroll+=RollMagnitude*(1.0f-fraction);
 			}
 			
-			Vector3 _lp0 = Vector3.Lerp(_v0,_v1,ir);
+			Vector3 linePoint = Vector3.Lerp(start,end,fraction);
 			
-			Vector3 _rp = _lp0 + _fw*curroll*blend;
+			Vector3 rolledPoint = linePoint + side*curroll*blend;
 			
-			Vector3 _vp1 = _rp + _fw*Width;
-			Vector3 _vp2 = _rp - _fw*Width;
+			Vector3 edge0 = rolledPoint + side*Width;
+			Vector3 edge1 = rolledPoint - side*Width;
 			
-			_Vertices[i*2]=_vp1;
-			_Vertices[i*2+1]=_vp2;
+			_Vertices[i*2]=edge0;
+			_Vertices[i*2+1]=edge1;
 			
 			_UV[i*2] = new Vector2(i,0.0f);
 			_UV[i*2+1] = new Vector2(i,1.0f);
 		}
 		
-		for (int i=0;i<_Resolution-1;i++)
+		for (int i=0;i<pointCount-1;i++)
 		{
 			_Indices[i*6]=i*2;
 			_Indices[i*6+1]=i*2+1;
@@ -194,14 +194,14 @@ public class Lightning : MonoBehaviour {
 
 		try
 		{
-			for (int i=(_Resolution-1)*6;i<_Indices.Length && i >=0 ;i++)
+			for (int i=(pointCount-1)*6;i<_Indices.Length && i >=0 ;i++)
 			{
 				_Indices[i]=0;
 			}
 		}
 		catch
 		{
-			Debug.Log ("Error at "+_Resolution);
+			Debug.Log ("Error at "+pointCount);
 		}
 		
 		_Mesh.vertices=_Vertices;
