@@ -15,15 +15,15 @@ public class LeafCostume : MonoBehaviour
 	{
 		// Saved names are matched against each entry's enum name; with no saved key, the default
 		// names are used, and with no match nothing loads.
-		string @string = PlayerPrefs.GetString("Skin", "DefaultSkin");
-		string string2 = PlayerPrefs.GetString("Trail", "DefaultTrail");
+		string skinName = PlayerPrefs.GetString("Skin", "DefaultSkin");
+		string trailName = PlayerPrefs.GetString("Trail", "DefaultTrail");
 		for (int i = 0; i < Costumes.Data.Length; i++)
 		{
-			if (Costumes.Data[i].CostumeTypeUnlocked.ToString() == @string)
+			if (Costumes.Data[i].CostumeTypeUnlocked.ToString() == skinName)
 			{
 				LoadCostume(Costumes.Data[i]);
 			}
-			if (Costumes.Data[i].CostumeTypeUnlocked.ToString() == string2)
+			if (Costumes.Data[i].CostumeTypeUnlocked.ToString() == trailName)
 			{
 				LoadCostume(Costumes.Data[i]);
 			}
@@ -32,37 +32,35 @@ public class LeafCostume : MonoBehaviour
 
 	public void LoadCostume(Costume costume)
 	{
-		string text = costume.CostumeTypeUnlocked.ToString();
+		string costumeName = costume.CostumeTypeUnlocked.ToString();
 		if (costume.ModType == Costume.CostumeModType.Skin)
 		{
-			string path = "Costumes/Skin/" + text;
-			int num;
+			string path = "Costumes/Skin/" + costumeName;
 			// Destroy is deferred to the end of the frame, so childCount does not shrink during
 			// this loop.
-			for (num = 0; num < BatParent.childCount; num++)
+			for (int i = 0; i < BatParent.childCount; i++)
 			{
-				UnityEngine.Object.Destroy(BatParent.GetChild(num).gameObject);
+				UnityEngine.Object.Destroy(BatParent.GetChild(i).gameObject);
 			}
 			// The enum name must match a prefab under Resources/Costumes/Skin, or Resources.Load
 			// gives null.
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(path)) as GameObject;
-			gameObject.transform.parent = BatParent;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localRotation = Quaternion.identity;
+			GameObject skin = UnityEngine.Object.Instantiate(Resources.Load(path)) as GameObject;
+			skin.transform.parent = BatParent;
+			skin.transform.localPosition = Vector3.zero;
+			skin.transform.localRotation = Quaternion.identity;
 			PlayerPrefs.SetString("Skin", costume.CostumeTypeUnlocked.ToString());
 		}
 		else if (costume.ModType == Costume.CostumeModType.Trail)
 		{
-			string path2 = "Costumes/Trails/" + text;
-			int num2;
-			for (num2 = 0; num2 < TrailParent.childCount; num2++)
+			string path = "Costumes/Trails/" + costumeName;
+			for (int i = 0; i < TrailParent.childCount; i++)
 			{
-				UnityEngine.Object.Destroy(TrailParent.GetChild(num2).gameObject);
+				UnityEngine.Object.Destroy(TrailParent.GetChild(i).gameObject);
 			}
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load(path2)) as GameObject;
-			gameObject2.transform.parent = TrailParent;
-			gameObject2.transform.localPosition = Vector3.zero;
-			gameObject2.transform.localRotation = Quaternion.identity;
+			GameObject trail = UnityEngine.Object.Instantiate(Resources.Load(path)) as GameObject;
+			trail.transform.parent = TrailParent;
+			trail.transform.localPosition = Vector3.zero;
+			trail.transform.localRotation = Quaternion.identity;
 			PlayerPrefs.SetString("Trail", costume.CostumeTypeUnlocked.ToString());
 		}
 		// Releases the assets of the prefab just replaced.
