@@ -16,10 +16,10 @@ public class KeyGhost : MonoBehaviour
 	{
 		// The value runs from 0.5 to 1.5, so it is below 1 half the time; the key is then faint at
 		// 0.1 alpha and cannot be collected.
-		var transp = ((Mathf.Sin(Time.time * TimeScale) + 1) / 2) + 0.5f;
-		if (transp < 1)
+		var alpha = ((Mathf.Sin(Time.time * TimeScale) + 1) / 2) + 0.5f;
+		if (alpha < 1)
 		{
-			transp = 0.1f;
+			alpha = 0.1f;
 			// The enabled checks make particles play once per switch rather than every frame.
 			if (ColliderInstance.enabled == true)
 			{
@@ -29,7 +29,7 @@ public class KeyGhost : MonoBehaviour
 		}
 		else
 		{
-			transp = 1;
+			alpha = 1;
 			if (ColliderInstance.enabled == false)
 			{
 				ColliderInstance.enabled = true;
@@ -37,6 +37,6 @@ public class KeyGhost : MonoBehaviour
 			}
 		}
 		
-		Skeleton.skeleton.a = transp;
+		Skeleton.skeleton.a = alpha;
 	}
 }

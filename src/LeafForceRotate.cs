@@ -51,15 +51,15 @@ public class LeafForceRotate : MonoBehaviour
         {
             _CurrentRotationTime = RotationTime;
             
-            Vector3 zero = transform.rotation * new Vector3(1.0f, 0.0f, 0.0f);
+            Vector3 targetRight = transform.rotation * new Vector3(1.0f, 0.0f, 0.0f);
 
             _Interpolating = true;
 
             // Mirroring the heading's y turns a climb into the same-angle descent.
-            zero.y = zero.y * -1.0f;
+            targetRight.y = targetRight.y * -1.0f;
 
             _SourceRight = transform.right;
-            _TargetRight = zero;
+            _TargetRight = targetRight;
 
             if(OnInterpolationStart != null)
             {

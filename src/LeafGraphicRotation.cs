@@ -6,7 +6,7 @@ using UnityEngine;
 public class LeafGraphicRotation : MonoBehaviour {
 
 	private Quaternion _BaseRotation;
-	private Quaternion _CutRotation;
+	private Quaternion _TiltRotation;
 
 	// Use this for initialization
 	void Start () {
@@ -15,11 +15,11 @@ public class LeafGraphicRotation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 forward = new Vector3 (0, 1, 0);
-		float dot = Vector3.Dot (forward, this.transform.right);
+		Vector3 up = new Vector3 (0, 1, 0);
+		float dot = Vector3.Dot (up, this.transform.right);
 		// dot runs from -1 to 1, so the tilt spans -60 to 60 degrees.
-		_CutRotation = Quaternion.Euler (0, dot * 60, 0);
+		_TiltRotation = Quaternion.Euler (0, dot * 60, 0);
 		// Order matters: the base 270-degree Z turn is applied before the tilt.
-		this.transform.localRotation = _BaseRotation * _CutRotation;
+		this.transform.localRotation = _BaseRotation * _TiltRotation;
 	}
 }

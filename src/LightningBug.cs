@@ -50,12 +50,12 @@ public class LightningBug : MonoBehaviour {
 		}
 	}
 
-	private void IntroIn (float i) {
-		_CurrentRadius = Mathf.Lerp (0.0f, MaxRadius, i);
+	private void IntroIn (float t) {
+		_CurrentRadius = Mathf.Lerp (0.0f, MaxRadius, t);
 	}
 
-	private void Outro (float i) {
-		_CurrentRadius = Mathf.Lerp (MaxRadius, 0.0f, i);
+	private void Outro (float t) {
+		_CurrentRadius = Mathf.Lerp (MaxRadius, 0.0f, t);
 	}
 
 	private void OutroDone () {

@@ -23,9 +23,9 @@ public class LightningRuin : MonoBehaviour {
         Vector3 pos = transform.position;
         float angle = UnityEngine.Random.Range(0, Mathf.PI);
         // The first bolt stretches ten times higher than it is wide, on the upper half-circle.
-        Vector3 offset = pos + new Vector3(Mathf.Cos(angle) * _Radius, Mathf.Sin(angle) * _Radius * 10, 0);
+        Vector3 target = pos + new Vector3(Mathf.Cos(angle) * _Radius, Mathf.Sin(angle) * _Radius * 10, 0);
         
-        LightningInstance.FireStatic(offset, null);
+        LightningInstance.FireStatic(target, null);
 	}
 
     void OnDisable()
@@ -50,9 +50,9 @@ public class LightningRuin : MonoBehaviour {
         Vector3 pos = transform.position;
         float angle = UnityEngine.Random.Range(0, Mathf.PI);
         // The random point lies on the upper half-circle of radius _Radius around the ruin.
-        Vector3 offset = pos + new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0) * _Radius;
+        Vector3 target = pos + new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0) * _Radius;
 
-        LightningInstance.Fire(offset, null);
+        LightningInstance.Fire(target, null);
     }
 
     void OnTriggerEnter2D(Collider2D other)

@@ -39,11 +39,11 @@ public class Logo : MonoBehaviour {
 
         // Alpha swings between 0 and 0.5 once per GlowTime; the teal glow uses the negated sine so
         // the two cross-fade.
-        var blend = (0.5f * (Mathf.Sin(Time.time / GlowTime * (Mathf.PI * 2)) + 1f)) / 2;
-        WhiteGlow.color = new Color(1f, 1f, 1f, blend);
+        var whiteBlend = (0.5f * (Mathf.Sin(Time.time / GlowTime * (Mathf.PI * 2)) + 1f)) / 2;
+        WhiteGlow.color = new Color(1f, 1f, 1f, whiteBlend);
 
-        var b2 = (0.5f * (-Mathf.Sin(Time.time / GlowTime * (Mathf.PI * 2)) + 1f)) / 2;
-        TealGlow.color = new Color(1f, 1f, 1f, b2);
+        var tealBlend = (0.5f * (-Mathf.Sin(Time.time / GlowTime * (Mathf.PI * 2)) + 1f)) / 2;
+        TealGlow.color = new Color(1f, 1f, 1f, tealBlend);
     }
 
     /// <summary>
@@ -52,12 +52,12 @@ public class Logo : MonoBehaviour {
     /// </summary>
     void OnMove(float t) {
 
-        var p = new Vector3(-Width, 0f, 0f);
+        var pivotOffset = new Vector3(-Width, 0f, 0f);
 
         transform.rotation = Quaternion.identity;
         transform.localPosition = _BasePosition;
 
-        transform.RotateAround(_BasePosition + p, Vector3.forward, Angle * t);
+        transform.RotateAround(_BasePosition + pivotOffset, Vector3.forward, Angle * t);
     }
 
     void OnMoveDone() {

@@ -42,10 +42,10 @@ public class MainMusic : MonoBehaviour
 		
 		// Distance 500 or less gives 0 and 1000 or more gives 1; at 750 the forest is at 0.5 and
 		// the loop at 0.125.
-		float i = Mathf.Clamp01((runData.Distance - 500) / 500);
+		float loopBlend = Mathf.Clamp01((runData.Distance - 500) / 500);
 
-		Forest.volume = 1 - i;
-		Loop.volume = i * MainLoopVolumeMax;
+		Forest.volume = 1 - loopBlend;
+		Loop.volume = loopBlend * MainLoopVolumeMax;
 
         if(runData.Distance > 500 && !Loop.isPlaying)
         {
