@@ -5,7 +5,7 @@ public class HoopSpawner : MonoBehaviour
     
     GameObject _Hoop;
     HoopManager _Manager;
-    float _Score;
+    float _DistanceProgress;
 
     float _MinOffset;
     public float RandScale = 1.0f;
@@ -47,7 +47,7 @@ public class HoopSpawner : MonoBehaviour
         {
             _Hoop = _Manager.GetHoop();
             _Hoop.transform.parent = transform;
-            Vector3 posRand = new Vector3(0, (0.5f - Random.value) * Mathf.Lerp(_MinOffset, _MaxOffset, _Score) * RandScale, 0);
+            Vector3 posRand = new Vector3(0, (0.5f - Random.value) * Mathf.Lerp(_MinOffset, _MaxOffset, _DistanceProgress) * RandScale, 0);
             _Hoop.transform.localPosition = Vector3.zero + posRand;
             _Hoop.GetComponent<Hoop>().OnHoopCollected += OnHoopCollected;
             _Hoop.GetComponent<Hoop>().BasePos = transform.position + posRand;
@@ -58,7 +58,7 @@ public class HoopSpawner : MonoBehaviour
 
     void OnRunUpdate(Game.RunData runData)
     {
-        _Score = Mathf.Clamp01(runData.Distance / _MaxDistance);
+        _DistanceProgress = Mathf.Clamp01(runData.Distance / _MaxDistance);
     }
 
     void OnHoopCollected(Hoop hoop, bool collected)

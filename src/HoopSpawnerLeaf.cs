@@ -4,7 +4,7 @@ public class HoopSpawnerLeaf : MonoBehaviour
 {
     GameObject _Hoop;
     HoopManager _Manager;
-    float _Score;
+    float _DistanceProgress;
     Leaf _Leaf;
 
     float _MinOffset;
@@ -48,7 +48,7 @@ public class HoopSpawnerLeaf : MonoBehaviour
             _Hoop.transform.parent = transform;
           
             Vector3 pos = transform.position;
-            Vector3 posRand = new Vector3(pos.x, _Leaf.transform.position.y + (0.5f - Random.value) * Mathf.Lerp(_MinOffset, _MaxOffset, _Score) * RandScale, 0f);
+            Vector3 posRand = new Vector3(pos.x, _Leaf.transform.position.y + (0.5f - Random.value) * Mathf.Lerp(_MinOffset, _MaxOffset, _DistanceProgress) * RandScale, 0f);
             _Hoop.transform.position = posRand;
             _Hoop.GetComponent<Hoop>().OnHoopCollected += OnHoopCollected;
             _Hoop.GetComponent<Hoop>().BasePos = posRand;
@@ -59,7 +59,7 @@ public class HoopSpawnerLeaf : MonoBehaviour
 
     void OnRunUpdate(Game.RunData runData)
     {
-        _Score = Mathf.Clamp01(runData.Distance / _MaxDistance);
+        _DistanceProgress = Mathf.Clamp01(runData.Distance / _MaxDistance);
     }
 
     void OnHoopCollected(Hoop hoop, bool collected)

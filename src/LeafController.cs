@@ -340,7 +340,7 @@ public class LeafController : MonoBehaviour
     {
         // Touch zone for this rotation is -tri width to tri width.
         // Calcualte origin from Tri to Origin.
-        Vector3 r = _Transform.right;
+        Vector3 right = _Transform.right;
 
         // New origin is calculate from where the touch was, and which direction the flower has.
         _TouchWorld = Camera.main.ScreenToViewportPoint(Input.mousePosition);
@@ -351,10 +351,10 @@ public class LeafController : MonoBehaviour
 
         // Offset has to be relative to the flower.
         lastRotate = -1;
-        float ang1 = Mathf.Atan2(r.y,r.x);
+        float ang1 = Mathf.Atan2(right.y,right.x);
 
         // Calculate the tangent with the offset.
-        float z = _TouchWorld.y - (r.y / r.x) * _AdjustedTriWidth;
+        float z = _TouchWorld.y - (right.y / right.x) * _AdjustedTriWidth;
 
         // assign z to touch World.
         _TouchWorld = new Vector3(_TouchWorld.x, z, 0.0f);

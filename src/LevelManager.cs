@@ -29,22 +29,22 @@ public class LevelManager : MonoBehaviour
 
     void Awake()
     {
-        System.Array vals = System.Enum.GetValues(typeof(Level));
+        System.Array levels = System.Enum.GetValues(typeof(Level));
 
         // An unknown or missing saved name falls back to Forest.
         string lastName = PlayerPrefs.GetString("LastLoadedLevel", "Forest");
         LastLoadedLevel = Level.Forest;
 
-        foreach (Level val in vals)
+        foreach (Level level in levels)
         {
-            string name = val.ToString();
-            _LevelToSceneName[val] = val.ToString();
+            string levelName = level.ToString();
+            _LevelToSceneName[level] = level.ToString();
             // Score key is the level name plus "_Record", for example "Dune_Record"; Forest is
             // overridden just below.
-            _LevelToScoreName[val] = val.ToString() + "_Record";
-            if (lastName == name)
+            _LevelToScoreName[level] = level.ToString() + "_Record";
+            if (lastName == levelName)
             {
-                LastLoadedLevel = val;
+                LastLoadedLevel = level;
             }
         }
         // NOTE: LEGACY: second highscore needs to be and always will be DistanceRecord
@@ -53,8 +53,7 @@ public class LevelManager : MonoBehaviour
 
     public int GetBestScore(Level id)
     {
-        int score = PlayerPrefs.GetInt(_LevelToScoreName[id], 0);
-        return score;
+        return PlayerPrefs.GetInt(_LevelToScoreName[id], 0);
     }
 
     public void SetBestScore(Level id, int score)

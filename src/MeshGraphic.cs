@@ -102,10 +102,10 @@ public class MeshGraphic: MonoBehaviour
 
         // Accessing .material uses a per-renderer material instance, so the scroll only affects
         // this trail.
-        Vector2 _Offset = _Material.mainTextureOffset;
-        _Offset.y += UVSpeed * Time.deltaTime;
+        Vector2 offset = _Material.mainTextureOffset;
+        offset.y += UVSpeed * Time.deltaTime;
 
-        _Material.mainTextureOffset = _Offset;
+        _Material.mainTextureOffset = offset;
     }
 
     /// <summary>
@@ -120,35 +120,35 @@ public class MeshGraphic: MonoBehaviour
 	private void UpdateMesh()
 	{	
 		//Update vertices
-		Vector3 u,v;
+		Vector3 point, next;
 		Vector3 normal = Vector3.zero;
         for (int i = 0; i < _vertexCount; i++)
         {
             int index = Mathf.FloorToInt(i / 2.0f);
-            u = _meshPoints[index];
+            point = _meshPoints[index];
 
             if (index < _meshPoints.Length - 1)
             {
-                v = _meshPoints[index + 1];
+                next = _meshPoints[index + 1];
             }
             else
             {
                 // The last point has no successor, so its direction is extrapolated from the
                 // previous segment.
-                Vector3 su = u - _meshPoints[index - 1];
-                v = u + su;
+                Vector3 previousSegment = point - _meshPoints[index - 1];
+                next = point + previousSegment;
             }
 
             if (i % 2 == 0)
             {
-                Vector3 dir = (v - u);
+                Vector3 dir = (next - point);
                 // Crossing with forward gives the in-plane perpendicular to the segment; it is
                 // computed on even vertices and reused for the odd one.
                 normal = Vector3.Cross(Vector3.forward, dir);
                 normal.Normalize();
             }
 
-            Vector3 position = u;
+            Vector3 position = point;
             if (i % 2 == 0)
             {
                 // The ribbon's full width is 2 × magnitude.

@@ -12,10 +12,10 @@ public class MessagePump : MonoBehaviour
         public string Text;
         public IEnumerator WaitCondition;
 
-        public Message(string _Text, IEnumerator _WaitCondition)
+        public Message(string text, IEnumerator waitCondition)
         {
-            Text = _Text;
-            WaitCondition = _WaitCondition;
+            Text = text;
+            WaitCondition = waitCondition;
         }
     }
 
