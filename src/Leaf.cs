@@ -161,7 +161,7 @@ public class Leaf : MonoBehaviour
         {
             FloatingTimer -= deltaTime;
         }
-        else if (right.y < 0 && _Speed > 1.0f)
+        else if (right.y < 0 && _Speed > MinSpeed)
         {
             FloatingTimer += deltaTime;
         }
@@ -246,7 +246,7 @@ public class Leaf : MonoBehaviour
                     _Speed -= 4.0f;
                     // Keeps the red penalty from dropping speed below 1; FakeSpeed has no such
                     // floor here.
-                    _Speed = Mathf.Clamp(_Speed, 1.0f, _Speed);
+                    _Speed = Mathf.Clamp(_Speed, MinSpeed, _Speed);
                     FakeSpeed -= 4.0f;
                 }
             }
@@ -335,7 +335,7 @@ public class Leaf : MonoBehaviour
         FloatingTimer = 0.25f;
     }
 
-    public void SetActivePower(SetPower.PowerType pt)
+    public void SetActivePower(SetPower.PowerType powerType)
     {
         // Only one power may be active: all are cleared before the chosen one is set, and its type
         // name is saved so it persists.
@@ -344,7 +344,7 @@ public class Leaf : MonoBehaviour
             _Powers[i].ActivePower = false;
         }
 
-        LeafPower power = SetPower.TypeToLeafComponent(gameObject, pt);
+        LeafPower power = SetPower.TypeToLeafComponent(gameObject, powerType);
         if(power != null)
         {
             power.ActivePower = true;
@@ -354,7 +354,7 @@ public class Leaf : MonoBehaviour
 
         if (OnSetPower != null)
         {
-            OnSetPower(pt);
+            OnSetPower(powerType);
         }
     }
 

@@ -21,7 +21,7 @@ public class LeafMaxHeight : MonoBehaviour {
 		if (direction.y > 0) {
 			// Max height counts as reached once floating time is used up and speed drops below 1;
 			// this fires every physics step while true.
-			if (_LeafInstance.FloatingTimer <= 0 && _LeafInstance.Speed < 1.0f) {
+			if (_LeafInstance.FloatingTimer <= 0 && _LeafInstance.Speed < Leaf.MinSpeed) {
 				if (OnMaxHeightReached != null) {
 					OnMaxHeightReached ();
 				}
