@@ -19,8 +19,7 @@ public class Key : MonoBehaviour
 	{
 		GameInstance.StartRun += StartRun;
 		GameInstance.OnRunUpdate += OnRunUpdate;
-		int collected = PlayerPrefs.GetInt(name,0);
-		Collected = collected == 1;
+		Collected = PlayerPrefs.GetInt(name,0) == 1;
 		
 	}
 	

@@ -34,7 +34,7 @@ public class LeafDistance : MonoBehaviour
             _SB.Length = 0;
             _SB.Append('\0', 16);
             _SB.Length = 0;
-            _SB.Concat((int)_CurrentDistance);
+            _SB.Concat(_CurrentDistance);
             _SB.Append("M");
             // _Score reads the builder, so it holds the new text.
             Text.text = _Score;

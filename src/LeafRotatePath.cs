@@ -46,7 +46,7 @@ public class LeafRotatePath : MonoBehaviour {
 		for (int i = 0; i < _MeshGraphic.meshPointSize; i++) {
 			// Spreads points evenly from r0 to r1; needs at least two mesh points, as one gives a
 			// zero divisor.
-			float t = (float)i / (float)(_MeshGraphic.meshPointSize - 1);
+			float t = (float)i / (_MeshGraphic.meshPointSize - 1);
 			float angle = Mathf.Lerp (r0, r1, t);
 			float x = Mathf.Cos (Mathf.Deg2Rad * angle) * Radius;
 			float y = Mathf.Sin (Mathf.Deg2Rad * angle) * Radius;
