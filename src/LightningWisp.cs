@@ -68,7 +68,7 @@ public class LightningWisp : MonoBehaviour
 
 	private void OnEnable()
 	{
-		// Runs only if Awake subscribed; otherwise this writes to a default handle.
+		// Needs Awake to have subscribed; otherwise _Index is null and this throws.
 		_Index.Enabled = true;
 	}
 
