@@ -49,10 +49,10 @@ public class ParallaxLayer : MonoBehaviour {
 
         for(int i = 0; i < Layers.Length; i++)
         {
-            tk2dSprite tk2d = Layers[i].GetComponent<tk2dSprite>();
-            if(tk2d != null)
+            tk2dSprite sprite = Layers[i].GetComponent<tk2dSprite>();
+            if(sprite != null)
             {
-                _Sprites[Layers[i]] = tk2d;
+                _Sprites[Layers[i]] = sprite;
             }
             _LayerTransforms[Layers[i]] = Layers[i].transform;
         }        

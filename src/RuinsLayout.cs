@@ -94,13 +94,13 @@ public class RuinsLayout : MonoBehaviour
 		{
 			for(int j = 0; j < 1; j++)
 			{
-				GameObject obj = Create(NodePrefabs[i]);
-				obj.transform.parent = transform;
-				obj.transform.localPosition = Vector3.zero;
-				_InstanceTypes[obj] = NodePrefabs[i];
-				_Spawned[0].Add(obj);
+				GameObject instance = Create(NodePrefabs[i]);
+				instance.transform.parent = transform;
+				instance.transform.localPosition = Vector3.zero;
+				_InstanceTypes[instance] = NodePrefabs[i];
+				_Spawned[0].Add(instance);
 
-				obj.transform.localPosition = new Vector3((_RecycleIndex+2) * -20, obj.transform.localPosition.y, obj.transform.localPosition.z);
+				instance.transform.localPosition = new Vector3((_RecycleIndex+2) * -20, instance.transform.localPosition.y, instance.transform.localPosition.z);
 				_RecycleIndex++;
 			}
 		}
@@ -192,36 +192,35 @@ public class RuinsLayout : MonoBehaviour
 				}
 			}
 
-			int randMax = topRoll;
-			int randRoll = Random.Range(0, randMax);
+			int costIndex = Random.Range(0, topRoll);
 
-			int cost = _Rolls[randRoll];
+			int cost = _Rolls[costIndex];
 
 			List<GameObject> nodes = ScoreToPrefabs[cost];
-			int rand = Random.Range(0, nodes.Count);
+			int prefabIndex = Random.Range(0, nodes.Count);
 
-			GameObject prefab = nodes[rand];
+			GameObject prefab = nodes[prefabIndex];
 
-			GameObject obj = GetCachedGameObject(prefab);
+			GameObject instance = GetCachedGameObject(prefab);
 
 			// An empty pool or the node about to be recycled causes a redraw; with no spare
 			// instance of any affordable prefab this never ends.
-			if(obj == null || obj == original)
+			if(instance == null || instance == original)
 				continue;
 			
 			done = true;
 
-			obj.transform.parent = transform;
+			instance.transform.parent = transform;
 
-			RuinPrefabNode node = obj.GetComponent<RuinPrefabNode>();
+			RuinPrefabNode node = instance.GetComponent<RuinPrefabNode>();
 
 			float width = node.Width;
 			
 			// Half the width before and after centres the node on its slot, so a width of 10 from
 			// offset 30 places it at 35 and leaves the offset at 40.
 			_CurrentOffset += width/2f;
-			obj.transform.localPosition = new Vector3(_CurrentOffset, height, obj.transform.localPosition.z);
-			obj.SetActive(true);
+			instance.transform.localPosition = new Vector3(_CurrentOffset, height, instance.transform.localPosition.z);
+			instance.SetActive(true);
 			node.Respawn();
 
 			_CurrentOffset += width/2f;
@@ -231,7 +230,7 @@ public class RuinsLayout : MonoBehaviour
 			roll -= cost;
 
 			
-			_Spawned[_ActivateSpawnedList].Add(obj);
+			_Spawned[_ActivateSpawnedList].Add(instance);
 		}
 
 		// Moves the end trigger to where the batch ends, so passing it spawns the next batch.

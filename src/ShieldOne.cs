@@ -15,9 +15,9 @@ public class ShieldOne : PowerBonus
 	protected override void OnPowerEnd()
 	{
 		base.OnPowerEnd();
-		float num = Time.time - _TimeStart;
+		float powerTime = Time.time - _TimeStart;
 		// Fires only for a short power, e.g. started at 3.0 and ended at 3.4 with TimeTrigger 0.5.
-		if (num < TimeTrigger && this.OnBonusTriggered != null)
+		if (powerTime < TimeTrigger && this.OnBonusTriggered != null)
 		{
 			this.OnBonusTriggered(this);
 		}

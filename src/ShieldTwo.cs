@@ -16,8 +16,8 @@ public class ShieldTwo : PowerBonus
 	{
 		// This runs before base.OnPowerEnd, so it sees ConsecutiveBlack as it was before
 		// EndCounting.
-		float num = Time.time - _TimeStart;
-		if (ConsecutiveBlack != 0 && num < TimeTrigger && this.OnBonusTriggered != null)
+		float powerTime = Time.time - _TimeStart;
+		if (ConsecutiveBlack != 0 && powerTime < TimeTrigger && this.OnBonusTriggered != null)
 		{
 			this.OnBonusTriggered(this);
 		}

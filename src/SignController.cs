@@ -126,8 +126,8 @@ public class SignController : MonoBehaviour {
 				_TextMesh[i].text = _Score;
 				_TextMesh[i].Commit();
 				
-				var pos2 = _TextMesh[i].transform.position;
-				_TextMesh[i].transform.position = new Vector3(pos2.x, CamTopRight.transform.position.y + _Offset, pos2.z);
+				var labelPos = _TextMesh[i].transform.position;
+				_TextMesh[i].transform.position = new Vector3(labelPos.x, CamTopRight.transform.position.y + _Offset, labelPos.z);
 				
 				// Rank 1 is the best record, so the No1 marker follows its label.
 				if(_Scores.Count - _SignCounter == 1)
@@ -150,8 +150,8 @@ public class SignController : MonoBehaviour {
 			// fixed offset.
 			if(pos.x > CamTopRight.position.x + 0.3f)
 			{
-				var pos2 = _TextMesh[i].transform.position;
-				_TextMesh[i].transform.position = new Vector3(pos2.x, CamTopRight.transform.position.y + _Offset, pos2.z);
+				var labelPos = _TextMesh[i].transform.position;
+				_TextMesh[i].transform.position = new Vector3(labelPos.x, CamTopRight.transform.position.y + _Offset, labelPos.z);
 				No1.transform.position = new Vector3(No1.transform.position.x, CamTopRight.transform.position.y + _Offset + 0.04f, No1.transform.position.z);
 			}
 		}
@@ -179,8 +179,8 @@ public class SignController : MonoBehaviour {
 			_TextMesh[i].text = _Score;
 			_TextMesh[i].Commit();
 			
-			var pos2 = _TextMesh[i].transform.position;
-			_TextMesh[i].transform.position = new Vector3(pos2.x, CamTopRight.transform.position.y + _Offset, pos2.z);
+			var labelPos = _TextMesh[i].transform.position;
+			_TextMesh[i].transform.position = new Vector3(labelPos.x, CamTopRight.transform.position.y + _Offset, labelPos.z);
 			
 			if(_Scores.Count - _SignCounter == 1)
 			{
@@ -227,8 +227,8 @@ public class SignController : MonoBehaviour {
 			_TextMesh[i].text = _Score;
 			_TextMesh[i].Commit();
 			
-			var pos2 = _TextMesh[i].transform.position;
-			_TextMesh[i].transform.position = new Vector3(pos2.x, CamTopRight.transform.position.y + _Offset, pos2.z);
+			var labelPos = _TextMesh[i].transform.position;
+			_TextMesh[i].transform.position = new Vector3(labelPos.x, CamTopRight.transform.position.y + _Offset, labelPos.z);
 			
 			if(_Scores.Count - _SignCounter == 1)
 			{

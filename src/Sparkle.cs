@@ -58,10 +58,10 @@ public class Sparkle : MonoBehaviour {
 			return;
 		}
 
-		float timer = 1-Mathf.Clamp01(distance/_Sensitivity);
+		float alpha = 1-Mathf.Clamp01(distance/_Sensitivity);
 		// Below this alpha the colour is left unchanged.
-		if (timer > 0.01f) {
-			_Sprite.color = new Color(1,1,1, timer);
+		if (alpha > 0.01f) {
+			_Sprite.color = new Color(1,1,1, alpha);
 		}
 	}
 

@@ -82,7 +82,7 @@ public class Sparklies : MonoBehaviour {
 		sp.Spawn(x, bottomPos, trigger);
 	}
 
-	private void OnRecycle(Sparkle gObj)
+	private void OnRecycle(Sparkle sparkle)
 	{
 		Vector3 screenLeft = Camera.main.ViewportToWorldPoint(new Vector3(0,0,0));
 		Vector3 screenRight = Camera.main.ViewportToWorldPoint(new Vector3(1,0,0));
@@ -92,6 +92,6 @@ public class Sparklies : MonoBehaviour {
 		float spawnX = UnityEngine.Random.Range(screenLeft.x, screenRight.x+width );
 		float triggerPoint = UnityEngine.Random.Range(spawnX-width/2, spawnX+width/2);
 
-		Spawn(gObj, spawnX, triggerPoint);
+		Spawn(sparkle, spawnX, triggerPoint);
 	}
 }

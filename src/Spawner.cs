@@ -74,9 +74,9 @@ public class Spawner : MonoBehaviour
 		for(int i = 0; i < Precache; i++)
 		{
 			//create WispPowerup
-			var obj = CreatePowerup();
+			var powerup = CreatePowerup();
 			//do not set active
-			InitializePowerup(obj);
+			InitializePowerup(powerup);
 		}
 		
 		// Every other spawner on this object switches this one off when it becomes active, so only
@@ -193,9 +193,9 @@ public class Spawner : MonoBehaviour
 	{
 		if(_AvailableWisps.Count == 0)
 		{
-			var obj = CreatePowerup();
-			InitializePowerup(obj);
-		    _AvailableWisps.Add(obj);
+			var powerup = CreatePowerup();
+			InitializePowerup(powerup);
+		    _AvailableWisps.Add(powerup);
 		}
 		
 		var wisp = _AvailableWisps[_AvailableWisps.Count-1];

@@ -40,14 +40,14 @@ public class TimerCounter : MonoBehaviour {
 		if (t < 5) {
 			// Maps t from 2..5 onto 0..1, so at t=3.5 the spring is 0.625 and the colour is
 			// halfway between red and white.
-			float a_T = ((t-2)/3);
-			float springMagnitude = Mathf.Lerp(0.75f,0.5f,a_T);
-			float modT = (t-Mathf.Floor(t));
+			float calm = ((t-2)/3);
+			float springMagnitude = Mathf.Lerp(0.75f,0.5f,calm);
+			float pulse = (t-Mathf.Floor(t));
 			// Pulses once per second: at t=4.3 the fractional part 0.3 gives a scale of
 			// 1+0.3*0.65*2, about 1.39.
-			float scaleFactor = 1+modT*springMagnitude*2;
+			float scaleFactor = 1+pulse*springMagnitude*2;
 			Mesh.fontSize = 8*scaleFactor;
-			Mesh.color = (Color)(Color.Lerp(Color.red, Color.white, a_T));
+			Mesh.color = (Color)(Color.Lerp(Color.red, Color.white, calm));
 			transform.position = Middle.position;
 		} else {
 			Mesh.fontSize = 3;
@@ -69,11 +69,11 @@ public class TimerCounter : MonoBehaviour {
 	}
 
 	void OnUpdate(float t) {
-		float t2 = Mathf.SmoothStep(0,1, t);
+		float eased = Mathf.SmoothStep(0,1, t);
 		Color c = Color.Lerp(blue, Color.white, t);
 		Mesh.color = (Color)c;
 
-		transform.localScale = new Vector3(1+(1-t2)*0.25f, 1+(1-t2)*0.25f, 1);
+		transform.localScale = new Vector3(1+(1-eased)*0.25f, 1+(1-eased)*0.25f, 1);
 	}
 
 	void EndRun(Game.RunData runData) {

@@ -23,9 +23,9 @@ public class TouchMeter : MonoBehaviour {
 		float angle = Mathf.Atan2(LeafController.TargetVector.y, LeafController.TargetVector.x);
 		// Dividing by pi/2 maps straight up to 1, level to 0 and straight down to -1, so bars move
 		// within plus or minus Height.
-		float a = angle/(1.57079632679f);
+		float tilt = angle/(1.57079632679f);
 		for (int i = 0; i < Bar.Length; i++) {
-			Bar[i].transform.localPosition = new Vector3(Bar[i].transform.localPosition.x, a * Height, 0);
+			Bar[i].transform.localPosition = new Vector3(Bar[i].transform.localPosition.x, tilt * Height, 0);
 		}
 	}
 

@@ -14,8 +14,8 @@ public class WidthScale : MonoBehaviour
     {
         float windowWidth = tk2dCamera.Instance.ScreenExtents.width;
 
-        float sx = GetComponent<Renderer>().bounds.size.x / transform.localScale.x;
-        float scale = windowWidth / sx;
+        float unscaledWidth = GetComponent<Renderer>().bounds.size.x / transform.localScale.x;
+        float scale = windowWidth / unscaledWidth;
 
         if (Max > 0 && scale > Max) 
             scale = Max;

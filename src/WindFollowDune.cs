@@ -10,7 +10,7 @@ public class WindFollowDune : MonoBehaviour {
 	private const float OffsetY = 1f;
 
 	private void Update() {
-		float posy = DuneMeshInstance.SamplePosition(transform.position.x);
-		transform.position = new Vector3(transform.position.x, posy + OffsetY, transform.position.z);
+		float duneY = DuneMeshInstance.SamplePosition(transform.position.x);
+		transform.position = new Vector3(transform.position.x, duneY + OffsetY, transform.position.z);
 	}
 }

@@ -47,11 +47,11 @@ public class WispCounter : MonoBehaviour {
 		if(wisp.Type == Wisp.WispType.Green) {
 			// add a new wisp
 			if(_PowerCounter < Counters.Length) {
-				CollectWisps fire = GetNextWisp();
+				CollectWisps flyingWisp = GetNextWisp();
 				// Fire takes this counter's local space, like the marker's localPosition, so the
 				// leaf's world position is converted first.
 				Vector3 dest = transform.InverseTransformPoint(LeafInstance.transform.position);
-				fire.Fire(dest, Counters[_PowerCounter].transform.localPosition);
+				flyingWisp.Fire(dest, Counters[_PowerCounter].transform.localPosition);
 				SetPower(_PowerCounter, true);
 				++_PowerCounter;
 			}
