@@ -5,7 +5,7 @@ public class OnWispHitGood : CommonSFX
 	public Leaf[] LeafInstance;
 	public AudioSource Audio2;
 	public AudioSource GoodWispOverload;
-	private int _Counter = 0;
+	private int _GreenStreak = 0;
 
 	public LeafPower[] Powers;
 
@@ -36,7 +36,7 @@ public class OnWispHitGood : CommonSFX
 	void ResetCounter()
 	{
 		_Pitch = 1f;
-		_Counter = 0;
+		_GreenStreak = 0;
 	}
 
 	void OnPowerEnd()
@@ -55,26 +55,26 @@ public class OnWispHitGood : CommonSFX
 		{
 			if(wisp.Type == Wisp.WispType.Green)
 			{
-				if(_Counter < 5)
+				if(_GreenStreak < 5)
 				{
 					_Pitch += 0.1f;
 					Audio2.pitch = _Pitch;
 					Audio2.Play();
 				}
-				_Counter++;
+				_GreenStreak++;
 			}
 			else
 			{
 				ResetCounter();
 			}
 
-			if(_Counter == 5)
+			if(_GreenStreak == 5)
 			{
 				_Source.pitch = _Pitch;
 				_Source.Play();
 			}
 
-			if(_Counter > 5)
+			if(_GreenStreak > 5)
 			{
 				GoodWispOverload.Play();
 			}

@@ -10,8 +10,8 @@ public class PhysicsCache : MonoBehaviour {
     public GameObject ColliderPrefab;
     public int PrecacheCount;
 
-    private List<GameObject> _CachedCoins = new List<GameObject>();
-    private List<GameObject> _ActiveCoins = new List<GameObject>();
+    private List<GameObject> _CachedColliders = new List<GameObject>();
+    private List<GameObject> _ActiveColliders = new List<GameObject>();
     private List<GameObject> _Recycle = new List<GameObject>();
 
     void Awake()
@@ -22,14 +22,14 @@ public class PhysicsCache : MonoBehaviour {
     {
         int counter = 0;
         List<GameObject> warmUp = new List<GameObject>();
-        // Pre-initialize all the coins
+        // Pre-initialize all the colliders
         for (int i = 0; i < PrecacheCount; i++)
         {
             // The prefab is instantiated up front so that later GetCollider calls seldom have to
             // instantiate.
             GameObject gObj = CreateCollider();
 
-            _ActiveCoins.Add(gObj);
+            _ActiveColliders.Add(gObj);
             warmUp.Add(gObj);
         }
 
@@ -52,23 +52,23 @@ public class PhysicsCache : MonoBehaviour {
         GameObject gObj = GetCachedCollider();
         if (gObj == null)
         {
-            // If we fail, create a new coin
+            // If we fail, create a new collider
             gObj = CreateCollider();
         }
 
         // Activate it
-        _ActiveCoins.Add(gObj);
+        _ActiveColliders.Add(gObj);
         return gObj;
     }
 
     GameObject GetCachedCollider()
     {
         GameObject gObj = null;
-        if (_CachedCoins.Count > 0)
+        if (_CachedColliders.Count > 0)
         {
             // The most recently cached object is taken from the end, so removal costs nothing.
-            gObj = _CachedCoins[_CachedCoins.Count - 1];
-            _CachedCoins.RemoveAt(_CachedCoins.Count - 1);
+            gObj = _CachedColliders[_CachedColliders.Count - 1];
+            _CachedColliders.RemoveAt(_CachedColliders.Count - 1);
         }
         return gObj;
     }
@@ -85,7 +85,7 @@ public class PhysicsCache : MonoBehaviour {
         // Restores the pool's layer. Tag and trigger flag stay as the last user left them.
         gObj.layer = gameObject.layer;
 
-        _ActiveCoins.Remove(gObj);
+        _ActiveColliders.Remove(gObj);
         _Recycle.Add(gObj);
     }
 
@@ -94,7 +94,7 @@ public class PhysicsCache : MonoBehaviour {
         // Recycle these items
         for (int i = 0; i < _Recycle.Count; i++)
         {
-            _CachedCoins.Add(_Recycle[i]);
+            _CachedColliders.Add(_Recycle[i]);
 
             // Reparenting happens here, not in Recycle, which keeps the caller's disable path free
             // of hierarchy changes.

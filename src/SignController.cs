@@ -21,7 +21,7 @@ public class SignController : MonoBehaviour {
 	private List<float> _Scores = new List<float>(1024);
 	private int _SignCounter = 0;
 	public Transform CamLeft;
-	private string _Score { get { return _SB.ToString(); } }
+	private string _RankText { get { return _SB.ToString(); } }
 	private StringBuilder _SB = new StringBuilder();
 	public Transform CamTopRight;
 	private List<tk2dTextMesh> _TextMesh = new List<tk2dTextMesh>();
@@ -47,7 +47,7 @@ public class SignController : MonoBehaviour {
 		// The capacity and maximum are both 16, so the builder never needs to grow its buffer.
 		_SB = new StringBuilder(16, 16);
 		
-		// _Score reads the builder, so text written into _SB later shows up in _Score.
+		// _RankText reads the builder, so text written into _SB later shows up in _RankText.
 		// Fills the buffer to its full 16 characters so the shared string starts at full length.
 		_SB.Append('\0', 16);
 		
@@ -123,7 +123,7 @@ public class SignController : MonoBehaviour {
 				_SB.Concat(_Scores.Count - _SignCounter);
 				AddOrdinal(_SB, _Scores.Count - _SignCounter); 
 				
-				_TextMesh[i].text = _Score;
+				_TextMesh[i].text = _RankText;
 				_TextMesh[i].Commit();
 				
 				var labelPos = _TextMesh[i].transform.position;
@@ -176,7 +176,7 @@ public class SignController : MonoBehaviour {
 			_SB.Concat(_Scores.Count - _SignCounter);
 			AddOrdinal(_SB, _Scores.Count - _SignCounter); 
 			
-			_TextMesh[i].text = _Score;
+			_TextMesh[i].text = _RankText;
 			_TextMesh[i].Commit();
 			
 			var labelPos = _TextMesh[i].transform.position;
@@ -224,7 +224,7 @@ public class SignController : MonoBehaviour {
 			_SB.Concat(_Scores.Count - _SignCounter);
 			AddOrdinal(_SB, _Scores.Count - _SignCounter); 
 			
-			_TextMesh[i].text = _Score;
+			_TextMesh[i].text = _RankText;
 			_TextMesh[i].Commit();
 			
 			var labelPos = _TextMesh[i].transform.position;
