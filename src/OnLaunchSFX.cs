@@ -17,7 +17,7 @@ public class OnLaunchSFX : CommonSFX
 	void StartRun()
 	{
 		// Plays one clip chosen at random; an empty array throws.
-		tk2dUIAudioManager.Instance.Play(LaunchClips[Random.Range(0, (int)LaunchClips.Length)].clip);
+		tk2dUIAudioManager.Instance.Play(LaunchClips[Random.Range(0, LaunchClips.Length)].clip);
 		
 	}
 

@@ -23,7 +23,7 @@ public class OnWispHitBad : CommonSFX
 			|| wisp.Type ==  Wisp.WispType.Black)
 		{
 			if(actual)
-				tk2dUIAudioManager.Instance.Play(LaunchClips[Random.Range(0,(int)LaunchClips.Length)].clip);
+				tk2dUIAudioManager.Instance.Play(LaunchClips[Random.Range(0,LaunchClips.Length)].clip);
 		}
 	}
 }

@@ -47,7 +47,7 @@ public class TimerCounter : MonoBehaviour {
 			// 1+0.3*0.65*2, about 1.39.
 			float scaleFactor = 1+pulse*springMagnitude*2;
 			Mesh.fontSize = 8*scaleFactor;
-			Mesh.color = (Color)(Color.Lerp(Color.red, Color.white, calm));
+			Mesh.color = Color.Lerp(Color.red, Color.white, calm);
 			transform.position = Middle.position;
 		} else {
 			Mesh.fontSize = 3;
@@ -70,8 +70,7 @@ public class TimerCounter : MonoBehaviour {
 
 	void OnUpdate(float t) {
 		float eased = Mathf.SmoothStep(0,1, t);
-		Color c = Color.Lerp(blue, Color.white, t);
-		Mesh.color = (Color)c;
+		Mesh.color = Color.Lerp(blue, Color.white, t);
 
 		transform.localScale = new Vector3(1+(1-eased)*0.25f, 1+(1-eased)*0.25f, 1);
 	}
@@ -83,7 +82,7 @@ public class TimerCounter : MonoBehaviour {
 	void StartRun() {
 		gameObject.SetActive(_TimerActive);
 		transform.localScale = Vector3.one;
-		Mesh.color = (Color)Color.white;
+		Mesh.color = Color.white;
 		// Reset above the 5 second threshold so the first update of a run does not count as a
 		// refill.
 		_LastT = 11;

@@ -40,11 +40,11 @@ public class WorldColorize : MonoBehaviour
     // A global Game instance, when one exists, takes the place of the one set in the inspector.
     if (GlobalGameObject.GGO<Game>.Exists())
       this.GameInstance = GlobalGameObject.GGO<Game>.Instance;
-    if ((UnityEngine.Object) this.GameInstance != (UnityEngine.Object) null)
+    if (this.GameInstance != null)
     {
-      this.GameInstance.StartRun += new Action(this.StartRun);
-      this.GameInstance.OnRunUpdate += new Action<Game.RunData>(this.OnRunUpdate);
-      this.GameInstance.EndRun += new Action<Game.RunData>(this.EndRun);
+      this.GameInstance.StartRun += this.StartRun;
+      this.GameInstance.OnRunUpdate += this.OnRunUpdate;
+      this.GameInstance.EndRun += this.EndRun;
     }
     for (int index = 0; index < this.WorldSprites.Length; ++index)
       this._Materials.Add(this.WorldSprites[index].GetComponent<Renderer>().sharedMaterial);
@@ -52,18 +52,17 @@ public class WorldColorize : MonoBehaviour
 
   private void OnDestroy()
   {
-    if (!((UnityEngine.Object) this.GameInstance != (UnityEngine.Object) null))
+    if (this.GameInstance == null)
       return;
     // Removing a newly built delegate works because delegates compare equal by target and method.
-    this.GameInstance.StartRun -= new Action(this.StartRun);
-    this.GameInstance.OnRunUpdate -= new Action<Game.RunData>(this.OnRunUpdate);
-    this.GameInstance.EndRun -= new Action<Game.RunData>(this.EndRun);
+    this.GameInstance.StartRun -= this.StartRun;
+    this.GameInstance.OnRunUpdate -= this.OnRunUpdate;
+    this.GameInstance.EndRun -= this.EndRun;
   }
 
   private void StartRun()
   {
-    Color c = Color.white;
-    this.SetColor(c);
+    this.SetColor(Color.white);
     // The hue is picked once per run from MinH to MaxH and kept until the next run.
     this._H = UnityEngine.Random.Range(this.MinH, this.MaxH);
     this._HSBColor.h = this._H;
@@ -73,7 +72,7 @@ public class WorldColorize : MonoBehaviour
   {
     // Saturation rises linearly from 0 to MaxS across MaxDistance units and then holds. With the
     // defaults, distance 50 gives 0.15.
-    float t = Mathf.Clamp01((float) runData.Distance / this.MaxDistance);
+    float t = Mathf.Clamp01(runData.Distance / this.MaxDistance);
     this._HSBColor.s = Mathf.Lerp(0.0f, this.MaxS, t);
     Color color = this._HSBColor.ToColor();
     this.SetColor(color);
@@ -105,6 +104,6 @@ public class WorldColorize : MonoBehaviour
   {
     // Saturation fades from its value at run end down to 0 over 0.25, keeping the run's hue.
     this._StartS = this._HSBColor.s;
-    InterpolationHelper.StartInterpolation((MonoBehaviour) this, 0.25f, new Action<float>(this.OnEndRunUpdate), (Action) null);
+    InterpolationHelper.StartInterpolation(this, 0.25f, this.OnEndRunUpdate, null);
   }
 }
