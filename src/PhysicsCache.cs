@@ -20,7 +20,6 @@ public class PhysicsCache : MonoBehaviour {
 
     IEnumerator Start()
     {
-        int counter = 0;
         List<GameObject> warmUp = new List<GameObject>();
         // Pre-initialize all the colliders
         for (int i = 0; i < PrecacheCount; i++)
@@ -40,9 +39,7 @@ public class PhysicsCache : MonoBehaviour {
         // I know we create them and kill them, this step is vital is optimizing and is otherwise non-important
         for (int i = warmUp.Count - 1; i >= 0; i--)
         {
-            GameObject gObj = warmUp[i];
-
-            Recycle(gObj);
+            Recycle(warmUp[i]);
         }
     }
 

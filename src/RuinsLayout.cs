@@ -267,8 +267,7 @@ public class RuinsLayout : MonoBehaviour
 			Queue<GameObject> cached = _CachedInstances[prefab];
 			if(cached.Count > 0)
 			{
-				GameObject obj = cached.Dequeue();
-				ret = obj;
+				ret = cached.Dequeue();
 			}
 		}
 		else
@@ -299,8 +298,6 @@ public class RuinsLayout : MonoBehaviour
 
 	private GameObject Create(GameObject prefab)
 	{
-		GameObject obj = GameObject.Instantiate(prefab) as GameObject;
-
-		return obj;
+		return GameObject.Instantiate(prefab) as GameObject;
 	}
 }

@@ -29,9 +29,8 @@ public class Sparkle : MonoBehaviour {
 	public void UpdatePosition(float x, float left, float right)
 	{
 		// Check if we are off-screen first
-		float preLeft = _X;
 		// Tests the spawn x, not the current position.
-		if (preLeft < left) {
+		if (_X < left) {
 			Recycle();
 			return;
 		}

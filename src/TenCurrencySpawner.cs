@@ -16,9 +16,7 @@ public class TenCurrencySpawner : Spawner
 	
 	public override GameObject GetWisp()
 	{
-		var coin = _Manager.GetCoin(1);
-		
-		return coin;
+		return _Manager.GetCoin(1);
 	}
 	
 	protected override GameObject CreatePowerup()

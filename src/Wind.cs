@@ -77,8 +77,7 @@ public class Wind : MonoBehaviour {
 
 	private void FastUpdate() {
 		if (!_Stop) {
-	        Vector3 v = transform.position;
-	        transform.position = v + (new Vector3(Speed * Time.deltaTime, 0, 0));
+	        transform.position += new Vector3(Speed * Time.deltaTime, 0, 0);
 
 	        _FadeTimer += Time.deltaTime;
 
