@@ -31,7 +31,7 @@ public class RuinsMesh : MonoBehaviour
 		Vector2[] uvs = new Vector2[vertexCount];
 
 		int indiciesPerQuad = 2 * 3;
-		int[] triangles = new int[quadCount * 2 * 3];
+		int[] triangles = new int[quadCount * indiciesPerQuad];
 
 		_Mesh = new Mesh();
 		_Mesh.MarkDynamic();
@@ -43,7 +43,7 @@ public class RuinsMesh : MonoBehaviour
 
 			Vector3 basePos = Vector3.Lerp(start, end, progress);
 
-			float elevation = segmentCurve.Evaluate(progress) * 1f;
+			float elevation = segmentCurve.Evaluate(progress);
 			Vector3 offset = basePos + new Vector3(0f, elevation, 0f);
 
 			vertices[s * verticesPerSegment] = basePos;
