@@ -21,7 +21,7 @@ public class SignController : MonoBehaviour {
 	private List<float> _Scores = new List<float>(1024);
 	private int _SignCounter = 0;
 	public Transform CamLeft;
-	private string _Score { get { return _SB.ToString(); } }
+	private string _RankText { get { return _SB.ToString(); } }
 	private StringBuilder _SB = new StringBuilder();
 	public Transform CamTopRight;
 	private List<tk2dTextMesh> _TextMesh = new List<tk2dTextMesh>();
@@ -47,7 +47,7 @@ public class SignController : MonoBehaviour {
 		// The capacity and maximum are both 16, so the builder never needs to grow its buffer.
 		_SB = new StringBuilder(16, 16);
 		
-		// _Score reads the builder, so text written into _SB later shows up in _Score.
+		// _RankText reads the builder, so text written into _SB later shows up in _RankText.
 		// Fills the buffer to its full 16 characters so the shared string starts at full length.
 		_SB.Append('\0', 16);
 		
@@ -123,11 +123,11 @@ public class SignController : MonoBehaviour {
 				_SB.Concat(_Scores.Count - _SignCounter);
 				AddOrdinal(_SB, _Scores.Count - _SignCounter); 
 				
-				_TextMesh[i].text = _Score;
+				_TextMesh[i].text = _RankText;
 				_TextMesh[i].Commit();
 				
-				var pos2 = _TextMesh[i].transform.position;
-				_TextMesh[i].transform.position = new Vector3(pos2.x, CamTopRight.transform.position.y + _Offset, pos2.z);
+				var labelPos = _TextMesh[i].transform.position;
+				_TextMesh[i].transform.position = new Vector3(labelPos.x, CamTopRight.transform.position.y + _Offset, labelPos.z);
 				
 				// Rank 1 is the best record, so the No1 marker follows its label.
 				if(_Scores.Count - _SignCounter == 1)
@@ -150,8 +150,8 @@ public class SignController : MonoBehaviour {
 			// fixed offset.
 			if(pos.x > CamTopRight.position.x + 0.3f)
 			{
-				var pos2 = _TextMesh[i].transform.position;
-				_TextMesh[i].transform.position = new Vector3(pos2.x, CamTopRight.transform.position.y + _Offset, pos2.z);
+				var labelPos = _TextMesh[i].transform.position;
+				_TextMesh[i].transform.position = new Vector3(labelPos.x, CamTopRight.transform.position.y + _Offset, labelPos.z);
 				No1.transform.position = new Vector3(No1.transform.position.x, CamTopRight.transform.position.y + _Offset + 0.04f, No1.transform.position.z);
 			}
 		}
@@ -176,11 +176,11 @@ public class SignController : MonoBehaviour {
 			_SB.Concat(_Scores.Count - _SignCounter);
 			AddOrdinal(_SB, _Scores.Count - _SignCounter); 
 			
-			_TextMesh[i].text = _Score;
+			_TextMesh[i].text = _RankText;
 			_TextMesh[i].Commit();
 			
-			var pos2 = _TextMesh[i].transform.position;
-			_TextMesh[i].transform.position = new Vector3(pos2.x, CamTopRight.transform.position.y + _Offset, pos2.z);
+			var labelPos = _TextMesh[i].transform.position;
+			_TextMesh[i].transform.position = new Vector3(labelPos.x, CamTopRight.transform.position.y + _Offset, labelPos.z);
 			
 			if(_Scores.Count - _SignCounter == 1)
 			{
@@ -224,11 +224,11 @@ public class SignController : MonoBehaviour {
 			_SB.Concat(_Scores.Count - _SignCounter);
 			AddOrdinal(_SB, _Scores.Count - _SignCounter); 
 			
-			_TextMesh[i].text = _Score;
+			_TextMesh[i].text = _RankText;
 			_TextMesh[i].Commit();
 			
-			var pos2 = _TextMesh[i].transform.position;
-			_TextMesh[i].transform.position = new Vector3(pos2.x, CamTopRight.transform.position.y + _Offset, pos2.z);
+			var labelPos = _TextMesh[i].transform.position;
+			_TextMesh[i].transform.position = new Vector3(labelPos.x, CamTopRight.transform.position.y + _Offset, labelPos.z);
 			
 			if(_Scores.Count - _SignCounter == 1)
 			{

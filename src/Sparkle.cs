@@ -29,9 +29,8 @@ public class Sparkle : MonoBehaviour {
 	public void UpdatePosition(float x, float left, float right)
 	{
 		// Check if we are off-screen first
-		float preLeft = _X;
 		// Tests the spawn x, not the current position.
-		if (preLeft < left) {
+		if (_X < left) {
 			Recycle();
 			return;
 		}
@@ -58,10 +57,10 @@ public class Sparkle : MonoBehaviour {
 			return;
 		}
 
-		float timer = 1-Mathf.Clamp01(distance/_Sensitivity);
+		float alpha = 1-Mathf.Clamp01(distance/_Sensitivity);
 		// Below this alpha the colour is left unchanged.
-		if (timer > 0.01f) {
-			_Sprite.color = new Color(1,1,1, timer);
+		if (alpha > 0.01f) {
+			_Sprite.color = new Color(1,1,1, alpha);
 		}
 	}
 
