@@ -16,13 +16,13 @@ public static class Base36
     {
         if (input < 0) throw new ArgumentOutOfRangeException("input", input, "input cannot be negative");
 
-        char[] clistarr = CharList.ToCharArray();
+        char[] digits = CharList.ToCharArray();
         var result = new Stack<char>();
-        int dashcount = 0;
+        int digitCount = 0;
 				bool donedash = true;
         while (input != 0)
         {
-					if (dashcount%4==0 && !donedash)
+					if (digitCount%4==0 && !donedash)
 					{
 						result.Push('-');
 						donedash=true;
@@ -30,14 +30,14 @@ public static class Base36
 					else
 					{
 						donedash=false;
-          	result.Push(clistarr[input%CharList.Length]);
+          	result.Push(digits[input%CharList.Length]);
           	input /= CharList.Length;
-						dashcount++;
+						digitCount++;
 					}
         }
-				if (dashcount%4!=0)
+				if (digitCount%4!=0)
 				{
-					int len = 4-(dashcount%4);
+					int len = 4-(digitCount%4);
 					for (int i=0;i<len;i++)
 						result.Push('0');
 				}

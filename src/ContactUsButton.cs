@@ -19,8 +19,8 @@ public class ContactUsButton : MonoBehaviour
 
         // Subject and body are percent-escaped so that spaces and symbols survive in the mailto
         // URI.
-        string uri = string.Format("subject={0}&body={1}", System.Uri.EscapeDataString(subject), System.Uri.EscapeDataString(body));
-        string mailto = string.Format("mailto:{0}?{1}", email, uri);
+        string query = string.Format("subject={0}&body={1}", System.Uri.EscapeDataString(subject), System.Uri.EscapeDataString(body));
+        string mailto = string.Format("mailto:{0}?{1}", email, query);
 
         Debug.Log(mailto);
 

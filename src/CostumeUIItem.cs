@@ -8,18 +8,18 @@ public class CostumeUIItem : ShopUIItem<Costume>
     /// </summary>
     public override bool Equipped()
     {
-        string skinName = _Data.CostumeTypeUnlocked.ToString();
-        string costumeName = string.Empty;
+        string unlockName = _Data.CostumeTypeUnlocked.ToString();
+        string equippedName = string.Empty;
         if(_Data.ModType == Costume.CostumeModType.Skin)
         {
-            costumeName = PlayerPrefs.GetString("Skin");
+            equippedName = PlayerPrefs.GetString("Skin");
         }
         else if(_Data.ModType == Costume.CostumeModType.Trail)
         {
-            costumeName = PlayerPrefs.GetString("Trail");
+            equippedName = PlayerPrefs.GetString("Trail");
         }
 
-        return (costumeName == skinName);
+        return (equippedName == unlockName);
     }
 
     public override bool Purchased()

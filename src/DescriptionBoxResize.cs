@@ -25,13 +25,13 @@ public class DescriptionBoxResize : MonoBehaviour {
         Orientation.OnOrientationChanged -= OnOrientationChanged;
     }
 
-    void OnOrientationChanged(bool val) {
+    void OnOrientationChanged(bool landscape) {
 
         // Uses world x positions, so moving either object changes the width.
         var line = this.RightAnchor.position.x - this.transform.position.x + this.Offset;
         var scale = 1f;
 
-        if(val) {
+        if(landscape) {
 
             scale = 0.5f;
         }

@@ -14,18 +14,18 @@ public class EveryplayThumbnail : MonoBehaviour
 
 		GetComponent<tk2dUIItem>().OnClick+=EveryplayThumbnail_OnClick;
 
-		float ar = (float)Screen.width/(float)Screen.height;
-		if (ar>1.0f)
-			ar=1.0f/ar;
+		float aspect = (float)Screen.width/Screen.height;
+		if (aspect>1.0f)
+			aspect=1.0f/aspect;
 
 		if (Screen.height>Screen.width)
 		{
 			Sprite.transform.rotation = Quaternion.Euler(0.0f,0.0f,-90.0f);
-			Sprite.scale = new Vector3(0.5f*ar,ar*0.5f*ar,1.0f);
+			Sprite.scale = new Vector3(0.5f*aspect,aspect*0.5f*aspect,1.0f);
 		}
 		else
 		{
-			Sprite.scale = new Vector3(0.5f,ar*0.5f,1.0f);
+			Sprite.scale = new Vector3(0.5f,aspect*0.5f,1.0f);
 		}
 	}
 

@@ -20,10 +20,10 @@ public class FTIDManager : MonoBehaviour
 		ID = -1;
 		if (PlayerPrefs.HasKey("FTID"))
 		{
-			long ltm=-1;
-			if (!long.TryParse(PlayerPrefs.GetString("FTID"), out ltm))
-				ltm=-1;
-			ID = ltm;
+			long parsedId=-1;
+			if (!long.TryParse(PlayerPrefs.GetString("FTID"), out parsedId))
+				parsedId=-1;
+			ID = parsedId;
 		}
 
 		Password = PlayerPrefs.GetString("Password",string.Empty);
@@ -51,14 +51,14 @@ public class FTIDManager : MonoBehaviour
 
 	private IEnumerator _UpdateFTID ()
 	{
-		WWW getid = new WWW(RegURL);
+		WWW request = new WWW(RegURL);
 
-		yield return getid;
+		yield return request;
 
 		Dictionary<string,object> dict;
 		try
 		{
-			dict = Json.Deserialize(getid.text) as Dictionary<string,object>;
+			dict = Json.Deserialize(request.text) as Dictionary<string,object>;
 			ID = (long)dict["ID"];
 			LocalID = (string)dict["localID"];
 			Password = (string)dict["Password"];

@@ -16,13 +16,13 @@ public class LoadingTutorial : MonoBehaviour {
     void FixedUpdate() {
 
         _Counter += Time.fixedDeltaTime;
-        float d = 1f / FPS;
+        float period = 1f / FPS;
 
         // Loop rather than if, so a long step catches up on every missed frame; FPS 0.5 gives a
         // 2-second period.
-        while(_Counter > d) {
+        while(_Counter > period) {
 
-            _Counter -= d;
+            _Counter -= period;
             Frames[index].SetActive(false);
             index = (index + 1) % Frames.Length;
             Frames[index].SetActive(true);

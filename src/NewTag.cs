@@ -20,10 +20,10 @@ public class NewTag<T> : MonoBehaviour where T : CommonStoreData
     private void CheckActive()
     {
         // Data must be a CommonScriptableData of T, otherwise this cast throws.
-        CommonScriptableData<T> dats = (CommonScriptableData<T>) Data;
+        CommonScriptableData<T> storeData = (CommonScriptableData<T>) Data;
         int viewed = PlayerPrefs.GetInt("Viewed_" + Data.name, 0);
         // Only an exact match hides the badge; a stored count above the length shows it again.
-        if(viewed == dats.Data.Length)
+        if(viewed == storeData.Data.Length)
         {
             gameObject.SetActive(false);
         }
