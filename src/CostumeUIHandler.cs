@@ -7,22 +7,22 @@ using System;
 /// </summary>
 public class CostumeUIHandler : MonoBehaviour
 {
-    CostumeUIItem _Costume;
+    CostumeUIItem _CostumeUIItem;
     LeafCostume LeafCostumeInstance;
 
     void Awake()
     {
-        _Costume = GetComponent<CostumeUIItem>();
-        _Costume.OnUIItemPurchased += new Action<Costume>(OnUIItemPurchased);
-        _Costume.OnUIItemEquipped += new Action<Costume>(OnUIItemEquipped);
+        _CostumeUIItem = GetComponent<CostumeUIItem>();
+        _CostumeUIItem.OnUIItemPurchased += OnUIItemPurchased;
+        _CostumeUIItem.OnUIItemEquipped += OnUIItemEquipped;
         // Requires an object named "Leaf" with a LeafCostume in the scene when this wakes.
         LeafCostumeInstance = GameObject.Find("Leaf").GetComponent<LeafCostume>();
-        LeafCostumeInstance.OnCostumeLoaded += new Action<Costume>(OnCostumeLoaded);
+        LeafCostumeInstance.OnCostumeLoaded += OnCostumeLoaded;
     }
 
     void OnDestroy()
     {
-        LeafCostumeInstance.OnCostumeLoaded -= new Action<Costume>(OnCostumeLoaded);
+        LeafCostumeInstance.OnCostumeLoaded -= OnCostumeLoaded;
     }
 
     void OnUIItemPurchased(Costume pd)
@@ -39,6 +39,6 @@ public class CostumeUIHandler : MonoBehaviour
     void OnCostumeLoaded(Costume c)
     {
         // Refreshed on every costume load, so a sibling being equipped updates this item too.
-        _Costume.RefreshState();
+        _CostumeUIItem.RefreshState();
     }
 }

@@ -18,10 +18,10 @@ public class LiveLeaderboard : MonoBehaviour {
 		_LeaderboardInstance = Social.CreateLeaderboard();
         _LeaderboardInstance.id = SocialManager.LeaderboardID;
         _LeaderboardInstance.userScope = UnityEngine.SocialPlatforms.UserScope.FriendsOnly;
-        _LeaderboardInstance.LoadScores(OnScoredLoaded);
+        _LeaderboardInstance.LoadScores(OnScoresLoaded);
 	}
 	
-	void OnScoredLoaded(bool loaded)
+	void OnScoresLoaded(bool loaded)
 	{
 		Debug.Log("LOADED:" + loaded);
 	}

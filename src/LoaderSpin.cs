@@ -10,13 +10,13 @@ public class LoaderSpin : MonoBehaviour {
 	/// 30 degrees every 1/12 s is 360 degrees per second, clockwise. The loop catches up after long
 	/// frames.
 	/// </summary>
-	float SecondsPerDegrees = 1f/12f;
+	float SecondsPerStep = 1f/12f;
 
 	void Update () {
 		_Time += Time.deltaTime;
-		while(_Time > SecondsPerDegrees){
+		while(_Time > SecondsPerStep){
 			transform.Rotate(0,0,-DegreeRotation);
-			_Time -= SecondsPerDegrees;
+			_Time -= SecondsPerStep;
 		}
 	}
 }
