@@ -7,6 +7,6 @@ public class Common : MonoBehaviour
 {
   private void Start()
   {
-    Object.DontDestroyOnLoad((Object) this.gameObject);
+    Object.DontDestroyOnLoad(this.gameObject);
   }
 }

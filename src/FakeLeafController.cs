@@ -16,9 +16,8 @@ public class FakeLeafController : MonoBehaviour
 	{
 		// Samples RotatingSpeed at a fixed 1; until Reset is called the direction is 0, so there
 		// is no rotation.
-		float z = LeafControllerInstance.RotatingSpeed.Evaluate(_Time);
-		Quaternion quaternion = Quaternion.Euler(0f, 0f, _Direction * z);
-		base.transform.rotation = quaternion * base.transform.rotation;
+		float rotatingSpeed = LeafControllerInstance.RotatingSpeed.Evaluate(_Time);
+		base.transform.rotation = Quaternion.Euler(0f, 0f, _Direction * rotatingSpeed) * base.transform.rotation;
 	}
 
 	public void Reset(float direction)

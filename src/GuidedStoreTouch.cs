@@ -15,10 +15,9 @@ public class GuidedStoreTouch : MonoBehaviour
     {
         UIItem.OnClick += UIItem_OnClick;
         Refresh();
-        BankManager bm = GlobalGameObject.GGO<BankManager>.Instance;
         // Rechecked on every balance change, so the hint appears or disappears as coins are earned
         // or spent.
-        bm.OnBankChanged += OnBankChanged;
+        GlobalGameObject.GGO<BankManager>.Instance.OnBankChanged += OnBankChanged;
     }
 
     void UIItem_OnClick()

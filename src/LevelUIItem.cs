@@ -7,8 +7,7 @@ public class LevelUIItem : ShopUIItem<Level>
 {
     public override bool Equipped()
     {
-        LevelManager LevelManagerInstance = GlobalGameObject.GGO<LevelManager>.Instance;
-        return (LevelManagerInstance.LastLoadedLevel == _Data.LevelTypeUnlocked);
+        return (GlobalGameObject.GGO<LevelManager>.Instance.LastLoadedLevel == _Data.LevelTypeUnlocked);
     }
 
     public override bool Purchased()
