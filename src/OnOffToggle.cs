@@ -27,24 +27,22 @@ public class OnOffToggle : MonoBehaviour {
 
     void HandleOnClick() {
 
-        var e = PlayerPrefs.GetInt(Key, DefaultValue);
+        var value = PlayerPrefs.GetInt(Key, DefaultValue);
         // Flips 0 and 1; other stored values would index Values incorrectly.
-        e = 1 - e;
-        PlayerPrefs.SetInt(Key, e);
+        value = 1 - value;
+        PlayerPrefs.SetInt(Key, value);
         SetValue();
 
         if(OnValueChanged != null) {
-            OnValueChanged(Key, e);
+            OnValueChanged(Key, value);
         }
     }
 
     void SetValue() {
 
-        var i = PlayerPrefs.GetInt(Key, DefaultValue);
+        var value = PlayerPrefs.GetInt(Key, DefaultValue);
         // Values needs at least as many entries as the largest stored value plus one, usually two.
-        var val = string.Format(this.ButtonText, Values[i]);
-
-        Text.text = val;
+        Text.text = string.Format(this.ButtonText, Values[value]);
         Text.Commit();
     }
 

@@ -22,7 +22,7 @@ public class OrientationLocalPositioner : MonoBehaviour {
 
     void OnOrientationChanged(bool landscape) {
 
-        var d = landscape ? 1 : 0;
-        this.transform.localPosition = _Positions[d];
+        var index = landscape ? 1 : 0;
+        this.transform.localPosition = _Positions[index];
     }
 }

@@ -22,15 +22,14 @@ public class OrientationPositioner : MonoBehaviour {
 
     void OnOrientationChanged(bool landscape) {
 
-        var s = landscape ? this.LandscapeScale : this.PortraitScale;
-        var p = this.GetNewPosition();
-        p.y = 0;
+        var scale = landscape ? this.LandscapeScale : this.PortraitScale;
+        var position = this.GetNewPosition();
+        position.y = 0;
         // Only x is scaled; for example MiddleCenter on a 640-wide screen with scale 0.5 gives x =
         // 160.
-        p.x = p.x * s.x;
-        var o = this.Offset;
+        position.x = position.x * scale.x;
 
-        this.transform.localPosition = p + o;
+        this.transform.localPosition = position + this.Offset;
     }
 
     Vector3 GetNewPosition() {

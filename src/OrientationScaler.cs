@@ -23,10 +23,10 @@ public class OrientationScaler : MonoBehaviour {
 
     void OnOrientationChanged(bool landscape) {
 
-        var d = landscape ? 1 : 0;
-        var s = _Scales[d];
+        var index = landscape ? 1 : 0;
+        var scale = _Scales[index];
 
-        this.transform.localScale = new Vector3(s, s, s);
+        this.transform.localScale = new Vector3(scale, scale, scale);
 
         if(_Tweener) {
 
@@ -36,7 +36,7 @@ public class OrientationScaler : MonoBehaviour {
 
             this._Tweener = this.gameObject.AddComponent<tk2dUITweenItem>();
             _Tweener.uiItem = GetComponent<tk2dUIItem>();
-            _Tweener.onDownScale = new Vector3(s * 0.9f, s * 0.9f, s * 0.9f);
+            _Tweener.onDownScale = new Vector3(scale * 0.9f, scale * 0.9f, scale * 0.9f);
             // Toggling enabled makes the new tween run its enable setup with the values assigned
             // here.
             this._Tweener.enabled = false;
