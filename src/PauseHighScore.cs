@@ -12,9 +12,8 @@ public class PauseHighScore : MonoBehaviour {
 
         _TextMesh = GetComponent<tk2dTextMesh>();
 
-        var unity = PlayerPrefs.GetInt("DistanceRecord", 0);
-        var act = string.Format(_TextMesh.text, unity);
-        _TextMesh.text = act;
+        var record = PlayerPrefs.GetInt("DistanceRecord", 0);
+        _TextMesh.text = string.Format(_TextMesh.text, record);
         _TextMesh.Commit();
 
         Unibiller.onPurchaseComplete += OnPurchaseComplete;

@@ -16,9 +16,9 @@ public class PostScore : MonoBehaviour
 		GameInstance.EndRun += EndRun;
 	}
 
-	void OnSubmitScore(bool score)
+	void OnSubmitScore(bool success)
 	{
-		Debug.Log("Score submit "+score);
+		Debug.Log("Score submit "+success);
 	}
 
 	void EndRun(Game.RunData runData)

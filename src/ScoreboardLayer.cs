@@ -76,16 +76,15 @@ public class ScoreboardLayer : MenuStackManager.Layer
 	{
     // HasAward saves a new best before the text is built, so the best shown already includes this
     // run.
-    bool bestScore  = HasAward(id, currentscore);
+    bool newBest  = HasAward(id, currentscore);
 
-		string text = string.Format(Language.Get(BestScoreString) + " {0}M",_LevelManager.GetBestScore(id));
-		BestScore.text = text;
+		BestScore.text = string.Format(Language.Get(BestScoreString) + " {0}M",_LevelManager.GetBestScore(id));
 
     dailyRecordDistance.HasAward(new Game.RunData(currentscore, 0.0f));
     DailyBestScore.text = string.Format(Language.Get("DAILY_BEST") + " {0}M", PlayerPrefs.GetInt("DailyDistanceRecord", 0));
 
 
-    if(bestScore)
+    if(newBest)
     {
       BestScore.GetComponent<RainbowText>().enabled = true;      
     }
@@ -133,13 +132,12 @@ public class ScoreboardLayer : MenuStackManager.Layer
     yield return null;
 
     System.DateTime currentTime = System.DateTime.Now;
-	long now2 = currentTime.Ticks;
+	long nowTicks = currentTime.Ticks;
 	
 	// A missing login time falls back to DateTime.MinValue, so the first check always pays the
 	// login bonus.
 	long lastLogin = long.Parse(PlayerPrefs.GetString("loginTime", System.DateTime.MinValue.Ticks.ToString()));
-	long nowp = currentTime.Ticks;
-	TimeSpan ts = TimeSpan.FromTicks(now2 - lastLogin);
+	TimeSpan sinceLastLogin = TimeSpan.FromTicks(nowTicks - lastLogin);
 
     // At most one reward per run: the highest unpaid milestone wins, and the login bonus applies
     // only when no milestone is paid.
@@ -153,9 +151,9 @@ public class ScoreboardLayer : MenuStackManager.Layer
     {
       PushBonus(500);
     }
-    else if(ts.TotalDays > 0.75f)
+    else if(sinceLastLogin.TotalDays > 0.75f)
     {
-			PlayerPrefs.SetString("loginTime", nowp.ToString());
+			PlayerPrefs.SetString("loginTime", nowTicks.ToString());
 			BankManagerInstance.Credit(200);
 
 	    CoinPopupLayer.PopupData data = new CoinPopupLayer.PopupData();

@@ -25,8 +25,8 @@ public class ServerCoinPoll : MonoBehaviour
 
 	private IEnumerator _UpdateCoins (bool pause)
 	{
-		string furl = string.Format("{0}?localID={1}&ID={2}&Password={3}",CoinURL,System.Uri.EscapeDataString(FTID.LocalID),FTID.ID,System.Uri.EscapeDataString(FTID.Password));
-		WWW coins = new WWW(furl);
+		string url = string.Format("{0}?localID={1}&ID={2}&Password={3}",CoinURL,System.Uri.EscapeDataString(FTID.LocalID),FTID.ID,System.Uri.EscapeDataString(FTID.Password));
+		WWW coins = new WWW(url);
 
 		yield return coins;
 
@@ -36,9 +36,9 @@ public class ServerCoinPoll : MonoBehaviour
 
 			for (int i=0;i<coinEvents.Count;i++)
 			{
-				Dictionary<string,object> ceventDict = coinEvents[i] as Dictionary<string,object>;
-				long coinCount = (long)ceventDict["coin"];
-				string coinMessage =  (string)ceventDict["message"];
+				Dictionary<string,object> coinEvent = coinEvents[i] as Dictionary<string,object>;
+				long coinCount = (long)coinEvent["coin"];
+				string coinMessage =  (string)coinEvent["message"];
 
 				BankManager.Credit(coinCount);
    
