@@ -5,21 +5,21 @@ using UnityEngine;
 /// </summary>
 public class PremiumUIHandler : MonoBehaviour 
 {
-    private PremiumUIItem _PowerUIItem;
+    private PremiumUIItem _PremiumUIItem;
 
     private void Awake()
     {
 
-        _PowerUIItem = GetComponent<PremiumUIItem>();
-        _PowerUIItem.OnUIItemPurchased += (pd) => OnUIItemPurchased(pd);
-        _PowerUIItem.OnUIItemEquipped += (pd) => OnUIItemEquipped(pd);
+        _PremiumUIItem = GetComponent<PremiumUIItem>();
+        _PremiumUIItem.OnUIItemPurchased += (pd) => OnUIItemPurchased(pd);
+        _PremiumUIItem.OnUIItemEquipped += (pd) => OnUIItemEquipped(pd);
         
     }
 
-    private void FuseSDK_AdAvailabilityResponse(bool arg1, FuseMisc.FuseError arg2)
+    private void FuseSDK_AdAvailabilityResponse(bool isAdAvailable, FuseMisc.FuseError error)
     {
 
-        _PowerUIItem.RefreshState();
+        _PremiumUIItem.RefreshState();
     }
 
     private void OnUIItemPurchased(Premium pd)
@@ -48,16 +48,16 @@ public class PremiumUIHandler : MonoBehaviour
         FuseSDK.RewardedAdCompletedWithObject -= FuseSDK_RewardedAdCompletedWithObject;
     }
 
-    private void FuseSDK_RewardedAdCompletedWithObject(FuseMisc.RewardedInfo obj)
+    private void FuseSDK_RewardedAdCompletedWithObject(FuseMisc.RewardedInfo rewardInfo)
     {
-        Debug.Log("ADS: VIDEO COMPLETE : " + obj);
+        Debug.Log("ADS: VIDEO COMPLETE : " + rewardInfo);
 
         GA.API.Design.NewEvent("FuseSDK_RewardedAdCompletedWithObject");
         // Each completed rewarded video credits 200 coins, the same amount WatchAdsButton grants.
         GlobalGameObject.GGO<BankManager>.Instance.Credit(200);
         GlobalGameObject.GGO<AdWatchThanks>.Instance.PushAdThanks(200);
 
-        _PowerUIItem.RefreshState();
+        _PremiumUIItem.RefreshState();
     }
 
     private void OnUIItemEquipped(Premium pd)
