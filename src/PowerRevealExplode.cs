@@ -79,7 +79,7 @@ public class PowerRevealExplode : MonoBehaviour {
 
             // The push points from the local origin through each piece, turned to world space,
             // with a small negative z.
-            var dir = (Vector3)Pieces[i].transform.localPosition;
+            var dir = Pieces[i].transform.localPosition;
             dir.Normalize();
             dir = transform.TransformDirection(dir);
             dir.z = -0.1f;

@@ -19,7 +19,7 @@ public class PowerUnlocked : MonoBehaviour
   {
     // A missing key means locked; any stored nonzero value means unlocked.
     this.Locked = PlayerPrefs.GetInt(this.GetType().Name, 0) == 0;
-    this.XPCalc.OnLevelIncreased += new Action<float>(this.OnLevelIncreased);
+    this.XPCalc.OnLevelIncreased += this.OnLevelIncreased;
   }
 
   private void OnLevelIncreased(float level)
@@ -68,7 +68,7 @@ public class PowerUnlocked : MonoBehaviour
       case SetPower.PowerType.Echo:
         return typeof (EchoPowerUnlocked);
       default:
-        return (Type) null;
+        return null;
     }
   }
 }

@@ -24,10 +24,8 @@ public class SFXButton : MonoBehaviour
 
 		UpdateButton(sfx);
 
-		float sfxvolume = (float)sfx;
-		
 		// On means 0.75 volume, off means silence.
-		AudioListener.volume = sfxvolume * 0.75f;
+		AudioListener.volume = sfx * 0.75f;
 	}
 
 	void UpdateButton(int sfx)

@@ -9,8 +9,6 @@ public class SFXOnLoad : MonoBehaviour
 		// Applies the stored setting at load, with the same 0.75 scale as the toggle.
 		int sfx = PlayerPrefs.GetInt("SFX", 1);
 		
-		float sfxvolume = (float)sfx;
-		
-		AudioListener.volume = sfxvolume * 0.75f;
+		AudioListener.volume = sfx * 0.75f;
 	}
 }
