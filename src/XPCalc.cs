@@ -21,20 +21,18 @@ public class XPCalc : MonoBehaviour
   private void Awake()
   {
     this.CurrentLevel = PlayerPrefs.GetFloat(nameof (CurrentLevel), 0.0f);
-    this.GameInstance.EndRun += new Action<Game.RunData>(this.EndRun);
+    this.GameInstance.EndRun += this.EndRun;
     this._LevelToDistance.Add(0);
-    int num = 0;
+    int levelsFound = 0;
     // The curve is sampled at each whole distance. A boundary is added the first time its
     // truncated value exceeds the levels found so far, at most one level per sample.
-    for (float time = 0.0f; (double) time < (double) this.MAX_DISTANCE; ++time)
+    for (float time = 0.0f; time < this.MAX_DISTANCE; ++time)
     {
-      float a = this.XPCurve.Evaluate(time);
-      int num2 = (int) a;
-      if (num2 > num)
+      int curveLevel = (int) this.XPCurve.Evaluate(time);
+      if (curveLevel > levelsFound)
       {
-        ++num;
-        int num3 = (int) time;
-        this._LevelToDistance.Add(num3);
+        ++levelsFound;
+        this._LevelToDistance.Add((int) time);
       }
     }
     // Repeating the last boundary gives the top level a next entry, with zero width.
@@ -46,26 +44,26 @@ public class XPCalc : MonoBehaviour
     // The stored level is turned back into total distance: level 2.5 with boundaries 100 and 300
     // gives 200.
     int index = Mathf.FloorToInt(this.CurrentLevel);
-    float num1 = this.CurrentLevel - Mathf.Floor(this.CurrentLevel);
+    float fraction = this.CurrentLevel - Mathf.Floor(this.CurrentLevel);
     if (index < this._LevelToDistance.Count)
     {
-      int num2 = this._LevelToDistance[index];
-      int num3 = this._LevelToDistance[index];
+      int spanStart = this._LevelToDistance[index];
+      int spanEnd = this._LevelToDistance[index];
       if (index + 1 < this._LevelToDistance.Count)
-        num3 = this._LevelToDistance[index + 1];
-      int num4 = num2 + (int) ((float) (num3 - num2) * num1);
-      int num5 = num4 + runData.Distance;
+        spanEnd = this._LevelToDistance[index + 1];
+      int storedDistance = spanStart + (int) ((spanEnd - spanStart) * fraction);
+      int totalDistance = storedDistance + runData.Distance;
       // MAX_LEVEL stays in place when the total lies past the last boundary.
-      this.CurrentLevel = (float) this.MAX_LEVEL;
-      for (int index1 = 0; index1 < this._LevelToDistance.Count - 1; ++index1)
+      this.CurrentLevel = this.MAX_LEVEL;
+      for (int span = 0; span < this._LevelToDistance.Count - 1; ++span)
       {
         // Level is the span index plus its fraction: a total of 250 in the span at index 1, from
         // 100 to 300, gives 1.25. The first span also holds its lower bound, so a total of 0 is 0.
-        if ((num5 > this._LevelToDistance[index1] || index1 == 0) && num5 <= this._LevelToDistance[index1 + 1])
+        if ((totalDistance > this._LevelToDistance[span] || span == 0) && totalDistance <= this._LevelToDistance[span + 1])
         {
-          int num6 = this._LevelToDistance[index1 + 1] - this._LevelToDistance[index1];
-          int num7 = num5 - this._LevelToDistance[index1];
-          this.CurrentLevel = (float) index1 + (float) num7 / (float) num6;
+          int spanWidth = this._LevelToDistance[span + 1] - this._LevelToDistance[span];
+          int intoSpan = totalDistance - this._LevelToDistance[span];
+          this.CurrentLevel = span + (float) intoSpan / spanWidth;
         }
       }
       // This fires after every run, whether or not the level rose.
