@@ -104,14 +104,13 @@ public class TutorialController : MonoBehaviour {
 	}
 
 	void OnChildTutorialEnd(Tutorial t){
-		// This local shadows the Done property; this.Done below sets the property.
-		bool Done = true;
+		bool allRan = true;
 
 		for(int i = 0; i < _ChildTutorials.Length;i++){
-			if(!_ChildTutorials[i].Ran)Done = false;
+			if(!_ChildTutorials[i].Ran)allRan = false;
 		}
 
-		if(Done && Active){
+		if(allRan && Active){
             // Only here, once every step has run, is the tutorial stored as disabled for later
             // launches.
             PlayerPrefs.SetInt("TutorialEnabled",0);

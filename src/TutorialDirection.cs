@@ -94,8 +94,8 @@ public class TutorialDirection : Tutorial {
 				// -1 steers down and +1 steers up.
 				float direction = -1;
 
-                DirectionData Data = DirectionDataList[i];
-                if (Data.StoredDirection == Direction.Up) {
+                DirectionData data = DirectionDataList[i];
+                if (data.StoredDirection == Direction.Up) {
                     direction = 1;
 				}
 
@@ -116,15 +116,15 @@ public class TutorialDirection : Tutorial {
                     if (spawnTimer > SpawnTime) {
                         spawnTimer -= SpawnTime;
                         if (spawnCount < Dots.Length){
-                            var gObj = Dots[spawnCount];
-                            gObj.SetActive(true);
-                            gObj.transform.position = FakeLeafController.transform.position;
-                            gObj.transform.rotation = FakeLeafController.transform.rotation;
-                            gObj.GetComponent<Dot>().Spawn(spotTime);
+                            var dot = Dots[spawnCount];
+                            dot.SetActive(true);
+                            dot.transform.position = FakeLeafController.transform.position;
+                            dot.transform.rotation = FakeLeafController.transform.rotation;
+                            dot.GetComponent<Dot>().Spawn(spotTime);
                             // The sprite suffix cycles 2, 3, 1. counter restarts at each segment.
                             counter++;
                             counter %= 3;
-							gObj.GetComponent<tk2dSprite>().SetSprite("SilverLeaf-Bat-hd" + (counter+1));
+							dot.GetComponent<tk2dSprite>().SetSprite("SilverLeaf-Bat-hd" + (counter+1));
 
                             spawnCount++;
                         }
@@ -180,9 +180,9 @@ public class TutorialDirection : Tutorial {
 						goto Done;
 					}
 
-					float dot1 = Vector3.Dot(Vector3.up,FakeLeafInstance.transform.right);
+					float fakeLeafRise = Vector3.Dot(Vector3.up,FakeLeafInstance.transform.right);
 
-					float dot2 = Vector3.Dot(Vector3.up,LeafInstance.transform.right);
+					float leafRise = Vector3.Dot(Vector3.up,LeafInstance.transform.right);
 
 					float angle = Vector3.Angle(FakeLeafInstance.transform.right,LeafInstance.transform.right);
 
@@ -212,7 +212,7 @@ public class TutorialDirection : Tutorial {
 
 						// The y part of transform.right compares headings. After more than 1 s of
 						// mismatch, the prompt for the needed direction is shown.
-						if(dot2 < dot1){
+						if(leafRise < fakeLeafRise){
 							touchTimer += Time.fixedDeltaTime;
 							if(touchTimer > 1f){
 								Up.SetActive(true);
@@ -221,7 +221,7 @@ public class TutorialDirection : Tutorial {
 
 							
 						}
-						if(dot2 > dot1){
+						if(leafRise > fakeLeafRise){
 							touchTimer+= Time.fixedDeltaTime;
 							if(touchTimer > 1f){
 								Down.SetActive(true);

@@ -33,8 +33,8 @@ public class XPBar : MonoBehaviour {
 
 	private void Start() {
 		// Fraction of the current level; 3.25 draws the bar at a quarter of MaxWidth.
-		float txt = (XPCalculator.CurrentLevel - Mathf.Floor(XPCalculator.CurrentLevel));
-		SlicedSprite.dimensions = new Vector2(MaxWidth * txt, SlicedSprite.dimensions.y);
+		float fill = (XPCalculator.CurrentLevel - Mathf.Floor(XPCalculator.CurrentLevel));
+		SlicedSprite.dimensions = new Vector2(MaxWidth * fill, SlicedSprite.dimensions.y);
 		XPCalculator.OnLevelIncreased += OnLevelIncreased;
 		Percent = XPCalculator.CurrentLevel;
 	}
@@ -59,8 +59,8 @@ public class XPBar : MonoBehaviour {
 			_SeekTotal -= seek;
 			float prevPercent = Percent;
 			Percent += seek;
-			float txt = (Percent-Mathf.Floor(Percent));
-			SlicedSprite.dimensions = new Vector2(MaxWidth * txt, SlicedSprite.dimensions.y);
+			float fill = (Percent-Mathf.Floor(Percent));
+			SlicedSprite.dimensions = new Vector2(MaxWidth * fill, SlicedSprite.dimensions.y);
 			// Crossing a whole number, such as 2.9 to 3.1, counts as a level-up.
 			if ((Mathf.FloorToInt(prevPercent) != Mathf.FloorToInt(Percent))) {
 				if (OnXPBarRollOver != null) {

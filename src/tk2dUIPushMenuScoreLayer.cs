@@ -10,10 +10,10 @@ public class tk2dUIPushMenuScoreLayer : tk2dUIPushMenuLayer
 	protected override void OnClick()
 	{
 		// Layer must be a ScoreboardLayer, or this cast throws.
-		ScoreboardLayer bLayer = (ScoreboardLayer)Layer;
-		PostMessageLayer.LayerInfo info = new PostMessageLayer.LayerInfo(bLayer.SavedData, SocialNetwork);
+		ScoreboardLayer scoreboardLayer = (ScoreboardLayer)Layer;
+		PostMessageLayer.LayerInfo info = new PostMessageLayer.LayerInfo(scoreboardLayer.SavedData, SocialNetwork);
 		Debug.Log(info.SocialNetwork);
-		bLayer.RequestPush(Menu, null, null, info);
+		scoreboardLayer.RequestPush(Menu, null, null, info);
 	}
 
 }
