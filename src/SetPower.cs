@@ -155,31 +155,31 @@ public class SetPower : MonoBehaviour
   /// <summary>
   /// Returns null when the Leaf lacks the component or the type is unknown.
   /// </summary>
-  public static LeafPower TypeToLeafComponent(GameObject gObj, PowerType pt)
+  public static LeafPower TypeToLeafComponent(GameObject leaf, PowerType pt)
   {
-    LeafPower lp = null;
+    LeafPower power = null;
     if(pt == PowerType.Shield)
     {
-      lp = gObj.GetComponent<LeafMoonpower>();;
+      power = leaf.GetComponent<LeafMoonpower>();;
     }
     if(pt == PowerType.Ghost)
     {
-      lp = gObj.GetComponent<LeafGhost>();;
+      power = leaf.GetComponent<LeafGhost>();;
     }
     if(pt == PowerType.Fire)
     {
-      lp = gObj.GetComponent<LeafFire>();;
+      power = leaf.GetComponent<LeafFire>();;
     }
     if(pt == PowerType.Lightning)
     {
-      lp = gObj.GetComponent<LeafLightning>();;
+      power = leaf.GetComponent<LeafLightning>();;
     }
     if(pt == PowerType.Echo)
     {
-      lp = gObj.GetComponent<LeafEcho>();;
+      power = leaf.GetComponent<LeafEcho>();;
     }
 
-    return lp;
+    return power;
   }
 
 }

@@ -5,7 +5,7 @@ public class UnityAdsTest : MonoBehaviour
 {
 	public	Game			GameInstance;
 
-    private float           _LastRunTime;
+    private float           _NextAdTime;
     private const float     REFRESH_TIME = 35.0f;
 
     public  float           AdShowTime      = 240.0f;   //  from loading of app till the ad may be shown
@@ -32,9 +32,9 @@ public class UnityAdsTest : MonoBehaviour
     {
 		GameInstance.EndRun    += EndRun;
 		GameInstance.Reset     += Reset;
-        // Holds the earliest time an ad may show, not the last run's time. With AdShowTime 240, no
+        // Holds the earliest time an ad may show. With AdShowTime 240, no
         // ad appears before 240 seconds after Awake, nor within 240 seconds of an offered one.
-        _LastRunTime    = Time.time + AdShowTime;
+        _NextAdTime     = Time.time + AdShowTime;
         ZoneID          = Application.platform == RuntimePlatform.IPhonePlayer ? iosID : AndroidID;
     }
 
@@ -52,10 +52,10 @@ public class UnityAdsTest : MonoBehaviour
             Debug.Log( "OnApplicationPause" );
             // On resume the gate becomes at least ResumeAdShow from now. Gate 240 resumed at 300:
             // 240-240=0, which is under 300+60, so the gate becomes 360.
-            _LastRunTime -= AdShowTime;
-            if ( _LastRunTime - Time.time < ResumeAdShow )
+            _NextAdTime -= AdShowTime;
+            if ( _NextAdTime - Time.time < ResumeAdShow )
             {
-                _LastRunTime = Time.time + ResumeAdShow;
+                _NextAdTime = Time.time + ResumeAdShow;
             }
         }
     }
@@ -83,7 +83,7 @@ public class UnityAdsTest : MonoBehaviour
         yield return 0;
     }
 
-    void FuseSDK_RewardedAdCompletedWithObject( FuseMisc.RewardedInfo obj )
+    void FuseSDK_RewardedAdCompletedWithObject( FuseMisc.RewardedInfo rewardInfo )
     {
     }
 
@@ -93,16 +93,16 @@ public class UnityAdsTest : MonoBehaviour
         // SkipShow defaults to true, so no ad shows until it is cleared.
         if ( gameObject.activeSelf && !SkipShow )
         {
-            Debug.Log( _LastRunTime  - Time.time );
+            Debug.Log( _NextAdTime  - Time.time );
 			float time = Time.time;
-			if ( _LastRunTime < time )
+			if ( _NextAdTime < time )
 			{
 				// This event is logged even when no ad is available.
 				GA.API.Design.NewEvent( "UnityAdsShow" );
 	            Debug.Log( "UnityAdsShow" );
 				if( FuseSDK.IsAdAvailableForZoneID( ZoneID ) )
 				{
-					_LastRunTime = time + AdShowTime;
+					_NextAdTime = time + AdShowTime;
 					SponsoredAd.SetActive( true );
 					StartCoroutine( _ShowAd() );
 				}

@@ -30,7 +30,7 @@ public class WatchAdsButton : MonoBehaviour
          FuseSDK.RewardedAdCompletedWithObject -= FuseSDK_RewardedAdCompletedWithObject;
     }
 
-    void FuseSDK_RewardedAdCompletedWithObject(FuseMisc.RewardedInfo obj)
+    void FuseSDK_RewardedAdCompletedWithObject(FuseMisc.RewardedInfo rewardInfo)
     {
         GA.API.Design.NewEvent("FuseSDK_RewardedAdCompletedWithObject");
         GlobalGameObject.GGO<BankManager>.Instance.Credit(200);
