@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Persists a costume purchase, asks the leaf to load an equipped costume, and refreshes the item
