@@ -44,7 +44,8 @@ namespace Example
 		static HoopManager Hoops(GameObject root)
 		{
 			GameObject hoop = Engine.Prefab("Hoop");
-			TriggerBox(hoop, 0.5f, 4f);
+			// As tall as the sky the leaf flies in, so a leaf that passes above or below a hoop still misses it.
+			TriggerBox(hoop, 0.5f, 40f);
 			GameObject model = Obj("Model", hoop);
 			Add<Hoop>(hoop, h =>
 			{

@@ -40,9 +40,9 @@ public class MainMusic : MonoBehaviour
 	void OnRunUpdate(Game.RunData runData) 
 	{
 		
-		// Distance is an int, so the division truncates: the blend is 0 below 1000 and 1 from 1000
-		// on, with no fade between.
-		float loopBlend = Mathf.Clamp01((runData.Distance - 500) / 500);
+		// Distance 500 or less gives 0 and 1000 or more gives 1; at 750 the forest is at 0.5 and
+		// the loop at 0.125.
+		float loopBlend = Mathf.Clamp01((runData.Distance - 500) / 500f);
 
 		Forest.volume = 1 - loopBlend;
 		Loop.volume = loopBlend * MainLoopVolumeMax;

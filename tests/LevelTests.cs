@@ -196,6 +196,28 @@ namespace Tests
 			}
 		}
 
+		[Fact]
+		public void AHoopFlownOverWellAboveItMovesOnWithItsRuin()
+		{
+			Launch("ForestHoops");
+			RuinsLayout layout = Live<RuinsLayout>().Single();
+			PassBatch(layout, 0);
+			Hoop hoop = Assert.Single(Live<Hoop>());
+			RuinPrefabNode ruin = hoop.GetComponentInParent<RuinPrefabNode>();
+			float x = ruin.transform.position.x;
+			Game.Leaf.GetComponent<Leaf>().enabled = false;
+			// Frame by frame across the hoop, 10 above it; a hoop let go goes back to the pool 3 s later.
+			for (float across = x - 1f; across < x + 1f; across += 0.25f)
+			{
+				Leaf.position = new Vector3(across, hoop.transform.position.y + 10f, 0f);
+				_Host.Wait(1f / 60f);
+			}
+			_Host.Wait(3.1f);
+			for (int level = 1; level < 10 && ruin.transform.position.x == x; level++) PassBatch(layout, level);
+			Assert.True(ruin.transform.position.x > x);
+			Assert.Equal(ruin.transform.position.x, ruin.GetComponentInChildren<Hoop>().transform.position.x, 2);
+		}
+
 		TextMeshPro Timer => GameObject.Find("Common/Main Camera/Timer").GetComponent<TextMeshPro>();
 		float Seconds => float.Parse(Timer.text, CultureInfo.InvariantCulture);
 

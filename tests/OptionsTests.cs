@@ -33,6 +33,10 @@ namespace Tests
 			Assert.Equal(Color.white, Sky);
 			FlyTo(600);
 			Assert.Contains("[Common/Music/Loop] plays Loop", Log);
+			// Between 500 and 1000 the loop fades in as the forest fades out.
+			AudioSource forest = GameObject.Find("Common/Music/Forest").GetComponent<AudioSource>();
+			Assert.InRange(forest.volume, 0.1f, 0.9f);
+			Assert.Equal((1 - forest.volume) * 0.25f, GameObject.Find("Common/Music/Loop").GetComponent<AudioSource>().volume, 2);
 			Assert.NotEqual(Color.white, Sky);
 			EndAt(700);
 			Assert.Contains("[Common/Music/Loop] stops Loop", Log);
