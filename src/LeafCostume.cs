@@ -35,33 +35,15 @@ public class LeafCostume : MonoBehaviour
 		string costumeName = costume.CostumeTypeUnlocked.ToString();
 		if (costume.ModType == Costume.CostumeModType.Skin)
 		{
-			string path = "Costumes/Skin/" + costumeName;
-			// Destroy is deferred to the end of the frame, so childCount does not shrink during
-			// this loop.
-			for (int i = 0; i < BatParent.childCount; i++)
-			{
-				UnityEngine.Object.Destroy(BatParent.GetChild(i).gameObject);
-			}
 			// The enum name must match a prefab under Resources/Costumes/Skin, or Resources.Load
 			// gives null.
-			GameObject skin = UnityEngine.Object.Instantiate(Resources.Load(path)) as GameObject;
-			skin.transform.parent = BatParent;
-			skin.transform.localPosition = Vector3.zero;
-			skin.transform.localRotation = Quaternion.identity;
-			PlayerPrefs.SetString("Skin", costume.CostumeTypeUnlocked.ToString());
+			Replace(BatParent, "Costumes/Skin/" + costumeName);
+			PlayerPrefs.SetString("Skin", costumeName);
 		}
 		else if (costume.ModType == Costume.CostumeModType.Trail)
 		{
-			string path = "Costumes/Trails/" + costumeName;
-			for (int i = 0; i < TrailParent.childCount; i++)
-			{
-				UnityEngine.Object.Destroy(TrailParent.GetChild(i).gameObject);
-			}
-			GameObject trail = UnityEngine.Object.Instantiate(Resources.Load(path)) as GameObject;
-			trail.transform.parent = TrailParent;
-			trail.transform.localPosition = Vector3.zero;
-			trail.transform.localRotation = Quaternion.identity;
-			PlayerPrefs.SetString("Trail", costume.CostumeTypeUnlocked.ToString());
+			Replace(TrailParent, "Costumes/Trails/" + costumeName);
+			PlayerPrefs.SetString("Trail", costumeName);
 		}
 		// Releases the assets of the prefab just replaced.
 		Resources.UnloadUnusedAssets();
@@ -71,5 +53,20 @@ public class LeafCostume : MonoBehaviour
 		}
 		// Writes the new choice to disk now.
 		PlayerPrefs.Save();
+	}
+
+	/// <summary>Destroys the parent's children and puts an instance of the prefab at path in their place.</summary>
+	void Replace(Transform parent, string path)
+	{
+		// Destroy is deferred to the end of the frame, so childCount does not shrink during
+		// this loop.
+		for (int i = 0; i < parent.childCount; i++)
+		{
+			UnityEngine.Object.Destroy(parent.GetChild(i).gameObject);
+		}
+		GameObject instance = UnityEngine.Object.Instantiate(Resources.Load(path)) as GameObject;
+		instance.transform.parent = parent;
+		instance.transform.localPosition = Vector3.zero;
+		instance.transform.localRotation = Quaternion.identity;
 	}
 }

@@ -38,10 +38,10 @@ public class LevelManager : MonoBehaviour
         foreach (Level level in levels)
         {
             string levelName = level.ToString();
-            _LevelToSceneName[level] = level.ToString();
+            _LevelToSceneName[level] = levelName;
             // Score key is the level name plus "_Record", for example "Dune_Record"; Forest is
             // overridden just below.
-            _LevelToScoreName[level] = level.ToString() + "_Record";
+            _LevelToScoreName[level] = levelName + "_Record";
             if (lastName == levelName)
             {
                 LastLoadedLevel = level;
